@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Security;
-using System.Windows.Forms;
 using ibm.pos.serviceobjects.JNI;
 using ibm.pos.serviceobjects.events.JNI;
 using ibm.pos.serviceobjects.events;

@@ -3,11 +3,9 @@ using System.Threading;
 using System.Text;
 using Microsoft.Win32;
 using ibm.pos.serviceobjects.JNI;
-using ibm.pos.serviceobjects.JNI.Exceptions;
 using ibm.pos.serviceobjects.events.JNI;
 using ibm.pos.serviceobjects.exceptions;
 using ibm.pos.serviceobjects.events;
-using System.IO;
 
 namespace ibm.pos.serviceobjects
 {
@@ -956,7 +954,7 @@ namespace ibm.pos.serviceobjects
 						traceLogger.Write(System.Diagnostics.TraceLevel.Error, "close", " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + stackTrace);
 					}
 
-					PointOfServiceException p = new PointOfServiceException(PointOfServiceConst.POS_E_FAILURE, 0);
+					PointOfServiceException p = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE, 0);
 					DeleteLocalReference(obj1);
 					exitThreadEvent.Set();
 
@@ -1624,7 +1622,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Error, methodName, " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + stackTrace);
 				}
 
-				PointOfServiceException p = new PointOfServiceException(PointOfServiceConst.POS_E_FAILURE, 0);
+				PointOfServiceException p = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE, 0);
 				DeleteLocalReference(obj1);
 
 				throw p;

@@ -1,3 +1,4 @@
+using Logger = ibm.pos.serviceobjects.SOTraceLogger;
 using System;
 using System.Diagnostics;
 using System.Text;
@@ -2013,7 +2014,7 @@ namespace ibm.pos.serviceobjects
 		{
 			jvalue[] jargs = new jvalue[2];
 			jargs[0].l=NewStringUTF(arg1);
-			UIntPtr stringClass = FindClass("java.lang.String;");
+			UIntPtr stringClass = FindClass("java/lang/String");
 			jargs[1].l=NewObjectArray(arg2.Length, stringClass, new UIntPtr());
 			for(int j = 0; j < arg2.Length; j++)
 			{
@@ -2165,7 +2166,7 @@ namespace ibm.pos.serviceobjects
 			jargs[0].i=arg1;
 			jargs[1].i=arg2;
 			jargs[2].i=arg3;
-			UIntPtr stringClass = FindClass("java.lang.String;");
+			UIntPtr stringClass = FindClass("java/lang/String");
 			jargs[3].l=NewObjectArray(arg4.Length, stringClass, new UIntPtr());
 			for(int j = 0; j < arg4.Length; j++)
 			{
@@ -2304,7 +2305,7 @@ namespace ibm.pos.serviceobjects
 			jargs[0].i=arg1;
 			jargs[1].l=NewStringUTF(arg2);
 			jargs[2].l=NewStringUTF(arg3);
-			UIntPtr stringClass = FindClass("java.lang.String;");
+			UIntPtr stringClass = FindClass("java/lang/String");
 			jargs[3].l=NewObjectArray(arg4.Length, stringClass, new UIntPtr());
 			for(int j = 0; j < arg4.Length; j++)
 			{
@@ -2579,7 +2580,7 @@ namespace ibm.pos.serviceobjects
 		{
 			jvalue[] jargs = new jvalue[2];
 			jargs[0].i=arg1;
-			UIntPtr stringClass = FindClass("java.lang.String;");
+			UIntPtr stringClass = FindClass("java/lang/String");
 			jargs[1].l=NewObjectArray(arg2.Length, stringClass, new UIntPtr());
 			for(int j = 0; j < arg2.Length; j++)
 			{

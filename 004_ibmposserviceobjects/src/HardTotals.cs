@@ -1,13 +1,10 @@
 using System;
 using System.Text;
 using System.Runtime.InteropServices;
-using ibm.jpos.jni;
 using ibm.pos.serviceobjects.events.JNI;
 using ibm.pos.serviceobjects.events;
 using ibm.pos.serviceobjects.JNI;
 using ibm.pos.serviceobjects;
-using ibm.pos.serviceobjects.events.tracing;
-using Ibm.Jpos.Logging;
 
 namespace ibm.pos.serviceobjects
 {

@@ -1,3 +1,4 @@
+using Logger = ibm.pos.serviceobjects.SOTraceLogger;
 using System;
 
 namespace ibm.pos.serviceobjects

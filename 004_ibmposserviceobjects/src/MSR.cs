@@ -5,7 +5,6 @@ using System.Diagnostics;
 using ibm.pos.serviceobjects.JNI;
 using ibm.pos.serviceobjects.events.JNI;
 
-using TraceLogger;
 
 namespace ibm.pos.serviceobjects
 {

@@ -921,7 +921,7 @@ namespace ibm.pos.serviceobjects
 			// call each element is replaced with the string Java left in that slot.
 			args[0].l = NewStringUTF(arg1);
 
-			UIntPtr type = FindClass("java.lang.String;");
+			UIntPtr type = FindClass("java/lang/String");
 			args[1].l = NewObjectArray(arg2.Length, type, new UIntPtr(0));
 
 			int indx;

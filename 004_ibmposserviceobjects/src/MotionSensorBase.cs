@@ -687,7 +687,7 @@ namespace ibm.pos.serviceobjects
                     // unknown exception occurred
                     if (traceLogger.isActive())
                         traceLogger.Write(TraceLevel.Error, "close", " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + stackTrace);
-                    PointOfServiceException pose = new PointOfServiceException(PosExceptionCode.OPOS_E_FAILURE, 0);
+                    PointOfServiceException pose = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE, 0);
                     DeleteLocalReference(exceptionClass);
                     this.exitThreadEvent.Set();
                     throw pose;
@@ -1035,7 +1035,7 @@ namespace ibm.pos.serviceobjects
                 // unknown exception occurred
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, methodName, " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + stackTrace);
-                PointOfServiceException pose = new PointOfServiceException(PosExceptionCode.OPOS_E_FAILURE, 0);
+                PointOfServiceException pose = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE, 0);
                 DeleteLocalReference(exceptionClass);
                 throw pose;
             }

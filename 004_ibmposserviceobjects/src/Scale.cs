@@ -1,4 +1,4 @@
-[assembly: System.Runtime.CompilerServices.CLSCompliant(true)]
+[assembly: System.CLSCompliant(true)]
 namespace ibm.pos.serviceobjects
 {
 	using System;

@@ -906,7 +906,7 @@ namespace ibm.pos.serviceobjects
 				else
 				{
 					if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "close" , " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + STRStackTrace.ToString() );
-					PointOfServiceException pose = new PointOfServiceException ( (int)ErrorCode.OPOS_E_FAILURE, 0 ); 
+					PointOfServiceException pose = new PointOfServiceException ( (int)constants.OPOS_Results.OPOS_E_FAILURE, 0 ); 
 
 					DeleteLocalReference ( pClass ) ; 
 
@@ -1386,7 +1386,7 @@ namespace ibm.pos.serviceobjects
 			else
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, methodName, " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + STRStackTrace.ToString() );
-				PointOfServiceException pose = new PointOfServiceException ( (int)ErrorCode.OPOS_E_FAILURE, 0 ); 
+				PointOfServiceException pose = new PointOfServiceException ( (int)constants.OPOS_Results.OPOS_E_FAILURE, 0 ); 
 
 				DeleteLocalReference ( pClass ) ; 
 				

@@ -853,7 +853,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(TraceLevel.Error, "close", " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + stackTrace.ToString() );
 				}
 
-				exceptions.PointOfServiceException suppliedException = new exceptions.PointOfServiceException(OPOSConstants.OPOS_E_FAILURE, 0);
+				exceptions.PointOfServiceException suppliedException = new exceptions.PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE, 0);
 				DeleteLocalReference ( exceptionClass );
 
 				//Signal thread to exit
@@ -1307,7 +1307,7 @@ namespace ibm.pos.serviceobjects
 			{
 				traceLogger.Write(TraceLevel.Error, methodName, " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + stackTrace.ToString() );
 			}
-			exceptions.PointOfServiceException suppliedException = new exceptions.PointOfServiceException(OPOSConstants.OPOS_E_FAILURE,0);
+			exceptions.PointOfServiceException suppliedException = new exceptions.PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE,0);
 			DeleteLocalReference ( exceptionClass );
 			throw suppliedException;
 		}

@@ -1,3 +1,4 @@
+using nuint = System.UIntPtr;
 using System;
 using System.Runtime.InteropServices;
 using ibm.pos.serviceobjects.events;

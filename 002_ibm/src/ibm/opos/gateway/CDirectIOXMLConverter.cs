@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Runtime.InteropServices;
-using ibm.pos.serviceobjects;
 using System.Diagnostics;
 
 namespace ibm.opos.gateway

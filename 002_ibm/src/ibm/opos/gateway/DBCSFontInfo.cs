@@ -1,4 +1,3 @@
-using ibm.pos.serviceobjects;
 
 namespace ibm.opos.gateway
 {

@@ -1,5 +1,4 @@
 using System;
-using ibm.pos.serviceobjects;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 using System.Diagnostics;

@@ -105,8 +105,7 @@ namespace ibm.opos.gateway
 			if (this.traceSwitch.Level != System.Diagnostics.TraceLevel.Off)
 			{
 				System.DateTime dt = System.DateTime.Now;
-				// "hh" is the 12-hour clock with no AM/PM marker, so 01:00 and 13:00 print alike.
-				string buffer = dt.ToString("yyyy-MM-dd hh:mm:ss.fff") + " [DirectIOXMLConverter] <" + MethodName + "> : " + Message;
+				string buffer = dt.ToString("yyyy-MM-dd HH:mm:ss.fff") + " [DirectIOXMLConverter] <" + MethodName + "> : " + Message;
 
 				// TraceLevel values rise with verbosity (Error=1 ... Verbose=4), so a message
 				// passes when its level is at or below the switch level.
