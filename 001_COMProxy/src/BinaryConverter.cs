@@ -14,6 +14,14 @@ namespace COMProxy
         public BinaryConverterException() : base(106) { }
     }
 
+    /// <summary>
+    /// Marks the assembly that holds the custom encodings (Encoding types named "Cp" + code page).
+    /// </summary>
+    [ComVisible(false)]
+    internal abstract class CustomEncoding : Encoding
+    {
+    }
+
     [ComVisible(false)]
     internal sealed class BinaryConverter
     {

@@ -15,7 +15,6 @@ using System.Reflection;
 using System;
 using System.Runtime.Serialization.Formatters;
 
-using System.IO;
 using System.Text;
 using System.Reflection.Emit;
 
@@ -35,7 +34,7 @@ namespace COMProxy
         private int resultCode;
         private int resultCodeExtended;
         private int openResult;
-        private ibm.pos.serviceobjects.BinaryConverter binaryConverter;
+        private BinaryConverter binaryConverter;
         private ClientSponsor sponsor;
         private bool coFreezeEvents;
         private bool freezeEvents;

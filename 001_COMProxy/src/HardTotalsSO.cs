@@ -1111,24 +1111,24 @@ namespace COMProxy
 
         public int GetPropertyNumber(int PropIndex)
         {
-            if ((PropIndex != (int)OPOSConstants.PIDX_ResultCode) && (PropIndex != (int)OPOSConstants.PIDX_ResultCodeExtended))
+            if ((PropIndex != (int)OPOS_HardTotals.PIDX_ResultCode) && (PropIndex != (int)OPOS_HardTotals.PIDX_ResultCodeExtended))
                 clearErrorCodes();
             if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "GetPropertyNumber", "(" + PropIndex.ToString() + " - " + ((OPOS_HardTotals)PropIndex).ToString() + ") - Entry");
             switch (PropIndex)
             {
-                case (int)OPOSConstants.PIDX_ResultCode:
+                case (int)OPOS_HardTotals.PIDX_ResultCode:
                     {
                         return this.resultCode;
                     }
-                case (int)OPOSConstants.PIDX_ResultCodeExtended:
+                case (int)OPOS_HardTotals.PIDX_ResultCodeExtended:
                     {
                         return this.resultCodeExtended;
                     }
-                case (int)OPOSConstants.PIDX_BinaryConversion:
+                case (int)OPOS_HardTotals.PIDX_BinaryConversion:
                     {
                         return (int)this.binaryConverter.BinaryConversion;
                     }
-                case (int)OPOSConstants.PIDX_FreezeEvents:
+                case (int)OPOS_HardTotals.PIDX_FreezeEvents:
                     {
                         try
                         {
@@ -1140,7 +1140,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_FreeData:
+                case (int)OPOS_HardTotals.PIDX_FreeData:
                     {
                         try
                         {
@@ -1152,7 +1152,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_TransactionInProgress:
+                case (int)OPOS_HardTotals.PIDX_TransactionInProgress:
                     {
                         try
                         {
@@ -1164,7 +1164,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_Claimed:
+                case (int)OPOS_HardTotals.PIDX_Claimed:
                     {
                         try
                         {
@@ -1176,7 +1176,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_NumberOfFiles:
+                case (int)OPOS_HardTotals.PIDX_NumberOfFiles:
                     {
                         try
                         {
@@ -1188,7 +1188,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_DeviceEnabled:
+                case (int)OPOS_HardTotals.PIDX_DeviceEnabled:
                     {
                         try
                         {
@@ -1200,7 +1200,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_TotalsSize:
+                case (int)OPOS_HardTotals.PIDX_TotalsSize:
                     {
                         try
                         {
@@ -1212,7 +1212,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_CapSingleFile:
+                case (int)OPOS_HardTotals.PIDX_CapSingleFile:
                     {
                         try
                         {
@@ -1224,7 +1224,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_CapCompareFirmwareVersion:
+                case (int)OPOS_HardTotals.PIDX_CapCompareFirmwareVersion:
                     {
                         try
                         {
@@ -1236,7 +1236,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_CapUpdateStatistics:
+                case (int)OPOS_HardTotals.PIDX_CapUpdateStatistics:
                     {
                         try
                         {
@@ -1248,7 +1248,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_State:
+                case (int)OPOS_HardTotals.PIDX_State:
                     {
                         try
                         {
@@ -1260,7 +1260,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_CapErrorDetection:
+                case (int)OPOS_HardTotals.PIDX_CapErrorDetection:
                     {
                         try
                         {
@@ -1272,7 +1272,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_PowerNotify:
+                case (int)OPOS_HardTotals.PIDX_PowerNotify:
                     {
                         try
                         {
@@ -1284,7 +1284,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_DeviceServiceVersion:
+                case (int)OPOS_HardTotals.PIDX_DeviceServiceVersion:
                     {
                         try
                         {
@@ -1296,7 +1296,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_CapTransactions:
+                case (int)OPOS_HardTotals.PIDX_CapTransactions:
                     {
                         try
                         {
@@ -1308,7 +1308,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_CapUpdateFirmware:
+                case (int)OPOS_HardTotals.PIDX_CapUpdateFirmware:
                     {
                         try
                         {
@@ -1320,7 +1320,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_CapPowerReporting:
+                case (int)OPOS_HardTotals.PIDX_CapPowerReporting:
                     {
                         try
                         {
@@ -1332,7 +1332,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_PowerState:
+                case (int)OPOS_HardTotals.PIDX_PowerState:
                     {
                         try
                         {
@@ -1344,7 +1344,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_CapStatisticsReporting:
+                case (int)OPOS_HardTotals.PIDX_CapStatisticsReporting:
                     {
                         try
                         {
@@ -1373,7 +1373,7 @@ namespace COMProxy
             if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "SetPropertyNumber", "(" + PropIndex.ToString() + " - " + ((OPOS_HardTotals)PropIndex).ToString() + ", " +  Number.ToString() + ") - Entry");
             switch (PropIndex)
             {
-                case (int)OPOSConstants.PIDX_BinaryConversion:
+                case (int)OPOS_HardTotals.PIDX_BinaryConversion:
                     {
                         try
                         {
@@ -1397,7 +1397,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_FreezeEvents:
+                case (int)OPOS_HardTotals.PIDX_FreezeEvents:
                     {
                         if (Number != OPOSConstants.OPOS_FALSE)
                         {
@@ -1410,7 +1410,7 @@ namespace COMProxy
                         remoteableService.FreezeEvents = this.freezeEvents;
                         break;
                     }
-                case (int)OPOSConstants.PIDX_DeviceEnabled:
+                case (int)OPOS_HardTotals.PIDX_DeviceEnabled:
                     {
                         try
                         {
@@ -1431,7 +1431,7 @@ namespace COMProxy
                         }
                         break;
                     }
-                case (int)OPOSConstants.PIDX_PowerNotify:
+                case (int)OPOS_HardTotals.PIDX_PowerNotify:
                     {
                         try
                         {
@@ -1462,7 +1462,7 @@ namespace COMProxy
             StringBuilder buffer = new StringBuilder();
             switch (PropIndex)
             {
-                case (int)OPOSConstants.PIDX_DeviceServiceDescription:
+                case (int)OPOS_HardTotals.PIDX_DeviceServiceDescription:
                     {
                         clearErrorCodes();
                         try
@@ -1477,7 +1477,7 @@ namespace COMProxy
                         }
                         return "[Error]";
                     }
-                case (int)OPOSConstants.PIDX_CheckHealthText:
+                case (int)OPOS_HardTotals.PIDX_CheckHealthText:
                     {
                         clearErrorCodes();
                         try
@@ -1492,7 +1492,7 @@ namespace COMProxy
                         }
                         return "[Error]";
                     }
-                case (int)OPOSConstants.PIDX_PhysicalDeviceDescription:
+                case (int)OPOS_HardTotals.PIDX_PhysicalDeviceDescription:
                     {
                         clearErrorCodes();
                         try
@@ -1507,7 +1507,7 @@ namespace COMProxy
                         }
                         return "[Error]";
                     }
-                case (int)OPOSConstants.PIDX_PhysicalDeviceName:
+                case (int)OPOS_HardTotals.PIDX_PhysicalDeviceName:
                     {
                         clearErrorCodes();
                         try

@@ -15,7 +15,6 @@ using ibm.pos.serviceobjects;
 using ibm.pos.serviceobjects.constants;
 using ibm.pos.serviceobjects.exceptions;
 using ibm.pos.serviceobjects.events;
-using ibm.pos.serviceobjects.device.jposinterface;
 
 namespace COMProxy
 {	

@@ -37,7 +37,29 @@ namespace ibm.pos.serviceobjects.constants
             /// Timeout.
             /// </summary>
             PIDX_Timeout = PIDX_MOT + 1,  // Timeout
-            PIDX_Motion = PIDX_MOT + 2  // Motion
+            PIDX_Motion = PIDX_MOT + 2,  // Motion
+            // The names the service objects use
+            OPOS_PROP_RESULT_CODE = PIDX_ResultCode,
+            OPOS_PROP_RESULT_CODE_EXTENDED = PIDX_ResultCodeExtended,
+            OPOS_SPTR_PROP_BINARY_CONVERSION = PIDX_BinaryConversion,
+            OPOS_SPTR_PROP_CAP_COMPARE_FIRMWARE_VERSION = PIDX_CapCompareFirmwareVersion,
+            OPOS_SPTR_PROP_CAP_POWER_REPORTING = PIDX_CapPowerReporting,
+            OPOS_SPTR_PROP_CAP_STATISTICS_REPORTING = PIDX_CapStatisticsReporting,
+            OPOS_SPTR_PROP_CAP_UPDATE_FIRMWARE = PIDX_CapUpdateFirmware,
+            OPOS_SPTR_PROP_CAP_UPDATE_STATISTICS = PIDX_CapUpdateStatistics,
+            OPOS_SPTR_PROP_CHECK_HEALTH_TEXT = PIDX_CheckHealthText,
+            OPOS_SPTR_PROP_CLAIMED = PIDX_Claimed,
+            OPOS_SPTR_PROP_DEVICE_ENABLED = PIDX_DeviceEnabled,
+            OPOS_SPTR_PROP_FREEZE_EVENTS = PIDX_FreezeEvents,
+            OPOS_SPTR_PROP_MOTION = PIDX_Motion,
+            OPOS_SPTR_PROP_PHYSICAL_DEVICE_DESCRIPTION = PIDX_DeviceDescription,
+            OPOS_SPTR_PROP_PHYSICAL_DEVICE_NAME = PIDX_DeviceName,
+            OPOS_SPTR_PROP_POWER_NOTIFY = PIDX_PowerNotify,
+            OPOS_SPTR_PROP_POWER_STATE = PIDX_PowerState,
+            OPOS_SPTR_PROP_SERVICE_DESCRIPTION = PIDX_ServiceObjectDescription,
+            OPOS_SPTR_PROP_SERVICE_VERSION = PIDX_ServiceObjectVersion,
+            OPOS_SPTR_PROP_STATE = PIDX_State,
+            OPOS_SPTR_PROP_TIMEOUT = PIDX_Timeout
     };
 
     /* OPOS_OpenResults.cs */
@@ -90,7 +112,13 @@ namespace ibm.pos.serviceobjects.constants
             /// Capability properties start at base + 501, so CapKeyUp is 12501, apart from the
             /// ordinary numeric properties at base + 1 upward.
             /// </summary>
-            PIDX_CapKeyUp = PIDX_KBD + 501 // CapKeyUp
+            PIDX_CapKeyUp = PIDX_KBD + 501, // CapKeyUp
+            // The names the service objects use
+            PIDXStr_CheckHealthText = PIDX_CheckHealthText,
+            PIDXStr_DeviceServiceDescription = PIDX_ServiceObjectDescription,
+            PIDXStr_PhysicalDeviceDescription = PIDX_DeviceDescription,
+            PIDXStr_PhysicalDeviceName = PIDX_DeviceName,
+            PIDX_DeviceServiceVersion = PIDX_ServiceObjectVersion
     };
 
     /* OPOS_POSPrinter.cs*/

@@ -10,6 +10,10 @@ namespace ibm.pos.serviceobjects.constants
         /// </summary>
         OPOS_BC_NONE = 0,
         OPOS_BC_NIBBLE = 1,
-        OPOS_BC_DECIMAL = 2
+        OPOS_BC_DECIMAL = 2,
+        // The names the service objects use
+        None = OPOS_BC_NONE,
+        Nibble = OPOS_BC_NIBBLE,
+        BCD = OPOS_BC_DECIMAL
     }
 }

@@ -40,6 +40,11 @@ namespace ibm.pos.serviceobjects.constants
         PIDX_DrawerOpened = PIDX_CASH + 1,
         // Capabilities
         PIDX_CapStatus = PIDX_CASH + 501,
-        PIDX_CapStatusMultiDrawerDetect = PIDX_CASH + 502
+        PIDX_CapStatusMultiDrawerDetect = PIDX_CASH + 502,
+        // The names the service objects use
+        PIDX_DeviceServiceDescription = PIDX_ServiceObjectDescription,
+        PIDX_DeviceServiceVersion = PIDX_ServiceObjectVersion,
+        PIDX_PhysicalDeviceDescription = PIDX_DeviceDescription,
+        PIDX_PhysicalDeviceName = PIDX_DeviceName
     }
 }

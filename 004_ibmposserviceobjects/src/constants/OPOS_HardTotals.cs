@@ -49,5 +49,10 @@ namespace ibm.pos.serviceobjects.constants
         PIDX_CapErrorDetection = PIDX_TOT + 501,
         PIDX_CapSingleFile = PIDX_TOT + 502,
         PIDX_CapTransactions = PIDX_TOT + 503,
+        // The names the service objects use
+        PIDX_DeviceServiceDescription = PIDX_ServiceObjectDescription,
+        PIDX_DeviceServiceVersion = PIDX_ServiceObjectVersion,
+        PIDX_PhysicalDeviceDescription = PIDX_DeviceDescription,
+        PIDX_PhysicalDeviceName = PIDX_DeviceName
     }
 }

@@ -49,5 +49,12 @@ namespace ibm.pos.serviceobjects.constants
         /// 4002.
         /// </summary>
         PIDX_PositionCount = PIDX_LOCK + 2, // This is the Number of distinct positions that the lock has
+        // The names the service objects use
+        PIDXGen_CheckHealthText = PIDX_CheckHealthText,
+        PIDXGen_DeviceServiceDescription = PIDX_ServiceObjectDescription,
+        PIDXGen_PhysicalDeviceName = PIDX_DeviceName,
+        PIDXKeylock_ElectronicKeyValue = PIDX_ElectronicKeyValue,
+        PIDX_DeviceServiceVersion = PIDX_ServiceObjectVersion,
+        PIDX_PhysicalDeviceDescription = PIDX_DeviceDescription
     }
 }
