@@ -57,7 +57,7 @@ namespace ibm.pos.serviceobjects
                 ibm.pos.serviceobjects.events.DirectIOEventArgs e = 
                     new ibm.pos.serviceobjects.events.DirectIOEventArgs(eventNumber,data,objectString);
                 // Every other event number passes the blob through unchanged.
-                DirectIOEventHandler(this, e);
+                directIOEvents(this, e);
             }
             catch(Exception e)
             {
@@ -94,7 +94,7 @@ namespace ibm.pos.serviceobjects
                     new ibm.pos.serviceobjects.events.ErrorEventArgs(errorCode,errorCodeExtended,errorLocus,errorResponse);
                 // The handler receives the driver's proposed response. The final value is whatever
                 // was stored in SOErrorResponse before the wait handle is released.
-                ErrorEventHandler(this, e);
+                errorEvents(this, e);
                 // This waits with no timeout, so the wait handle must be signalled after every
                 // error event or the driver's thread stays blocked.
                 ErrorResponseWaitHandler.WaitOne();
@@ -139,7 +139,7 @@ namespace ibm.pos.serviceobjects
                     "OutputCompleteEventJNIDelegate", "(" + outputID.ToString() + ")");
                 ibm.pos.serviceobjects.events.OutputCompleteEventArgs e = 
                     new ibm.pos.serviceobjects.events.OutputCompleteEventArgs(outputID);
-                OutputCompleteEventHandler(this, e);
+                outputCompleteEvents(this, e);
             }
             catch(Exception e)
             {
@@ -173,17 +173,17 @@ namespace ibm.pos.serviceobjects
 			ClearException();
 			jvalue[] jArgsList = new jvalue[1];		
 			#region String Array translation
-            IntPtr cStringClass = FindClass("java/lang/String");
-            IntPtr cString_Default_0 = NewStringUTF("");
+            UIntPtr cStringClass = FindClass("java/lang/String");
+            UIntPtr cString_Default_0 = NewStringUTF("");
             int copy_ret_0 = 0;
             // The argument is passed as a one-element String array because Java strings are
             // immutable. The driver returns the statistics by replacing element 0, so the array
             // doubles as an in/out parameter.
             jArgsList[0].l = NewObjectArray(1,cStringClass,cString_Default_0);
-			IntPtr cString_0_CallProp = NewStringUTF(arg1);
+			UIntPtr cString_0_CallProp = NewStringUTF(arg1);
             SetObjectArrayElement(jArgsList[0].l,0,cString_0_CallProp); 
 			#endregion
-			IntPtr targetMethodID = GetMethodID(JNIObjectInstance, "retrieveStatistics", "([Ljava/lang/String;)V");
+			UIntPtr targetMethodID = GetMethodID(JNIObjectInstance, "retrieveStatistics", "([Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, targetMethodID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region CstrOutParam String Array
@@ -192,7 +192,7 @@ namespace ibm.pos.serviceobjects
             String str_obj_0 = "";                        
             // Element 0 is read back even when the driver threw, in which case it may still hold
             // the value passed in.
-            IntPtr ref_0 = GetObjectArrayElement(jArgsList[0].l,0);
+            UIntPtr ref_0 = GetObjectArrayElement(jArgsList[0].l,0);
             cstr_jni_0 = GetStringUTFChars(ref_0,ref copy_ret_0);
             // This converts the JNI UTF chars as ANSI, so only ASCII text is guaranteed to
             // round-trip unchanged.
@@ -252,7 +252,7 @@ namespace ibm.pos.serviceobjects
 			ClearException();
 			// The signature string must match the Java method exactly. Otherwise GetMethodID finds
 			// nothing and the call fails.
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "cutPaper", "(I)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "cutPaper", "(I)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
@@ -297,7 +297,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[5].i.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "drawRuledLine", "(ILjava/lang/String;IIII)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "drawRuledLine", "(ILjava/lang/String;IIII)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region CstrInParam - String
@@ -339,7 +339,7 @@ namespace ibm.pos.serviceobjects
 				traceLogger.Write(TraceLevel.Verbose, 
 					"close", "() - Entry");			
 			#endregion
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "close", "()V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "close", "()V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
@@ -358,7 +358,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder stackTrace = new System.Text.StringBuilder(2048);
 				GetStackTrace(exceptionPtr, stackTrace, stackTrace.Capacity);
 				
-				IntPtr exceptionClass = GetObjectClass(exceptionPtr);
+				UIntPtr exceptionClass = GetObjectClass(exceptionPtr);
 				StringBuilder className = new System.Text.StringBuilder(255);
 				GetPropertyString(exceptionClass, "Name", className, className.Capacity);
 
@@ -394,7 +394,7 @@ namespace ibm.pos.serviceobjects
 							"Stack Trace:\n" +
  							stackTrace.ToString());     										
 					#endregion
-					PointOfServiceException pe  = new PointOfServiceException(ErrorCode.OPOS_E_FAILURE,0);
+					PointOfServiceException pe  = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE,0);
 					DeleteLocalReference(exceptionClass); 
 					exitThreadEvent.Set();
 					throw pe;
@@ -451,7 +451,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[1].l.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "validateData", "(ILjava/lang/String;)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "validateData", "(ILjava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region CstrInParam - String
@@ -487,7 +487,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[0].i.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "beginRemoval", "(I)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "beginRemoval", "(I)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
@@ -519,7 +519,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[1].l.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "printNormal", "(ILjava/lang/String;)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "printNormal", "(ILjava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region CstrInParam - String
@@ -555,7 +555,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[0].i.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "beginInsertion", "(I)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "beginInsertion", "(I)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
@@ -584,7 +584,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[0].i.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "changePrintSide", "(I)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "changePrintSide", "(I)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
@@ -609,7 +609,7 @@ namespace ibm.pos.serviceobjects
 					"endInsertion", "() - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "endInsertion", "()V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "endInsertion", "()V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
@@ -637,7 +637,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[0].l.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "resetStatistics", "(Ljava/lang/String;)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "resetStatistics", "(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region CstrInParam - String
@@ -672,7 +672,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[0].l.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "updateFirmware", "(Ljava/lang/String;)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "updateFirmware", "(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region CstrInParam - String
@@ -713,7 +713,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[2].l.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "printTwoNormal", "(ILjava/lang/String;Ljava/lang/String;)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "printTwoNormal", "(ILjava/lang/String;Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region CstrInParam - String
@@ -791,7 +791,7 @@ namespace ibm.pos.serviceobjects
 			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "open", "(Ljava/lang/String;)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "open", "(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region CstrInParam - String
@@ -858,7 +858,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[4].i.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "setBitmap", "(IILjava/lang/String;II)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "setBitmap", "(IILjava/lang/String;II)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region CstrInParam - String
@@ -897,7 +897,7 @@ namespace ibm.pos.serviceobjects
 					jArgsList[0].i.ToString() + ") - Entry ");			
 			#endregion
 			ClearException();
-			IntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "checkHealth", "(I)V");
+			UIntPtr targeMethodtID = GetMethodID(JNIObjectInstance, "checkHealth", "(I)V");
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using ibm.pos.serviceobjects;
 using ibm.pos.serviceobjects.JNI;
 using ibm.pos.serviceobjects.exceptions;
-using ibm.pos.directIOconvert;
 
 namespace ibm.pos.serviceobjects
 {

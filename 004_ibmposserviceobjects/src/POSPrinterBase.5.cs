@@ -1471,5 +1471,1877 @@ namespace ibm.pos.serviceobjects
 			}
 		} // end set
 
+
+		public virtual bool CapCoverSensor
+		{
+			get 
+			{
+				// Get read property value of CapCoverSensor
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapCoverSensor");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapCoverSensor", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapCoverSensor","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapJrn2Color
+		{
+			get 
+			{
+				// Get read property value of CapJrn2Color
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrn2Color");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapJrn2Color", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapJrn2Color","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapJrnBold
+		{
+			get 
+			{
+				// Get read property value of CapJrnBold
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrnBold");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapJrnBold", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapJrnBold","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int CapJrnColor
+		{
+			get 
+			{
+				// Get read property value of CapJrnColor
+				int value_ = GetPropertyInt(JNIObjectInstance, "CapJrnColor");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapJrnColor", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapJrnColor","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapJrnEmptySensor
+		{
+			get 
+			{
+				// Get read property value of CapJrnEmptySensor
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrnEmptySensor");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapJrnEmptySensor", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapJrnEmptySensor","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapJrnNearEndSensor
+		{
+			get 
+			{
+				// Get read property value of CapJrnNearEndSensor
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrnNearEndSensor");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapJrnNearEndSensor", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapJrnNearEndSensor","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapJrnUnderline
+		{
+			get 
+			{
+				// Get read property value of CapJrnUnderline
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrnUnderline");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapJrnUnderline", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapJrnUnderline","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapMapCharacterSet
+		{
+			get 
+			{
+				// Get read property value of CapMapCharacterSet
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapMapCharacterSet");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapMapCharacterSet", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapMapCharacterSet","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int CapPowerReporting
+		{
+			get 
+			{
+				// Get read property value of CapPowerReporting
+				int value_ = GetPropertyInt(JNIObjectInstance, "CapPowerReporting");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapPowerReporting", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPowerReporting","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapRecBarCode
+		{
+			get 
+			{
+				// Get read property value of CapRecBarCode
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecBarCode");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapRecBarCode", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecBarCode","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapRecBold
+		{
+			get 
+			{
+				// Get read property value of CapRecBold
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecBold");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapRecBold", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecBold","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int CapRecCartridgeSensor
+		{
+			get 
+			{
+				// Get read property value of CapRecCartridgeSensor
+				int value_ = GetPropertyInt(JNIObjectInstance, "CapRecCartridgeSensor");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapRecCartridgeSensor", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecCartridgeSensor","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapRecDhigh
+		{
+			get 
+			{
+				// Get read property value of CapRecDhigh
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecDhigh");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapRecDhigh", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecDhigh","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapRecItalic
+		{
+			get 
+			{
+				// Get read property value of CapRecItalic
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecItalic");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapRecItalic", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecItalic","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapRecLeft90
+		{
+			get 
+			{
+				// Get read property value of CapRecLeft90
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecLeft90");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapRecLeft90", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecLeft90","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapRecNearEndSensor
+		{
+			get 
+			{
+				// Get read property value of CapRecNearEndSensor
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecNearEndSensor");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapRecNearEndSensor", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecNearEndSensor","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapRecPapercut
+		{
+			get 
+			{
+				// Get read property value of CapRecPapercut
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecPapercut");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapRecPapercut", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecPapercut","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapRecRotate180
+		{
+			get 
+			{
+				// Get read property value of CapRecRotate180
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecRotate180");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapRecRotate180", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecRotate180","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapRecStamp
+		{
+			get 
+			{
+				// Get read property value of CapRecStamp
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecStamp");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapRecStamp", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecStamp","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapSlp2Color
+		{
+			get 
+			{
+				// Get read property value of CapSlp2Color
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlp2Color");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlp2Color", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlp2Color","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapSlpBarCode
+		{
+			get 
+			{
+				// Get read property value of CapSlpBarCode
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpBarCode");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpBarCode", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpBarCode","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapSlpBitmap
+		{
+			get 
+			{
+				// Get read property value of CapSlpBitmap
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpBitmap");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpBitmap", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpBitmap","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapSlpBold
+		{
+			get 
+			{
+				// Get read property value of CapSlpBold
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpBold");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpBold", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpBold","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int CapSlpCartridgeSensor
+		{
+			get 
+			{
+				// Get read property value of CapSlpCartridgeSensor
+				int value_ = GetPropertyInt(JNIObjectInstance, "CapSlpCartridgeSensor");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpCartridgeSensor", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpCartridgeSensor","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapSlpFullslip
+		{
+			get 
+			{
+				// Get read property value of CapSlpFullslip
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpFullslip");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpFullslip", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpFullslip","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapSlpItalic
+		{
+			get 
+			{
+				// Get read property value of CapSlpItalic
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpItalic");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpItalic", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpItalic","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapSlpLeft90
+		{
+			get 
+			{
+				// Get read property value of CapSlpLeft90
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpLeft90");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpLeft90", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpLeft90","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapSlpRight90
+		{
+			get 
+			{
+				// Get read property value of CapSlpRight90
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpRight90");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpRight90", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpRight90","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapSlpRotate180
+		{
+			get 
+			{
+				// Get read property value of CapSlpRotate180
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpRotate180");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpRotate180", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpRotate180","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int CapSlpRuledLine
+		{
+			get 
+			{
+				// Get read property value of CapSlpRuledLine
+				int value_ = GetPropertyInt(JNIObjectInstance, "CapSlpRuledLine");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpRuledLine", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpRuledLine","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapSlpUnderline
+		{
+			get 
+			{
+				// Get read property value of CapSlpUnderline
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpUnderline");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapSlpUnderline", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpUnderline","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapTransaction
+		{
+			get 
+			{
+				// Get read property value of CapTransaction
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapTransaction");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapTransaction", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapTransaction","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool CapUpdateFirmware
+		{
+			get 
+			{
+				// Get read property value of CapUpdateFirmware
+				bool value_ = GetPropertyBool(JNIObjectInstance, "CapUpdateFirmware");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CapUpdateFirmware", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapUpdateFirmware","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int CharacterSet
+		{
+			get 
+			{
+				// Get read property value of CharacterSet
+				int value_ = GetPropertyInt(JNIObjectInstance, "CharacterSet");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CharacterSet", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CharacterSet","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CharacterSet","Set to " + value);
+				}
+
+
+				// Set property value of CharacterSet
+				SetPropertyInt(JNIObjectInstance, "CharacterSet", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setCharacterSet", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual string CharacterSetList
+		{
+			get 
+			{
+				// Get read property value of CharacterSetList
+				StringBuilder value_ = new StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance, "CharacterSetList", value_, value_.Capacity);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CharacterSetList", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CharacterSetList","Getting value of " + value_);
+				}
+
+				return value_.ToString();
+			}
+		} // end get
+
+
+		public virtual string CheckHealthText
+		{
+			get 
+			{
+				// Get read property value of CheckHealthText
+				StringBuilder value_ = new StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance, "CheckHealthText", value_, value_.Capacity);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("CheckHealthText", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CheckHealthText","Getting value of " + value_);
+				}
+
+				return value_.ToString();
+			}
+		} // end get
+
+
+		public virtual bool Claimed
+		{
+			get 
+			{
+				// Get read property value of Claimed
+				bool value_ = GetPropertyBool(JNIObjectInstance, "Claimed");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("Claimed", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"Claimed","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool DeviceEnabled
+		{
+			get 
+			{
+				// Get read property value of DeviceEnabled
+				bool value_ = GetPropertyBool(JNIObjectInstance, "DeviceEnabled");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("DeviceEnabled", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DeviceEnabled","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DeviceEnabled","Set to " + value);
+				}
+
+
+				// Set property value of DeviceEnabled
+				SetPropertyBool(JNIObjectInstance, "DeviceEnabled", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setDeviceEnabled", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual int DeviceServiceVersion
+		{
+			get 
+			{
+				// Get read property value of DeviceServiceVersion
+				int value_ = GetPropertyInt(JNIObjectInstance, "DeviceServiceVersion");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("DeviceServiceVersion", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DeviceServiceVersion","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int ErrorLevel
+		{
+			get 
+			{
+				// Get read property value of ErrorLevel
+				int value_ = GetPropertyInt(JNIObjectInstance, "ErrorLevel");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("ErrorLevel", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ErrorLevel","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual string ErrorString
+		{
+			get 
+			{
+				// Get read property value of ErrorString
+				StringBuilder value_ = new StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance, "ErrorString", value_, value_.Capacity);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("ErrorString", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ErrorString","Getting value of " + value_);
+				}
+
+				return value_.ToString();
+			}
+		} // end get
+
+
+		public virtual int JrnCurrentCartridge
+		{
+			get 
+			{
+				// Get read property value of JrnCurrentCartridge
+				int value_ = GetPropertyInt(JNIObjectInstance, "JrnCurrentCartridge");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("JrnCurrentCartridge", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"JrnCurrentCartridge","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"JrnCurrentCartridge","Set to " + value);
+				}
+
+
+				// Set property value of JrnCurrentCartridge
+				SetPropertyInt(JNIObjectInstance, "JrnCurrentCartridge", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setJrnCurrentCartridge", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual bool JrnLetterQuality
+		{
+			get 
+			{
+				// Get read property value of JrnLetterQuality
+				bool value_ = GetPropertyBool(JNIObjectInstance, "JrnLetterQuality");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("JrnLetterQuality", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"JrnLetterQuality","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"JrnLetterQuality","Set to " + value);
+				}
+
+
+				// Set property value of JrnLetterQuality
+				SetPropertyBool(JNIObjectInstance, "JrnLetterQuality", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setJrnLetterQuality", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual string JrnLineCharsList
+		{
+			get 
+			{
+				// Get read property value of JrnLineCharsList
+				StringBuilder value_ = new StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance, "JrnLineCharsList", value_, value_.Capacity);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("JrnLineCharsList", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"JrnLineCharsList","Getting value of " + value_);
+				}
+
+				return value_.ToString();
+			}
+		} // end get
+
+
+		public virtual int JrnLineWidth
+		{
+			get 
+			{
+				// Get read property value of JrnLineWidth
+				int value_ = GetPropertyInt(JNIObjectInstance, "JrnLineWidth");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("JrnLineWidth", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"JrnLineWidth","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool JrnNearEnd
+		{
+			get 
+			{
+				// Get read property value of JrnNearEnd
+				bool value_ = GetPropertyBool(JNIObjectInstance, "JrnNearEnd");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("JrnNearEnd", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"JrnNearEnd","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int MapMode
+		{
+			get 
+			{
+				// Get read property value of MapMode
+				int value_ = GetPropertyInt(JNIObjectInstance, "MapMode");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("MapMode", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"MapMode","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"MapMode","Set to " + value);
+				}
+
+
+				// Set property value of MapMode
+				SetPropertyInt(JNIObjectInstance, "MapMode", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setMapMode", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual int PageModePrintDirection
+		{
+			get 
+			{
+				// Get read property value of PageModePrintDirection
+				int value_ = GetPropertyInt(JNIObjectInstance, "PageModePrintDirection");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("PageModePrintDirection", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PageModePrintDirection","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PageModePrintDirection","Set to " + value);
+				}
+
+
+				// Set property value of PageModePrintDirection
+				SetPropertyInt(JNIObjectInstance, "PageModePrintDirection", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setPageModePrintDirection", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual int PageModeStation
+		{
+			get 
+			{
+				// Get read property value of PageModeStation
+				int value_ = GetPropertyInt(JNIObjectInstance, "PageModeStation");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("PageModeStation", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PageModeStation","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PageModeStation","Set to " + value);
+				}
+
+
+				// Set property value of PageModeStation
+				SetPropertyInt(JNIObjectInstance, "PageModeStation", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setPageModeStation", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual int PageModeVerticalPosition
+		{
+			get 
+			{
+				// Get read property value of PageModeVerticalPosition
+				int value_ = GetPropertyInt(JNIObjectInstance, "PageModeVerticalPosition");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("PageModeVerticalPosition", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PageModeVerticalPosition","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PageModeVerticalPosition","Set to " + value);
+				}
+
+
+				// Set property value of PageModeVerticalPosition
+				SetPropertyInt(JNIObjectInstance, "PageModeVerticalPosition", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setPageModeVerticalPosition", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual string PhysicalDeviceDescription
+		{
+			get 
+			{
+				// Get read property value of PhysicalDeviceDescription
+				StringBuilder value_ = new StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance, "PhysicalDeviceDescription", value_, value_.Capacity);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("PhysicalDeviceDescription", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PhysicalDeviceDescription","Getting value of " + value_);
+				}
+
+				return value_.ToString();
+			}
+		} // end get
+
+
+		public virtual string PhysicalDeviceName
+		{
+			get 
+			{
+				// Get read property value of PhysicalDeviceName
+				StringBuilder value_ = new StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance, "PhysicalDeviceName", value_, value_.Capacity);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("PhysicalDeviceName", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PhysicalDeviceName","Getting value of " + value_);
+				}
+
+				return value_.ToString();
+			}
+		} // end get
+
+
+		public virtual string RecBitmapRotationList
+		{
+			get 
+			{
+				// Get read property value of RecBitmapRotationList
+				StringBuilder value_ = new StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance, "RecBitmapRotationList", value_, value_.Capacity);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("RecBitmapRotationList", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecBitmapRotationList","Getting value of " + value_);
+				}
+
+				return value_.ToString();
+			}
+		} // end get
+
+
+		public virtual int RecCartridgeState
+		{
+			get 
+			{
+				// Get read property value of RecCartridgeState
+				int value_ = GetPropertyInt(JNIObjectInstance, "RecCartridgeState");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("RecCartridgeState", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecCartridgeState","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int RecCurrentCartridge
+		{
+			get 
+			{
+				// Get read property value of RecCurrentCartridge
+				int value_ = GetPropertyInt(JNIObjectInstance, "RecCurrentCartridge");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("RecCurrentCartridge", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecCurrentCartridge","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecCurrentCartridge","Set to " + value);
+				}
+
+
+				// Set property value of RecCurrentCartridge
+				SetPropertyInt(JNIObjectInstance, "RecCurrentCartridge", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setRecCurrentCartridge", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual bool RecLetterQuality
+		{
+			get 
+			{
+				// Get read property value of RecLetterQuality
+				bool value_ = GetPropertyBool(JNIObjectInstance, "RecLetterQuality");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("RecLetterQuality", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecLetterQuality","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecLetterQuality","Set to " + value);
+				}
+
+
+				// Set property value of RecLetterQuality
+				SetPropertyBool(JNIObjectInstance, "RecLetterQuality", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setRecLetterQuality", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual string RecLineCharsList
+		{
+			get 
+			{
+				// Get read property value of RecLineCharsList
+				StringBuilder value_ = new StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance, "RecLineCharsList", value_, value_.Capacity);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("RecLineCharsList", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecLineCharsList","Getting value of " + value_);
+				}
+
+				return value_.ToString();
+			}
+		} // end get
+
+
+		public virtual int RecLineHeight
+		{
+			get 
+			{
+				// Get read property value of RecLineHeight
+				int value_ = GetPropertyInt(JNIObjectInstance, "RecLineHeight");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("RecLineHeight", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecLineHeight","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecLineHeight","Set to " + value);
+				}
+
+
+				// Set property value of RecLineHeight
+				SetPropertyInt(JNIObjectInstance, "RecLineHeight", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setRecLineHeight", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual int RecLineSpacing
+		{
+			get 
+			{
+				// Get read property value of RecLineSpacing
+				int value_ = GetPropertyInt(JNIObjectInstance, "RecLineSpacing");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("RecLineSpacing", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecLineSpacing","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecLineSpacing","Set to " + value);
+				}
+
+
+				// Set property value of RecLineSpacing
+				SetPropertyInt(JNIObjectInstance, "RecLineSpacing", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setRecLineSpacing", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual int RecLineWidth
+		{
+			get 
+			{
+				// Get read property value of RecLineWidth
+				int value_ = GetPropertyInt(JNIObjectInstance, "RecLineWidth");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("RecLineWidth", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecLineWidth","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual bool RecNearEnd
+		{
+			get 
+			{
+				// Get read property value of RecNearEnd
+				bool value_ = GetPropertyBool(JNIObjectInstance, "RecNearEnd");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("RecNearEnd", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecNearEnd","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int RecSidewaysMaxChars
+		{
+			get 
+			{
+				// Get read property value of RecSidewaysMaxChars
+				int value_ = GetPropertyInt(JNIObjectInstance, "RecSidewaysMaxChars");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("RecSidewaysMaxChars", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecSidewaysMaxChars","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int SlpCurrentCartridge
+		{
+			get 
+			{
+				// Get read property value of SlpCurrentCartridge
+				int value_ = GetPropertyInt(JNIObjectInstance, "SlpCurrentCartridge");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("SlpCurrentCartridge", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlpCurrentCartridge","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlpCurrentCartridge","Set to " + value);
+				}
+
+
+				// Set property value of SlpCurrentCartridge
+				SetPropertyInt(JNIObjectInstance, "SlpCurrentCartridge", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setSlpCurrentCartridge", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual bool SlpLetterQuality
+		{
+			get 
+			{
+				// Get read property value of SlpLetterQuality
+				bool value_ = GetPropertyBool(JNIObjectInstance, "SlpLetterQuality");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("SlpLetterQuality", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlpLetterQuality","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlpLetterQuality","Set to " + value);
+				}
+
+
+				// Set property value of SlpLetterQuality
+				SetPropertyBool(JNIObjectInstance, "SlpLetterQuality", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setSlpLetterQuality", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual int SlpLineSpacing
+		{
+			get 
+			{
+				// Get read property value of SlpLineSpacing
+				int value_ = GetPropertyInt(JNIObjectInstance, "SlpLineSpacing");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("SlpLineSpacing", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlpLineSpacing","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+			set
+			{
+				ClearException(); 
+				
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlpLineSpacing","Set to " + value);
+				}
+
+
+				// Set property value of SlpLineSpacing
+				SetPropertyInt(JNIObjectInstance, "SlpLineSpacing", value);
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("setSlpLineSpacing", java_err_pointer);
+
+				}
+			}
+		} // end set
+
+
+		public virtual int SlpLinesNearEndToEnd
+		{
+			get 
+			{
+				// Get read property value of SlpLinesNearEndToEnd
+				int value_ = GetPropertyInt(JNIObjectInstance, "SlpLinesNearEndToEnd");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("SlpLinesNearEndToEnd", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlpLinesNearEndToEnd","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int SlpPrintSide
+		{
+			get 
+			{
+				// Get read property value of SlpPrintSide
+				int value_ = GetPropertyInt(JNIObjectInstance, "SlpPrintSide");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("SlpPrintSide", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlpPrintSide","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
+
+		public virtual int SlpSidewaysMaxChars
+		{
+			get 
+			{
+				// Get read property value of SlpSidewaysMaxChars
+				int value_ = GetPropertyInt(JNIObjectInstance, "SlpSidewaysMaxChars");
+				// Get native exception occurred if any
+				UIntPtr java_err_pointer = ExceptionOccurred();
+				if(java_err_pointer.ToUInt32() != 0)
+				{
+					handleException("SlpSidewaysMaxChars", java_err_pointer);
+				}
+
+				if(traceLogger.isActive()) 
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlpSidewaysMaxChars","Getting value of " + value_);
+				}
+
+				return value_;
+			}
+		} // end get
+
 	}
 }

@@ -1,11 +1,9 @@
-#if (__POSPRINTER__)
 
 using System;
 using System.Text;
 using System.Threading;
 using System.Runtime.InteropServices;
 using ibm.pos.serviceobjects.events;
-using ibm.pos.serviceobjects.jpos17events;
 using ibm.pos.serviceobjects.events.JNI;
 using ibm.pos.serviceobjects.exceptions;
 
@@ -414,4 +412,3 @@ namespace ibm.pos.serviceobjects
     }
 }
 
-#endif //__POSPRINTER__
