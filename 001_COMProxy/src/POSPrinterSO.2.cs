@@ -2,10 +2,8 @@ using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 
-using ibm.pos.remoting.interfaces;
 using ibm.pos.serviceobjects;
 using ibm.pos.serviceobjects.exceptions;
-using Launcher.External;
 
 namespace COMProxy
 {
@@ -344,7 +342,7 @@ namespace COMProxy
 				// failures, becomes OPOS_E_FAILURE. Because of this, OpenService never reports
 				// success when the service could not be reached. resultCode is not changed in this
 				// case.
-				returnValue = CPConstants.OPOS_E_FAILURE;
+				returnValue = (int)ibm.pos.serviceobjects.constants.OPOS_Results.OPOS_E_FAILURE;
 			}
 			// Only a zero result marks the service as opened. Any other code leaves opened
 			// unchanged and records 450 as openResult.

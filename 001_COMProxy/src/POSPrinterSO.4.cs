@@ -5,8 +5,6 @@ namespace COMProxy
     using System.Timers;
     using ibm.pos.serviceobjects;
     using ibm.pos.serviceobjects.exceptions;
-    using ibm.pos.serviceobjects.utilities;
-    using POS_UPOSPOS;
 
     public partial class POSPrinterSO : IPOSPrinter
     {

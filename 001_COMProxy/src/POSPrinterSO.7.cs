@@ -31,7 +31,7 @@ namespace COMProxy
 			{
 				// Each case clears the error codes before the remote read, so a successful read
 				// leaves them cleared.
-				case OPOS_POSPrinter.CheckHealthText:
+				case OPOS_POSPrinter.PIDX_CheckHealthText:
 					clearErrorCodes();
 					try	
 					{
@@ -56,7 +56,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.CharacterSetList:
+				case OPOS_POSPrinter.PIDX_CharacterSetList:
 					clearErrorCodes();
 					try	
 					{
@@ -78,7 +78,7 @@ namespace COMProxy
 
 				// This case never calls clearErrorCodes. The result codes from the previous call
 				// therefore stay readable while the application fetches the matching error text.
-				case OPOS_POSPrinter.ErrorString:
+				case OPOS_POSPrinter.PIDX_ErrorString:
 					try
 					{
 						string value  = remoteableService.ErrorString;
@@ -97,7 +97,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.FontTypefaceList:
+				case OPOS_POSPrinter.PIDX_FontTypefaceList:
 					clearErrorCodes();
 					try	
 					{
@@ -117,7 +117,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.JrnLineCharsList:
+				case OPOS_POSPrinter.PIDX_JrnLineCharsList:
 					clearErrorCodes();
 					try	
 					{
@@ -139,7 +139,7 @@ namespace COMProxy
 
 				// PageModeArea is read-only in this adapter. Only PageModePrintArea below can also
 				// be written, through SetPropertyString.
-				case OPOS_POSPrinter.PageModeArea:
+				case OPOS_POSPrinter.PIDX_PageModeArea:
 					clearErrorCodes();
 					try	
 					{
@@ -159,7 +159,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.PageModePrintArea:
+				case OPOS_POSPrinter.PIDX_PageModePrintArea:
 					clearErrorCodes();
 					try
 					{
@@ -179,7 +179,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.PhysicalDeviceDescription:
+				case OPOS_POSPrinter.PIDX_DeviceDescription:
 					clearErrorCodes();
 					try	
 					{
@@ -199,7 +199,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.PhysicalDeviceName:
+				case OPOS_POSPrinter.PIDX_DeviceName:
 					clearErrorCodes();
 					try	
 					{
@@ -219,7 +219,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.DeviceServiceDescription:
+				case OPOS_POSPrinter.PIDX_ServiceObjectDescription:
 					clearErrorCodes();
 					try	
 					{
@@ -239,7 +239,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.RecBarCodeRotationList:
+				case OPOS_POSPrinter.PIDX_RecBarCodeRotationList:
 					clearErrorCodes();
 					try	
 					{
@@ -259,7 +259,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.RecBitmapRotationList:
+				case OPOS_POSPrinter.PIDX_RecBitmapRotationList:
 					clearErrorCodes();
 					try	
 					{
@@ -279,7 +279,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.RecLineCharsList:
+				case OPOS_POSPrinter.PIDX_RecLineCharsList:
 					clearErrorCodes();
 					try	
 					{
@@ -299,7 +299,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.SlpBarCodeRotationList:
+				case OPOS_POSPrinter.PIDX_SlpBarCodeRotationList:
 					clearErrorCodes();
 					try	
 					{
@@ -319,7 +319,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.SlpBitmapRotationList:
+				case OPOS_POSPrinter.PIDX_SlpBitmapRotationList:
 					clearErrorCodes();
 					try	
 					{
@@ -339,7 +339,7 @@ namespace COMProxy
 						return "[Error]";
 					}
 
-				case OPOS_POSPrinter.SlpLineCharsList:
+				case OPOS_POSPrinter.PIDX_SlpLineCharsList:
 					clearErrorCodes();
 					try	
 					{
@@ -379,7 +379,7 @@ namespace COMProxy
     
 			switch((OPOS_POSPrinter)PropIndex)
 			{
-				case OPOS_POSPrinter.PageModePrintArea:
+				case OPOS_POSPrinter.PIDX_PageModePrintArea:
 					try
 					{
 						// The string goes to the service unchanged, with no check of its format
