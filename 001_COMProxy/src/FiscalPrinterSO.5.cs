@@ -1290,7 +1290,7 @@ namespace COMProxy
                     {
                         try
                         {
-                            return remoteableService.AmountDecimalPlaces;
+                            return remoteableService.AmountDecimalPlace;
                         }
                         catch (PointOfServiceException pose)
                         {

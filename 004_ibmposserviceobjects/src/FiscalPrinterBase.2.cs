@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using ibm.pos.serviceobjects.JNI;
 using ibm.pos.serviceobjects.exceptions;
 
-using Logger = ibm.pos.foundation.trace.SOTraceLogger;
+using Logger = ibm.pos.serviceobjects.SOTraceLogger;
 
 using ibm.pos.serviceobjects.events;
 using ibm.opos.gateway;
@@ -67,7 +67,7 @@ namespace ibm.pos.serviceobjects
 				// For events other than 10 and 11, the blob is passed through unchanged.
 				DirectIOEventArgs dioea = new DirectIOEventArgs( eventNumber, data, str );
 				// If no handler is attached this throws, and the catch below swallows the event.
-				DirectIOEvent( this, dioea ); 
+				directIOEvent( this, dioea ); 
             }
 			catch( System.Exception ex )
 			{
@@ -105,7 +105,7 @@ namespace ibm.pos.serviceobjects
 				}
 
 				ErrorEventArgs eea = new ErrorEventArgs( errorCode, errorCodeExtended, errorLocus, errorResponse );
-				ErrorEvent( this, eea );
+				errorEvent( this, eea );
 				// This blocks the Java callback thread until the application signals the wait
 				// handle after setting SOErrorResponse. If that signal never comes, the device's
 				// event thread stays stuck here.
@@ -153,7 +153,7 @@ namespace ibm.pos.serviceobjects
 				}
 
 				OutputCompleteEventArgs cea = new OutputCompleteEventArgs( outputID );
-				OutputCompleteEvent( this, cea );
+				outputCompleteEvent( this, cea );
 			}
 			catch( System.Exception ex )
 			{
@@ -189,39 +189,39 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jcls_String = this.FindClass( "java/lang/String" );
-			UIntPtr _jobj_Empty = this.NewStringUTF( "" );
+			UIntPtr _jcls_String = FindClass( "java/lang/String" );
+			UIntPtr _jobj_Empty = NewStringUTF( "" );
 			int isCopy = (int)0;
 
 			// Java strings cannot be changed in place. A one-element String array therefore
 			// carries arg1 in and lets the Java method hand a new string back in slot 0.
-			_jargs[0].l = this.NewObjectArray( 1, _jcls_String, _jobj_Empty );
+			_jargs[0].l = NewObjectArray( 1, _jcls_String, _jobj_Empty );
             UIntPtr _jref_arg1 = NewStringUTF( arg1 );
             SetObjectArrayElement( _jargs[0].l, 0, _jref_arg1 );
 
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "retrieveStatistics", "([Ljava/lang/String;)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "retrieveStatistics", "([Ljava/lang/String;)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 			// The pending exception is captured before the array is read. The out value and the
 			// local references are still handled when the call failed.
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
 			
 			IntPtr _Outptr;
 		    _Outptr = new IntPtr(0);
 		    string _OutValue = "";
-			UIntPtr _jref_Out = this.GetObjectArrayElement( _jargs[0].l, 0 );
+			UIntPtr _jref_Out = GetObjectArrayElement( _jargs[0].l, 0 );
 			// The Java string is read as modified UTF-8 but decoded as ANSI, so only plain ASCII
 			// text comes back unchanged.
-			_Outptr = this.GetStringUTFChars( _jref_Out, ref isCopy );
+			_Outptr = GetStringUTFChars( _jref_Out, ref isCopy );
 			_OutValue = Marshal.PtrToStringAnsi( _Outptr );
 			arg1 = _OutValue;
 			// The characters are released only when the VM reported a copy.
 			if ((int)1 == isCopy)
 			{
-				this.ReleaseStringUTFChars( _jref_Out, _Outptr );
+				ReleaseStringUTFChars( _jref_Out, _Outptr );
 			}
-			this.DeleteLocalReference( _jref_Out );
-			this.DeleteLocalReference( _jref_arg1 );
-			this.DeleteLocalReference( _jargs[0].l );
+			DeleteLocalReference( _jref_Out );
+			DeleteLocalReference( _jref_arg1 );
+			DeleteLocalReference( _jargs[0].l );
 
 			
             if( _exception.ToUInt32() != 0 )
@@ -262,11 +262,11 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "beginFiscalDocument", "(I)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "beginFiscalDocument", "(I)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
 				this.handleException( "beginFiscalDocument", _exception );
@@ -286,7 +286,7 @@ namespace ibm.pos.serviceobjects
 		{
            	jvalue[] _jargs = new jvalue[4];
 
-            _jargs[0].l = this.NewStringUTF( arg1 );
+            _jargs[0].l = NewStringUTF( arg1 );
             _jargs[1].j = arg2;
             _jargs[2].i = arg3;
             _jargs[3].j = arg4;
@@ -298,20 +298,20 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "printRecItemFuelVoid", "(Ljava/lang/String;JIJ)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "printRecItemFuelVoid", "(Ljava/lang/String;JIJ)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
 				// The local string reference is freed before handleException, in case that call
 				// leaves the method by throwing.
-				this.DeleteLocalReference( _jargs[0].l );
+				DeleteLocalReference( _jargs[0].l );
 				this.handleException( "printRecItemFuelVoid", _exception );
 			}
 
-			this.DeleteLocalReference( _jargs[0].l );
+			DeleteLocalReference( _jargs[0].l );
 
 			if( traceLogger.isActive() )
 			{
@@ -333,11 +333,11 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "printRecCash", "(J)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "printRecCash", "(J)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
 				this.handleException( "printRecCash", _exception );
@@ -356,7 +356,7 @@ namespace ibm.pos.serviceobjects
 		{
            	jvalue[] _jargs = new jvalue[3];
 
-            _jargs[0].l = this.NewStringUTF(arg1);
+            _jargs[0].l = NewStringUTF(arg1);
             _jargs[1].j = arg2;
             _jargs[2].i = arg3;
 
@@ -367,18 +367,18 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "printRecRefundVoid", "(Ljava/lang/String;JI)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "printRecRefundVoid", "(Ljava/lang/String;JI)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
-				this.DeleteLocalReference( _jargs[0].l );
+				DeleteLocalReference( _jargs[0].l );
 				this.handleException( "printRecRefundVoid", _exception );
 			}
 
-			this.DeleteLocalReference( _jargs[0].l );
+			DeleteLocalReference( _jargs[0].l );
 
 			if( traceLogger.isActive() )
 			{
@@ -398,12 +398,12 @@ namespace ibm.pos.serviceobjects
            	// Both string slots own a local reference that must be deleted on every path.
            	jvalue[] _jargs = new jvalue[6];
 
-            _jargs[0].l = this.NewStringUTF(arg1);
+            _jargs[0].l = NewStringUTF(arg1);
             _jargs[1].j = arg2;
             _jargs[2].i = arg3;
             _jargs[3].i = arg4;
             _jargs[4].j = arg5;
-			_jargs[5].l = this.NewStringUTF(arg6);
+			_jargs[5].l = NewStringUTF(arg6);
 
 			if( traceLogger.isActive() )
 			{
@@ -414,20 +414,20 @@ namespace ibm.pos.serviceobjects
             
 			// A mismatch between this signature string and the Java method leaves the method ID
 			// unusable, so any argument change must be made here and in the slot layout together.
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "printRecItem", "(Ljava/lang/String;JIIJLjava/lang/String;)V"); 
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "printRecItem", "(Ljava/lang/String;JIIJLjava/lang/String;)V"); 
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
-				this.DeleteLocalReference( _jargs[0].l );
-				this.DeleteLocalReference( _jargs[5].l );
+				DeleteLocalReference( _jargs[0].l );
+				DeleteLocalReference( _jargs[5].l );
 				this.handleException( "printRecItem", _exception );
 			}
 
-			this.DeleteLocalReference( _jargs[0].l );
-			this.DeleteLocalReference( _jargs[5].l );
+			DeleteLocalReference( _jargs[0].l );
+			DeleteLocalReference( _jargs[5].l );
 
 			if( traceLogger.isActive() )
 			{
@@ -444,7 +444,7 @@ namespace ibm.pos.serviceobjects
            	jvalue[] _jargs = new jvalue[4];
 
             _jargs[0].i = arg1;
-            _jargs[1].l = this.NewStringUTF(arg2);
+            _jargs[1].l = NewStringUTF(arg2);
             _jargs[2].j = arg3;
             _jargs[3].i = arg4;
 
@@ -455,18 +455,18 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "printRecItemAdjustmentVoid", "(ILjava/lang/String;JI)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "printRecItemAdjustmentVoid", "(ILjava/lang/String;JI)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
-				this.DeleteLocalReference( _jargs[1].l );
+				DeleteLocalReference( _jargs[1].l );
 				this.handleException( "printRecItemAdjustmentVoid", _exception );
 			}
 
-			this.DeleteLocalReference( _jargs[1].l );
+			DeleteLocalReference( _jargs[1].l );
 
 			if( traceLogger.isActive() )
 			{
@@ -487,11 +487,11 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "beginTraining", "()V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "beginTraining", "()V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
 				this.handleException( "beginTraining", _exception );
@@ -511,7 +511,7 @@ namespace ibm.pos.serviceobjects
             string		arg1, 
             int			OPOSAppProcessId)
 		{
-			((ibm.pos.foundation.trace.SOTraceLogger)traceLogger).InitializeTrace("FiscalPrinter", arg1);
+			((ibm.pos.serviceobjects.SOTraceLogger)traceLogger).InitializeTrace("FiscalPrinter", arg1);
 
 
 			//All registry mapping of devices are overridden by Windows configuration of logical device to physical device name.
@@ -552,7 +552,7 @@ namespace ibm.pos.serviceobjects
 
 			// The string reference is created after any rename above, so Java receives the final
 			// name.
-			_jargs[0].l = this.NewStringUTF(arg1);
+			_jargs[0].l = NewStringUTF(arg1);
 		
 			if( traceLogger.isActive() )
 			{
@@ -561,16 +561,16 @@ namespace ibm.pos.serviceobjects
 			
 			ClearException();
 				
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "open", "(Ljava/lang/String;)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "open", "(Ljava/lang/String;)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
 			if( _exception.ToUInt32() != 0 )
 			{
-				this.DeleteLocalReference( _jargs[0].l );
+				DeleteLocalReference( _jargs[0].l );
 				this.handleException( "open", _exception );
 			}
-			this.DeleteLocalReference( _jargs[0].l );
+			DeleteLocalReference( _jargs[0].l );
 
 			// The exception state is checked again here, so the device is marked open and the
 			// close thread started only when the Java open raised nothing.
@@ -604,23 +604,23 @@ namespace ibm.pos.serviceobjects
 
 			jvalue[] _jargs = new jvalue[1];
 
-			UIntPtr _jcls_String = this.FindClass( "java/lang/String" );
-			UIntPtr _jobj_Empty = this.NewStringUTF( "" );
+			UIntPtr _jcls_String = FindClass( "java/lang/String" );
+			UIntPtr _jobj_Empty = NewStringUTF( "" );
 			int isCopy = (int)0;
 
 			// The same one-element String array pattern as in retrieveStatistics is used, seeded
 			// with an empty string, so the Java side can return the date in slot 0.
-			_jargs[0].l = this.NewObjectArray( 1, _jcls_String, _jobj_Empty );
+			_jargs[0].l = NewObjectArray( 1, _jcls_String, _jobj_Empty );
 			UIntPtr _jref_arg1 = NewStringUTF( "" );
 			SetObjectArrayElement( _jargs[0].l, 0, _jref_arg1 );
 
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "getDate", "([Ljava/lang/String;)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "getDate", "([Ljava/lang/String;)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
 			if( _exception.ToUInt32() != 0 )
 			{
-				this.DeleteLocalReference( _jargs[0].l );
+				DeleteLocalReference( _jargs[0].l );
 				// After this failure path the array reference has already been deleted, yet the
 				// code below still reads from it.
 				this.handleException( "getDate", _exception );
@@ -629,17 +629,17 @@ namespace ibm.pos.serviceobjects
 			IntPtr _Outptr;
             _Outptr = new IntPtr(0);
             string _OutValue = "";
-			UIntPtr _jref_Out = this.GetObjectArrayElement( _jargs[0].l, 0 );
-			_Outptr = this.GetStringUTFChars( _jref_Out, ref isCopy );
+			UIntPtr _jref_Out = GetObjectArrayElement( _jargs[0].l, 0 );
+			_Outptr = GetStringUTFChars( _jref_Out, ref isCopy );
 			_OutValue = Marshal.PtrToStringAnsi( _Outptr );
 			arg1 = _OutValue;
 			if ((int)1 == isCopy)
 			{
-				this.ReleaseStringUTFChars( _jref_Out, _Outptr );
+				ReleaseStringUTFChars( _jref_Out, _Outptr );
 			}
-			this.DeleteLocalReference( _jref_Out );
-			this.DeleteLocalReference( _jref_arg1 );
-			this.DeleteLocalReference( _jargs[0].l );
+			DeleteLocalReference( _jref_Out );
+			DeleteLocalReference( _jref_arg1 );
+			DeleteLocalReference( _jargs[0].l );
 
 			if( traceLogger.isActive() )
 			{
@@ -652,7 +652,7 @@ namespace ibm.pos.serviceobjects
 		{
            	jvalue[] _jargs = new jvalue[1];
 
-            _jargs[0].l = this.NewStringUTF(arg1);
+            _jargs[0].l = NewStringUTF(arg1);
 
 			if( traceLogger.isActive() )
 			{
@@ -661,18 +661,18 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "printRecTaxID", "(Ljava/lang/String;)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "printRecTaxID", "(Ljava/lang/String;)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
-				this.DeleteLocalReference( _jargs[0].l );
+				DeleteLocalReference( _jargs[0].l );
 				this.handleException( "printRecTaxID", _exception );
 			}
 
-			this.DeleteLocalReference( _jargs[0].l );
+			DeleteLocalReference( _jargs[0].l );
 
 			if( traceLogger.isActive() )
 			{
@@ -694,10 +694,10 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "checkHealth", "(I)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "checkHealth", "(I)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
 				this.handleException( "checkHealth", _exception );
@@ -738,29 +738,29 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "getVatEntry", "(II[I)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "getVatEntry", "(II[I)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _exception = ExceptionOccurred();
 			if( _exception.ToUInt32() != 0 )
 			{
-				this.DeleteLocalReference( _jargs[2].l );
+				DeleteLocalReference( _jargs[2].l );
 				this.handleException( "getVatEntry", _exception );
 			}
 			// isCopy is reset before the read, so the release below follows what the VM reports
 			// for this call.
 			isCopy = (int)1;
-			intArray_native_arg3 = this.GetIntArrayElements( _jargs[2].l, ref isCopy );
+			intArray_native_arg3 = GetIntArrayElements( _jargs[2].l, ref isCopy );
 			// Exactly arg3.Length ints are copied back, matching the length the Java array was
 			// created with.
 			Marshal.Copy(intArray_native_arg3, arg3, 0, arg3.Length);
 			if ((int)1 == isCopy)
 			{
 				// Mode 0 copies the values back into the Java array and frees the native buffer.
-				this.ReleaseIntArrayElements( _jargs[2].l, intArray_native_arg3, 0 );
+				ReleaseIntArrayElements( _jargs[2].l, intArray_native_arg3, 0 );
 			}
 			// The array's local reference is dropped on the success path as well, so repeated
 			// calls do not fill the local reference table.
-			this.DeleteLocalReference( _jargs[2].l );
+			DeleteLocalReference( _jargs[2].l );
 
 			if( traceLogger.isActive() )
 			{
@@ -780,11 +780,11 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "beginNonFiscal", "()V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "beginNonFiscal", "()V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
 				this.handleException( "beginNonFiscal", _exception );
@@ -802,7 +802,7 @@ namespace ibm.pos.serviceobjects
 		{
            	jvalue[] _jargs = new jvalue[2];
 
-            _jargs[0].l = this.NewStringUTF(arg1);
+            _jargs[0].l = NewStringUTF(arg1);
             _jargs[1].j = arg2;
 
 			if( traceLogger.isActive() )
@@ -812,18 +812,18 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "printRecNotPaid", "(Ljava/lang/String;J)V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "printRecNotPaid", "(Ljava/lang/String;J)V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
-				this.DeleteLocalReference( _jargs[0].l );
+				DeleteLocalReference( _jargs[0].l );
 				this.handleException( "printRecNotPaid", _exception );
 			}
 
-			this.DeleteLocalReference( _jargs[0].l );
+			DeleteLocalReference( _jargs[0].l );
 
 			if( traceLogger.isActive() )
 			{
@@ -842,11 +842,11 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
             
-			UIntPtr _jmeth= this.GetMethodID(this.JNIObjectInstance, "printXReport", "()V");
-			this.CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
+			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "printXReport", "()V");
+			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 
-			UIntPtr _exception = this.ExceptionOccurred();
+			UIntPtr _exception = ExceptionOccurred();
             if( _exception.ToUInt32() != 0 )
 			{
 				this.handleException( "printXReport", _exception );

@@ -1,14 +1,8 @@
-using ibm.pos.serviceobjects.Attributes;
-using ibm.pos.serviceobjects.DeviceControlManagement;
 using ibm.pos.serviceobjects.exceptions;
-using ibm.pos.serviceobjects.SOCommon;
 using System;
 using System.Diagnostics;
-using ibm.pos.serviceobjects.DeviceManagement;
 using ibm.pos.serviceobjects.JNI;
 using System.Text;
-using ibm.pos.serviceobjects.SOCommon.ReadOnlyProperties;
-using ibm.pos.serviceobjects.EFTDeviceControl;
 
 namespace ibm.pos.serviceobjects
 {
@@ -35,7 +29,7 @@ namespace ibm.pos.serviceobjects
             }
             // JNI descriptor "()V" means no parameters and a void return. It must match the Java
             // method exactly, or no method ID is found.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "close", "()V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "close", "()V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
             // A nonzero value means the Java call threw. The pending exception handle is then read
             // here instead of in a shared handler.
@@ -54,7 +48,7 @@ namespace ibm.pos.serviceobjects
                 // passed as the limit, so longer traces are cut at that length.
                 StringBuilder sbStackTrace = new StringBuilder(2048);
                 GetStackTrace(jex, sbStackTrace, sbStackTrace.Capacity);
-                IntPtr exClass = GetObjectClass(jex);
+                UIntPtr exClass = GetObjectClass(jex);
                 StringBuilder sbName = new StringBuilder(255);
                 // The exception class name decides the mapping. Only an exact "jpos.JposException"
                 // keeps the Java error codes; any other class becomes a generic failure.
@@ -88,7 +82,7 @@ namespace ibm.pos.serviceobjects
                     }
                     // Any non-JPOS Java exception maps to JPOS_E_FAILURE with extended code 0,
                     // since no error codes can be read from an unknown class.
-                    PointOfServiceException pex = new PointOfServiceException(JposConst.JPOS_E_FAILURE, 0);
+                    PointOfServiceException pex = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE, 0);
                     DeleteLocalReference(exClass);
                     exitThreadEvent.Set();
                     throw pex;
@@ -144,7 +138,7 @@ namespace ibm.pos.serviceobjects
 
             // Descriptor "(I)V" is one int and a void return. The jParms length and field types
             // must match it position by position.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "beginRemoval", "(I)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "beginRemoval", "(I)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -189,7 +183,7 @@ namespace ibm.pos.serviceobjects
 
             // "(ILjava/lang/String;)V" is an int then a String. Changing the parameter order here
             // means changing the jParms order too.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "printNormal", "(ILjava/lang/String;)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "printNormal", "(ILjava/lang/String;)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -230,7 +224,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "beginInsertion", "(I)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "beginInsertion", "(I)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -260,7 +254,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "endInsertion", "()V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "endInsertion", "()V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -299,7 +293,7 @@ namespace ibm.pos.serviceobjects
 
             // "(Ljava/lang/String;)V" is a single String and a void return. The same descriptor
             // shape is used by updateFirmware, setStoreFiscalID and printRecMessage.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "resetStatistics", "(Ljava/lang/String;)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "resetStatistics", "(Ljava/lang/String;)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -338,7 +332,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "updateFirmware", "(Ljava/lang/String;)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "updateFirmware", "(Ljava/lang/String;)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -370,7 +364,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "endFixedOutput", "()V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "endFixedOutput", "()V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -405,7 +399,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "setStoreFiscalID", "(Ljava/lang/String;)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "setStoreFiscalID", "(Ljava/lang/String;)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -458,7 +452,7 @@ namespace ibm.pos.serviceobjects
 
             // "(ILjava/lang/String;Z)V" is an int line number, the String text and a boolean flag,
             // in that order.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "setHeaderLine", "(ILjava/lang/String;Z)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "setHeaderLine", "(ILjava/lang/String;Z)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -497,7 +491,7 @@ namespace ibm.pos.serviceobjects
 
             // "(J)V" is one Java long. Passing it through the i field instead would send only part
             // of the value.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "printRecSubtotal", "(J)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "printRecSubtotal", "(J)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -527,7 +521,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "endTraining", "()V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "endTraining", "()V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -570,7 +564,7 @@ namespace ibm.pos.serviceobjects
 
             // "(IILjava/lang/String;)V" is two ints followed by the String, matching jParms slots
             // 0, 1 and 2.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "printFixedOutput", "(IILjava/lang/String;)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "printFixedOutput", "(IILjava/lang/String;)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -617,7 +611,7 @@ namespace ibm.pos.serviceobjects
 
             // "(ILjava/lang/String;JI)V" is int, String, long, int. The long amount sits in slot 2
             // and the trailing int in slot 3.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "printRecItemAdjustment", "(ILjava/lang/String;JI)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "printRecItemAdjustment", "(ILjava/lang/String;JI)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -657,7 +651,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "verifyItem", "(Ljava/lang/String;I)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "verifyItem", "(Ljava/lang/String;I)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -714,7 +708,7 @@ namespace ibm.pos.serviceobjects
 
             // The descriptor lists eight parameters: String, long, int, int, long, String, long,
             // String. Each letter lines up with the jParms slot of the same position.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "printRecItemFuel", "(Ljava/lang/String;JIIJLjava/lang/String;JLjava/lang/String;)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "printRecItemFuel", "(Ljava/lang/String;JIIJLjava/lang/String;JLjava/lang/String;)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -752,7 +746,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "endNonFiscal", "()V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "endNonFiscal", "()V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -803,7 +797,7 @@ namespace ibm.pos.serviceobjects
 
             // The trailer descriptor is the same shape as the header one: int line number, String
             // text, boolean flag.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "setTrailerLine", "(ILjava/lang/String;Z)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "setTrailerLine", "(ILjava/lang/String;Z)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -838,7 +832,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "setCurrency", "(I)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "setCurrency", "(I)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -881,7 +875,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "beginFiscalReceipt", "(Z)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "beginFiscalReceipt", "(Z)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -924,7 +918,7 @@ namespace ibm.pos.serviceobjects
 
             // "(ILjava/lang/String;J)V" is int, String, long, with no trailing int, unlike
             // printRecItemAdjustment.
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "printRecSubtotalAdjustment", "(ILjava/lang/String;J)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "printRecSubtotalAdjustment", "(ILjava/lang/String;J)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 
@@ -963,7 +957,7 @@ namespace ibm.pos.serviceobjects
 
             ClearException();
 
-            IntPtr cid = GetMethodID(this.JNIObjectInstance, "printRecMessage", "(Ljava/lang/String;)V");
+            UIntPtr cid = GetMethodID(this.JNIObjectInstance, "printRecMessage", "(Ljava/lang/String;)V");
             CallVoidMethod(this.JNIObjectInstance, cid, jParms);
 
 

@@ -509,7 +509,7 @@ namespace ibm.pos.serviceobjects
 					                                                "Stack Trace:\n" + st);
 
 				// Clean up
-				var posEx = new PointOfServiceException(JposConst.JPOS_E_FAILURE, 0);
+				var posEx = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE, 0);
 
 				DeleteLocalReference(actualClass);
 				throw (posEx);

@@ -916,5 +916,637 @@ namespace ibm.pos.serviceobjects
 			}
 		}
 
+		public virtual string AdditionalTrailer
+		{
+			get
+			{
+				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance,"AdditionalTrailer", aVal, aVal.Capacity);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("AdditionalTrailer", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"AdditionalTrailer","Getting value of " + aVal.ToString() );
+				return aVal.ToString();
+			}
+			set
+			{
+				ClearException();
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"AdditionalTrailer","Set to " + value.ToString() );
+				SetPropertyString(JNIObjectInstance,"AdditionalTrailer", value);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("setAdditionalTrailer", exception);
+			}
+		}
+
+		public virtual bool CapAdditionalLines
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapAdditionalLines");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapAdditionalLines", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapAdditionalLines","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapAmountNotPaid
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapAmountNotPaid");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapAmountNotPaid", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapAmountNotPaid","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapChangeDue
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapChangeDue");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapChangeDue", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapChangeDue","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapHasVatTable
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapHasVatTable");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapHasVatTable", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapHasVatTable","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapJrnEmptySensor
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapJrnEmptySensor");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapJrnEmptySensor", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapJrnEmptySensor","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapJrnNearEndSensor
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapJrnNearEndSensor");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapJrnNearEndSensor", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapJrnNearEndSensor","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapMultiContractor
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapMultiContractor");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapMultiContractor", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapMultiContractor","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapNonFiscalMode
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapNonFiscalMode");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapNonFiscalMode", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapNonFiscalMode","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapPositiveAdjustment
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapPositiveAdjustment");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapPositiveAdjustment", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPositiveAdjustment","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapPositiveSubtotalAdjustment
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapPositiveSubtotalAdjustment");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapPositiveSubtotalAdjustment", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPositiveSubtotalAdjustment","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual int CapPowerReporting
+		{
+			get
+			{
+				int aVal =  GetPropertyInt(JNIObjectInstance,"CapPowerReporting");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapPowerReporting", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPowerReporting","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapPredefinedPaymentLines
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapPredefinedPaymentLines");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapPredefinedPaymentLines", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPredefinedPaymentLines","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapReceiptNotPaid
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapReceiptNotPaid");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapReceiptNotPaid", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapReceiptNotPaid","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapRemainingFiscalMemory
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapRemainingFiscalMemory");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapRemainingFiscalMemory", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRemainingFiscalMemory","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapSetCurrency
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSetCurrency");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapSetCurrency", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSetCurrency","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapSetHeader
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSetHeader");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapSetHeader", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSetHeader","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapSetTrailer
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSetTrailer");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapSetTrailer", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSetTrailer","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapSlpFullSlip
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSlpFullSlip");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapSlpFullSlip", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpFullSlip","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapSlpValidation
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSlpValidation");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapSlpValidation", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpValidation","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapSubPercentAdjustment
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSubPercentAdjustment");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapSubPercentAdjustment", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSubPercentAdjustment","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapSubtotal
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSubtotal");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapSubtotal", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSubtotal","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool CapUpdateFirmware
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapUpdateFirmware");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CapUpdateFirmware", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapUpdateFirmware","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual string ChangeDue
+		{
+			get
+			{
+				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance,"ChangeDue", aVal, aVal.Capacity);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("ChangeDue", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ChangeDue","Getting value of " + aVal.ToString() );
+				return aVal.ToString();
+			}
+			set
+			{
+				ClearException();
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ChangeDue","Set to " + value.ToString() );
+				SetPropertyString(JNIObjectInstance,"ChangeDue", value);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("setChangeDue", exception);
+			}
+		}
+
+		public virtual string CheckHealthText
+		{
+			get
+			{
+				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance,"CheckHealthText", aVal, aVal.Capacity);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CheckHealthText", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CheckHealthText","Getting value of " + aVal.ToString() );
+				return aVal.ToString();
+			}
+		}
+
+		public virtual bool CheckTotal
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"CheckTotal");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("CheckTotal", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CheckTotal","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+			set
+			{
+				ClearException();
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CheckTotal","Set to " + value.ToString() );
+				SetPropertyBool(JNIObjectInstance,"CheckTotal", value);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("setCheckTotal", exception);
+			}
+		}
+
+		public virtual int ContractorId
+		{
+			get
+			{
+				int aVal =  GetPropertyInt(JNIObjectInstance,"ContractorId");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("ContractorId", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ContractorId","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+			set
+			{
+				ClearException();
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ContractorId","Set to " + value.ToString() );
+				SetPropertyInt(JNIObjectInstance,"ContractorId", value);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("setContractorId", exception);
+			}
+		}
+
+		public virtual int DateType
+		{
+			get
+			{
+				int aVal =  GetPropertyInt(JNIObjectInstance,"DateType");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("DateType", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DateType","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+			set
+			{
+				ClearException();
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DateType","Set to " + value.ToString() );
+				SetPropertyInt(JNIObjectInstance,"DateType", value);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("setDateType", exception);
+			}
+		}
+
+		public virtual int DeviceServiceVersion
+		{
+			get
+			{
+				int aVal =  GetPropertyInt(JNIObjectInstance,"DeviceServiceVersion");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("DeviceServiceVersion", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DeviceServiceVersion","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual int FiscalReceiptType
+		{
+			get
+			{
+				int aVal =  GetPropertyInt(JNIObjectInstance,"FiscalReceiptType");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("FiscalReceiptType", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"FiscalReceiptType","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+			set
+			{
+				ClearException();
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"FiscalReceiptType","Set to " + value.ToString() );
+				SetPropertyInt(JNIObjectInstance,"FiscalReceiptType", value);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("setFiscalReceiptType", exception);
+			}
+		}
+
+		public virtual int NumHeaderLines
+		{
+			get
+			{
+				int aVal =  GetPropertyInt(JNIObjectInstance,"NumHeaderLines");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("NumHeaderLines", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"NumHeaderLines","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual int NumTrailerLines
+		{
+			get
+			{
+				int aVal =  GetPropertyInt(JNIObjectInstance,"NumTrailerLines");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("NumTrailerLines", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"NumTrailerLines","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual string PhysicalDeviceDescription
+		{
+			get
+			{
+				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance,"PhysicalDeviceDescription", aVal, aVal.Capacity);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("PhysicalDeviceDescription", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PhysicalDeviceDescription","Getting value of " + aVal.ToString() );
+				return aVal.ToString();
+			}
+		}
+
+		public virtual string PreLine
+		{
+			get
+			{
+				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance,"PreLine", aVal, aVal.Capacity);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("PreLine", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PreLine","Getting value of " + aVal.ToString() );
+				return aVal.ToString();
+			}
+			set
+			{
+				ClearException();
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PreLine","Set to " + value.ToString() );
+				SetPropertyString(JNIObjectInstance,"PreLine", value);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("setPreLine", exception);
+			}
+		}
+
+		public virtual int QuantityLength
+		{
+			get
+			{
+				int aVal =  GetPropertyInt(JNIObjectInstance,"QuantityLength");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("QuantityLength", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"QuantityLength","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual bool RecNearEnd
+		{
+			get
+			{
+				bool aVal =  GetPropertyBool(JNIObjectInstance,"RecNearEnd");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("RecNearEnd", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecNearEnd","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual int RemainingFiscalMemory
+		{
+			get
+			{
+				int aVal =  GetPropertyInt(JNIObjectInstance,"RemainingFiscalMemory");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("RemainingFiscalMemory", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RemainingFiscalMemory","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+		}
+
+		public virtual string ReservedWord
+		{
+			get
+			{
+				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
+				GetPropertyString(JNIObjectInstance,"ReservedWord", aVal, aVal.Capacity);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("ReservedWord", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ReservedWord","Getting value of " + aVal.ToString() );
+				return aVal.ToString();
+			}
+		}
+
+		public virtual int SlipSelection
+		{
+			get
+			{
+				int aVal =  GetPropertyInt(JNIObjectInstance,"SlipSelection");
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("SlipSelection", exception);
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlipSelection","Getting value of " + aVal.ToString() );
+				return aVal;
+			}
+			set
+			{
+				ClearException();
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlipSelection","Set to " + value.ToString() );
+				SetPropertyInt(JNIObjectInstance,"SlipSelection", value);
+				UIntPtr exception = ExceptionOccurred();
+				if(exception.ToUInt32()!=0)
+					handleException("setSlipSelection", exception);
+			}
+		}
+
 	}
 }
