@@ -1,6 +1,5 @@
 using System;
 
-using com.ibm.jpos;
 using System.Diagnostics;
 using ibm.pos.serviceobjects;
 using ibm.pos.serviceobjects.events;

@@ -2,7 +2,6 @@ using System;
 using ibm.pos.serviceobjects;
 using System.Resources;
 using ibm.pos.serviceobjects.exceptions;
-using ibm.pos.serviceobjects.version;
 
 namespace COMProxy
 {

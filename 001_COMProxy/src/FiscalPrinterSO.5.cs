@@ -1,7 +1,6 @@
 using System.Diagnostics;
 
 using ibm.pos;
-using ibm.pos.common.util;
 using ibm.pos.serviceobjects;
 using ibm.pos.serviceobjects.constants;
 using ibm.pos.serviceobjects.exceptions;
@@ -1793,7 +1792,7 @@ namespace COMProxy
                 // An index with no case here is rejected. ResultCode is set to E_ILLEGAL after it
                 // was cleared above, so the caller can read it next.
                 default:
-                    resultCode = (int)ErrorCode.E_ILLEGAL;
+                    resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;
                     // Zero is returned alongside the illegal code, so callers must check
                     // ResultCode to tell this case apart from a real zero value.
                     return 0;

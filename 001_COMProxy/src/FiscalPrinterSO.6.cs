@@ -84,7 +84,7 @@ namespace COMProxy
 								binaryConverter.BinaryConversion
 									= (OPOS_BinaryConversion)Number;
 							}
-							catch (ibm.pos.serviceobjects.exceptions.BinaryConverterException ex)
+							catch (BinaryConverterException ex)
 							{
 									resultCode = ex.ErrorCode;
 									resultCodeExtended = ex.ErrorCodeExtended;
@@ -398,8 +398,6 @@ namespace COMProxy
 
 				// Not supported
 				case OPOS_FiscalPrinter.PIDX_CountryCode:
-					// intentional fall-thru
-				case OPOS_FiscalPrinter.PIDX_ReceiptNumber:
 					// intentional fall-thru
 				default: // unknown property value
 					// Unsupported and unknown indexes both end here. The remote service is not
