@@ -37,6 +37,11 @@ namespace tests
         public void Start()
         {
             Process.Start(new ProcessStartInfo("mono-service", "-d:" + Folder + " POSDeviceService.exe") { UseShellExecute = false }).WaitForExit();
+            WaitUntilAnswering();
+        }
+
+        public void WaitUntilAnswering()
+        {
             WaitUntil(() => Running && Answers(), "the device service did not start");
         }
 
