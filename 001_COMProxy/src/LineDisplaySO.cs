@@ -20,7 +20,6 @@ using COMProxy;
 using ibm.pos.serviceobjects;
 using ibm.pos.serviceobjects.constants;
 using ibm.pos.serviceobjects.exceptions;
-using ibm.pos.serviceobjects.statistics;
 using ibm.pos.serviceobjects.events;
 
 namespace COMProxy
