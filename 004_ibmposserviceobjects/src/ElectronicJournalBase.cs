@@ -2010,7 +2010,7 @@ namespace ibm.pos.serviceobjects
 		/// read back after the call. A null arg2 throws NullReferenceException before any Java call
 		/// is made.
 		/// </summary>
-		public virtual void retrieveMarkersDateTime(string arg1, string[] arg2)
+		public virtual void retrieveMarkersDateTime(string arg1, ref string[] arg2)
 		{
 			jvalue[] jargs = new jvalue[2];
 			jargs[0].l=NewStringUTF(arg1);
@@ -2160,7 +2160,7 @@ namespace ibm.pos.serviceobjects
 			}
 		}
 
-		public virtual void retrieveMarker(int arg1, int arg2, int arg3, string[] arg4)
+		public virtual void retrieveMarker(int arg1, int arg2, int arg3, ref string[] arg4)
 		{
 			jvalue[] jargs = new jvalue[4];
 			jargs[0].i=arg1;
@@ -2299,7 +2299,7 @@ namespace ibm.pos.serviceobjects
 			}
 		}
 
-		public virtual void retrieveMarkerByDateTime(int arg1, string arg2, string arg3, string[] arg4)
+		public virtual void retrieveMarkerByDateTime(int arg1, string arg2, string arg3, ref string[] arg4)
 		{
 			jvalue[] jargs = new jvalue[4];
 			jargs[0].i=arg1;
@@ -2576,7 +2576,7 @@ namespace ibm.pos.serviceobjects
 		/// arg2 is in/out as in retrieveMarkersDateTime: its length sizes the Java String array,
 		/// and every element is replaced from Java's result.
 		/// </summary>
-		public virtual void retrieveCurrentMarker(int arg1, string[] arg2)
+		public virtual void retrieveCurrentMarker(int arg1, ref string[] arg2)
 		{
 			jvalue[] jargs = new jvalue[2];
 			jargs[0].i=arg1;
