@@ -1,0 +1,77 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using ibm.pos.serviceobjects;
+using ibm.pos.serviceobjects.exceptions;
+using Xunit;
+
+namespace tests
+{
+    // The rules every 004 device rests on, through CashDrawer and the JNIBridge stand-in.
+    public class DeviceBaseTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "jnibridge-" + Guid.NewGuid().ToString("N"));
+        private readonly int pid = Process.GetCurrentProcess().Id;
+
+        public DeviceBaseTests()
+        {
+            Directory.CreateDirectory(dir);
+            Environment.SetEnvironmentVariable("JNIBRIDGE_LOG", Path.Combine(dir, "calls.log"));
+            Environment.SetEnvironmentVariable("JNIBRIDGE_INPUT", dir);
+        }
+
+        public void Dispose() => Directory.Delete(dir, true);
+
+        private static int Fails(Action call) => Assert.Throws<PointOfServiceException>(call).ErrorCode;
+
+        [Fact]
+        public void StateErrorsComeBackAsPosCodesAndTheDrawerEventReachesDotNet()
+        {
+            var drawer = new CashDrawer();
+            var status = new ManualResetEvent(false);
+            int seen = -1;
+            drawer.statusUpdateEvents += (o, e) => { seen = e.Status; status.Set(); };
+
+            Assert.Equal(101, Fails(drawer.openDrawer));
+            drawer.open("Drawer1", pid);
+            var notClaimed = Assert.Throws<PointOfServiceException>(drawer.openDrawer);
+            Assert.Equal((103, 0), (notClaimed.ErrorCode, notClaimed.ErrorCodeExtended));
+            drawer.claim(0);
+            Assert.Equal(105, Fails(drawer.openDrawer));
+
+            drawer.DeviceEnabled = true;
+            drawer.openDrawer();
+            Assert.True(status.WaitOne(5000));
+            Assert.Equal(1, seen);
+            Assert.True(drawer.DrawerOpened);
+            drawer.close();
+            Assert.Equal(1, drawer.State);
+            Assert.Contains("jpos.CashDrawer\tDrawer1\topenDrawer", File.ReadAllText(Path.Combine(dir, "calls.log")));
+        }
+
+        [Fact]
+        public void ExceptionsRaisedByTheDeviceKeepTheirCodesOrBecomeFailure()
+        {
+            File.WriteAllLines(Path.Combine(dir, "Drawer2.txt"), new[] {
+                "throw openDrawer jpos.JposException 114 201",
+                "throw checkHealth java.lang.IllegalStateException",
+                "throw close java.lang.IllegalStateException",
+                "status 2001" });
+            var drawer = new CashDrawer();
+            var armed = new ManualResetEvent(false);
+            drawer.statusUpdateEvents += (o, e) => { if (e.Status == 2001) armed.Set(); };
+            drawer.open("Drawer2", pid);
+            drawer.claim(0);
+            drawer.DeviceEnabled = true;
+            Assert.True(armed.WaitOne(5000));
+
+            var extended = Assert.Throws<PointOfServiceException>(drawer.openDrawer);
+            Assert.Equal((114, 201), (extended.ErrorCode, extended.ErrorCodeExtended));
+            Assert.Equal(111, Fails(() => drawer.checkHealth(1)));
+            Assert.Equal(111, Fails(drawer.close));
+            Assert.Equal(2, drawer.State);
+            Assert.True(drawer.Claimed);
+        }
+    }
+}
