@@ -13,9 +13,11 @@
  * and enabled, else a jpos.JposException with ErrorCode 101, 103 or 105 is left pending).
  * A pending exception is per thread, as in JNI; ExceptionOccurred returns it, its class (via
  * GetObjectClass) has the property "Name", the exception has "ErrorCode" and
- * "ErrorCodeExtended". Device effects: cash drawer openDrawer/waitForDrawerClose (DrawerOpened,
- * status 1/0), hard totals files kept in memory per logical name, retrieveStatistics answers a
- * small XML, output methods fire OutputCompleteEvent (OutputID + 1) when AsyncMode is true.
+ * "ErrorCodeExtended". Keylock and HardTotals (sharable) need no claim. Device effects: cash drawer
+ * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), hard totals files kept in memory per
+ * logical name, retrieveStatistics answers a small XML, Scale readWeight answers ScaleLiveWeight,
+ * output methods (print*, display*, sound, cutPaper, ...) fire OutputCompleteEvent (OutputID + 1)
+ * when AsyncMode is true. Other methods only log their call.
  *
  * Settings (environment variables):
  *   JNIBRIDGE_LOG    file to which every method call and property write is appended, one line
