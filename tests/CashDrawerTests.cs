@@ -24,7 +24,7 @@ namespace tests
 
             Assert.Equal(103, so.OpenDrawer());
             Assert.Equal(103, so.GetPropertyNumber((int)OPOS_CashDrawer.PIDX_ResultCode));
-            Assert.DoesNotContain(service.Log("Drawer1"), l => l.Contains("openDrawer"));
+            Assert.Equal(0, so.GetPropertyNumber((int)OPOS_CashDrawer.PIDX_DrawerOpened));
 
             Assert.Equal(0, so.ClaimDevice(1000));
             so.SetPropertyNumber((int)OPOS_CashDrawer.PIDX_DeviceEnabled, 1);

@@ -9,19 +9,17 @@ using Xunit;
 namespace tests
 {
     // The rules every 004 device rests on, through CashDrawer and the JNIBridge stand-in.
-    public class DeviceBaseTests : IDisposable
+    // In the collection whose fixture sets the stand-in's log and input folder for the process.
+    [Collection("DeviceService")]
+    public class DeviceBaseTests
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "jnibridge-" + Guid.NewGuid().ToString("N"));
+        private readonly DeviceService service;
         private readonly int pid = Process.GetCurrentProcess().Id;
 
-        public DeviceBaseTests()
+        public DeviceBaseTests(DeviceService service)
         {
-            Directory.CreateDirectory(dir);
-            Environment.SetEnvironmentVariable("JNIBRIDGE_LOG", Path.Combine(dir, "calls.log"));
-            Environment.SetEnvironmentVariable("JNIBRIDGE_INPUT", dir);
+            this.service = service;
         }
-
-        public void Dispose() => Directory.Delete(dir, true);
 
         private static int Fails(Action call) => Assert.Throws<PointOfServiceException>(call).ErrorCode;
 
@@ -34,7 +32,7 @@ namespace tests
             drawer.statusUpdateEvents += (o, e) => { seen = e.Status; status.Set(); };
 
             Assert.Equal(101, Fails(drawer.openDrawer));
-            drawer.open("Drawer1", pid);
+            drawer.open("Base1", pid);
             var notClaimed = Assert.Throws<PointOfServiceException>(drawer.openDrawer);
             Assert.Equal((103, 0), (notClaimed.ErrorCode, notClaimed.ErrorCodeExtended));
             drawer.claim(0);
@@ -47,21 +45,21 @@ namespace tests
             Assert.True(drawer.DrawerOpened);
             drawer.close();
             Assert.Equal(1, drawer.State);
-            Assert.Contains("jpos.CashDrawer\tDrawer1\topenDrawer", File.ReadAllText(Path.Combine(dir, "calls.log")));
+            Assert.Contains(service.Log("Base1"), l => l.StartsWith("jpos.CashDrawer\tBase1\topenDrawer") && !l.Contains("!"));
         }
 
         [Fact]
         public void ExceptionsRaisedByTheDeviceKeepTheirCodesOrBecomeFailure()
         {
-            File.WriteAllLines(Path.Combine(dir, "Drawer2.txt"), new[] {
+            service.Script("Base2",
                 "throw openDrawer jpos.JposException 114 201",
                 "throw checkHealth java.lang.IllegalStateException",
                 "throw close java.lang.IllegalStateException",
-                "status 2001" });
+                "status 2001");
             var drawer = new CashDrawer();
             var armed = new ManualResetEvent(false);
             drawer.statusUpdateEvents += (o, e) => { if (e.Status == 2001) armed.Set(); };
-            drawer.open("Drawer2", pid);
+            drawer.open("Base2", pid);
             drawer.claim(0);
             drawer.DeviceEnabled = true;
             Assert.True(armed.WaitOne(5000));

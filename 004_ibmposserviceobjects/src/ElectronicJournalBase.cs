@@ -2743,7 +2743,7 @@ namespace ibm.pos.serviceobjects
 					while (proxyProcess != null)
 					{
 						proxyProcess = System.Diagnostics.Process.GetProcessById(_proxyprocessid);
-						Thread.Sleep(1000);
+						Thread.Sleep(proxyProcess.HasExited ? 0 : 1000);
 					}
 					if (traceLogger.isActive())
 					{

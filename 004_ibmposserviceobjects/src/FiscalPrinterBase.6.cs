@@ -536,7 +536,7 @@ namespace ibm.pos.serviceobjects
 				while (proxyProcess != null)
 				{
 					proxyProcess = Process.GetProcessById(_proxyprocessid);
-					Thread.Sleep(1000);
+					Thread.Sleep(proxyProcess.HasExited ? 0 : 1000);
 				}
 
 				// Reached only if the loop ends without an exception.

@@ -2570,7 +2570,7 @@ namespace ibm.pos.serviceobjects
 				while (process != null)
 				{
 					process = System.Diagnostics.Process.GetProcessById(this._proxyprocessid);
-					System.Threading.Thread.Sleep(1000);
+					System.Threading.Thread.Sleep(process.HasExited ? 0 : 1000);
 				}
 				// This trace is reached only if the loop ends without an exception.
 				if( traceLogger.isActive() )

@@ -1423,7 +1423,7 @@ namespace ibm.pos.serviceobjects
 				while( aProcess != null )
 				{
 					aProcess = System.Diagnostics.Process.GetProcessById( this._proxyprocessid );
-					Thread.Sleep( 1000 );
+					Thread.Sleep( aProcess.HasExited ? 0 : 1000 );
 				}
 
 				if( this.traceLogger.isActive() )

@@ -1259,7 +1259,7 @@ namespace ibm.pos.serviceobjects
                 while (p != null)
                 {
                     p = Process.GetProcessById(_proxyprocessid);
-                    Thread.Sleep(1000);
+                    Thread.Sleep(p.HasExited ? 0 : 1000);
                 }
 
                 if (this.traceLogger.isActive())

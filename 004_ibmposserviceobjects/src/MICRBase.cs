@@ -1288,7 +1288,7 @@ namespace ibm.pos.serviceobjects
 				while (p != null)
 				{
 					p = System.Diagnostics.Process.GetProcessById (this._proxyprocessid);
-					System.Threading.Thread.Sleep (1000);
+					System.Threading.Thread.Sleep (p.HasExited ? 0 : 1000);
 				}
 				if ( this.traceLogger.isActive() )
 					this.traceLogger.Write (System.Diagnostics.TraceLevel.Verbose, "ProxyProcessAutomaticClose", "The process " + this._proxyprocessid.ToString() + " is valid.");

@@ -1633,7 +1633,7 @@ namespace ibm.pos.serviceobjects
 				while(proxyProcessToCheck != null)
 				{
 					proxyProcessToCheck = System.Diagnostics.Process.GetProcessById(_proxyprocessid);
-					Thread.Sleep(1000);
+					Thread.Sleep(proxyProcessToCheck.HasExited ? 0 : 1000);
 				}
 
 				if(traceLogger.isActive())

@@ -1085,7 +1085,7 @@ namespace ibm.pos.serviceobjects
                     while (p != null)
                     {
                         p = Process.GetProcessById(_proxyprocessid);
-                        Thread.Sleep(1000);
+                        Thread.Sleep(p.HasExited ? 0 : 1000);
                     }
                     if (traceLogger.isActive())
                         traceLogger.Write(TraceLevel.Verbose, "ProxyProcessAutomaticClose", "The process " + _proxyprocessid.ToString() + " is valid.");

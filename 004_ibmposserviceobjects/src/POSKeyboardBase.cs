@@ -1010,7 +1010,7 @@ namespace ibm.pos.serviceobjects
 				while(appProcess != null)
 				{
 					appProcess = Process.GetProcessById(_proxyprocessid);
-					Thread.Sleep(1000);
+					Thread.Sleep(appProcess.HasExited ? 0 : 1000);
 				}
                 if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ProxyProcessAutomaticClose", "The process " + _proxyprocessid + " is valid.");
 			}

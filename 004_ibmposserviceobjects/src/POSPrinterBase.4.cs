@@ -423,7 +423,7 @@ namespace ibm.pos.serviceobjects
 					p = Process.GetProcessById(_proxyprocessid);
 				
 					// The process is polled once a second.
-					Thread.Sleep(1000);
+					Thread.Sleep(p.HasExited ? 0 : 1000);
 				}
 				if ((traceLogger).isActive())
 					(traceLogger).Write(System.Diagnostics.TraceLevel.Verbose, "ProxyProcessAutomaticClose", "The process " + _proxyprocessid.ToString() + " is valid.");

@@ -1414,7 +1414,7 @@ namespace ibm.pos.serviceobjects
 					 processgettingproxyprocess = Process.GetProcessById(_proxyprocessid);
 					 // The owner process is polled once per second, so an automatic close can
 					 // start up to one second after the process ends.
-					 Thread.Sleep(1000);
+					 Thread.Sleep(processgettingproxyprocess.HasExited ? 0 : 1000);
 				 }
 				 if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "ProxyProcessAutomaticClose" , "The process " + _proxyprocessid.ToString() + " is valid.") ;  
 			 }

@@ -1332,7 +1332,7 @@ namespace ibm.pos.serviceobjects
 					while (_proxyprocess != null)
 					{
 						_proxyprocess = Process.GetProcessById(_proxyprocessid);
-						Thread.Sleep(1000);
+						Thread.Sleep(_proxyprocess.HasExited ? 0 : 1000);
 					}
 
 					if(traceLogger.isActive())

@@ -1281,7 +1281,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 					proc = Process.GetProcessById(_proxyprocessid);
 					// Polls once per second, so the device may stay open up to about a second
 					// after the client dies.
-					System.Threading.Thread.Sleep(1000);
+					System.Threading.Thread.Sleep(proc.HasExited ? 0 : 1000);
 				}
 
 				if (traceLogger.isActive())
