@@ -21,11 +21,33 @@ namespace tests
         public readonly string LockPath = Path.Combine(Path.GetTempPath(), "POSDeviceService.exe.lock");
         public static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
 
+        // One test run at a time on a machine owns the service: the run that holds this port.
+        private readonly System.Net.Sockets.TcpListener guard = Guard();
+
+        private static System.Net.Sockets.TcpListener Guard()
+        {
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 8052);
+                    listener.Start();
+                    return listener;
+                }
+                catch (System.Net.Sockets.SocketException) when (i < 1800)
+                {
+                    Thread.Sleep(1000);
+                }
+            }
+        }
+
         public DeviceService()
         {
             TestEnvironment.Ensure();
             Environment.SetEnvironmentVariable("JNIBRIDGE_LOG", LogPath);
             Environment.SetEnvironmentVariable("JNIBRIDGE_INPUT", InputPath);
+            if (Running)
+                Stop();
             Start();
         }
 
@@ -61,6 +83,7 @@ namespace tests
         {
             if (Running)
                 Stop();
+            guard.Stop();
         }
 
         /// <summary>The lines the device stand-in logged for this device.</summary>
