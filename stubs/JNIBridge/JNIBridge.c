@@ -16,6 +16,7 @@
  * "ErrorCodeExtended". Keylock and HardTotals (sharable) need no claim. Device effects: cash drawer
  * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), hard totals files kept in memory per
  * logical name, retrieveStatistics answers a small XML, Scale readWeight answers ScaleLiveWeight,
+ * the electronic journal's retrieveCurrentMarker/retrieveMarker answer the last addMarker,
  * output methods (print*, display*, sound, cutPaper, ...) fire OutputCompleteEvent (OutputID + 1)
  * when AsyncMode is true. Other methods only log their call.
  *
@@ -548,6 +549,13 @@ static void device_call(obj *d, const char *m, const char *desc, jvalue *v)
 			"<DeviceCategory UPOS=\"%s\"/><ManufacturerName>stand-in</ManufacturerName><ModelName>stand-in</ModelName>"
 			"</Equipment><Parameter><Name>HoursPoweredCount</Name><Value>0</Value></Parameter></UPOSStat>", d->cls + 5);
 		s->s = sdup(x); s->len = strlen(x); s->refs = 1;
+		if (a && a->len) { unref(a->oa[0]); a->oa[0] = s; } else unref(s);
+	} else if (!strcmp(m, "addMarker")) {
+		obj *s = get(v[0].l);
+		psets(d, "Marker", s && s->s ? s->s : "");
+	} else if (!strcmp(m, "retrieveCurrentMarker") || !strcmp(m, "retrieveMarker")) {
+		obj *a = get(v[m[8] == 'C' ? 1 : 3].l), *s = mk(K_STR, "java/lang/String");
+		s->s = sdup(pget(d, "Marker", NULL)); s->len = strlen(s->s); s->refs = 1;
 		if (a && a->len) { unref(a->oa[0]); a->oa[0] = s; } else unref(s);
 	} else if (!strcmp(m, "readWeight")) {
 		obj *a = get(v[0].l);
