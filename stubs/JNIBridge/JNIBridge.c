@@ -552,6 +552,10 @@ static void device_call(obj *d, const char *m, const char *desc, jvalue *v)
 	} else if (!strcmp(m, "readWeight")) {
 		obj *a = get(v[0].l);
 		if (a && a->len) a->ia[0] = pint(d, "ScaleLiveWeight");
+	} else if (!strcmp(m, "directIO") && !strcmp(desc, "(I[ILjava/lang/Object;)V") && get(v[2].l) && strstr(get(v[2].l)->cls, ".PrintGetDirectIOFontInfo")) {
+		obj *f = get(v[2].l);  /* printer font information: the service fills the answer object */
+		psets(f, "ReceiptCharacterSet", "437, 850"); psets(f, "SlipCharacterSet", "437");
+		pseti(f, "MatrixImpactCodePage", 1); psets(f, "MatrixUDThermalCodePage1", "\x01\x02"); pseti(f, "DBCSAddressVector1", 4096);
 	} else if (!strcmp(d->cls, "jpos.HardTotals") && hard_totals(d, m, v)) {
 		return;
 	}
