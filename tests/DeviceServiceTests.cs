@@ -25,7 +25,10 @@ namespace tests
                 if (ChannelServices.GetChannel(channel.ChannelName) == null)
                     ChannelServices.RegisterChannel(channel, false);
             CashDrawer drawer = (CashDrawer)Activator.CreateInstance(typeof(CashDrawer), null, new object[] { new UrlAttribute(url) });
-            return drawer.State;
+            int state = drawer.State;
+            // Closing a device that was never opened fails, and ends the device's JNI thread.
+            Assert.Throws<ibm.pos.serviceobjects.exceptions.PointOfServiceException>(() => drawer.close());
+            return state;
         }
 
         [Fact]
