@@ -58,6 +58,9 @@ namespace tests
 
         public void Start()
         {
+            // mono-service does not start over the lock file of a service that died without removing it
+            if (File.Exists(LockPath) && !Running)
+                File.Delete(LockPath);
             Process.Start(new ProcessStartInfo("mono-service", "-d:" + Folder + " POSDeviceService.exe") { UseShellExecute = false }).WaitForExit();
             WaitUntilAnswering();
         }

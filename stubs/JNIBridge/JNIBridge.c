@@ -16,6 +16,8 @@
  * "ErrorCodeExtended". Keylock and HardTotals (sharable) need no claim. Device effects: cash drawer
  * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), hard totals files kept in memory per
  * logical name, retrieveStatistics answers a small XML, Scale readWeight answers ScaleLiveWeight,
+ * a directIO given a com.ibm.jpos.services.FiscalInformation fills in its Country (CountryCode),
+ * PowerInterrupted (false) and Version (DeviceServiceVersion),
  * output methods (print*, display*, sound, cutPaper, ...) fire OutputCompleteEvent (OutputID + 1)
  * when AsyncMode is true. Other methods only log their call.
  *
@@ -549,6 +551,9 @@ static void device_call(obj *d, const char *m, const char *desc, jvalue *v)
 			"</Equipment><Parameter><Name>HoursPoweredCount</Name><Value>0</Value></Parameter></UPOSStat>", d->cls + 5);
 		s->s = sdup(x); s->len = strlen(x); s->refs = 1;
 		if (a && a->len) { unref(a->oa[0]); a->oa[0] = s; } else unref(s);
+	} else if (!strcmp(m, "directIO") && !strcmp(desc, "(I[ILjava/lang/Object;)V") && get(v[2].l) && !strcmp(get(v[2].l)->cls, "com.ibm.jpos.services.FiscalInformation")) {
+		pseti(get(v[2].l), "Country", pint(d, "CountryCode")); psets(get(v[2].l), "PowerInterrupted", "false");
+		pseti(get(v[2].l), "Version", pint(d, "DeviceServiceVersion"));
 	} else if (!strcmp(m, "readWeight")) {
 		obj *a = get(v[0].l);
 		if (a && a->len) a->ia[0] = pint(d, "ScaleLiveWeight");
