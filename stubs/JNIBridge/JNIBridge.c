@@ -17,6 +17,8 @@
  * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), hard totals files kept in memory per
  * logical name, retrieveStatistics answers a small XML, Scale readWeight answers ScaleLiveWeight,
  * the electronic journal's retrieveCurrentMarker/retrieveMarker answer the last addMarker,
+ * a directIO given a com.ibm.jpos.services.FiscalInformation fills in its Country (CountryCode),
+ * PowerInterrupted (false) and Version (DeviceServiceVersion),
  * output methods (print*, display*, sound, cutPaper, ...) fire OutputCompleteEvent (OutputID + 1)
  * when AsyncMode is true. Other methods only log their call.
  *
@@ -557,9 +559,16 @@ static void device_call(obj *d, const char *m, const char *desc, jvalue *v)
 		obj *a = get(v[m[8] == 'C' ? 1 : 3].l), *s = mk(K_STR, "java/lang/String");
 		s->s = sdup(pget(d, "Marker", NULL)); s->len = strlen(s->s); s->refs = 1;
 		if (a && a->len) { unref(a->oa[0]); a->oa[0] = s; } else unref(s);
+	} else if (!strcmp(m, "directIO") && !strcmp(desc, "(I[ILjava/lang/Object;)V") && get(v[2].l) && !strcmp(get(v[2].l)->cls, "com.ibm.jpos.services.FiscalInformation")) {
+		pseti(get(v[2].l), "Country", pint(d, "CountryCode")); psets(get(v[2].l), "PowerInterrupted", "false");
+		pseti(get(v[2].l), "Version", pint(d, "DeviceServiceVersion"));
 	} else if (!strcmp(m, "readWeight")) {
 		obj *a = get(v[0].l);
 		if (a && a->len) a->ia[0] = pint(d, "ScaleLiveWeight");
+	} else if (!strcmp(m, "directIO") && !strcmp(desc, "(I[ILjava/lang/Object;)V") && get(v[2].l) && strstr(get(v[2].l)->cls, ".PrintGetDirectIOFontInfo")) {
+		obj *f = get(v[2].l);  /* printer font information: the service fills the answer object */
+		psets(f, "ReceiptCharacterSet", "437, 850"); psets(f, "SlipCharacterSet", "437");
+		pseti(f, "MatrixImpactCodePage", 1); psets(f, "MatrixUDThermalCodePage1", "\x01\x02"); pseti(f, "DBCSAddressVector1", 4096);
 	} else if (!strcmp(d->cls, "jpos.HardTotals") && hard_totals(d, m, v)) {
 		return;
 	}
