@@ -2,7 +2,8 @@
 // <Device>SO of COMProxy.dll by its ProgId, calls OpenService(class, name, itself), then runs the
 // commands it reads from standard input, one a line: a method of the SO's interface and its
 // arguments ("quoted" when they hold blanks; property indexes by number or by their PIDX name). It
-// prints each return value, the values of ref arguments, ResultCode/ResultCodeExtended after a
+// prints each return value, the values of ref arguments (and element 0 of a string array argument,
+// which is passed as a one-element array holding the word), ResultCode/ResultCodeExtended after a
 // failure, and every event the SO hands it.
 //   mono ControlObject.exe <ProgId> <DeviceClass> <DeviceName> [<ErrorResponse>]  < commands
 using System;
@@ -65,14 +66,16 @@ public class ControlObject
                     values[i] = (int)Enum.Parse(indexes, words[i + 1]);
                 else if (type == typeof(decimal))
                     values[i] = decimal.Parse(words[i + 1], System.Globalization.CultureInfo.InvariantCulture);
+                else if (type == typeof(string[]))
+                    values[i] = new string[] { words[i + 1] };
                 else
                     values[i] = Convert.ChangeType(words[i + 1], type);
             }
             object result = method.Invoke(so, values);
             Console.WriteLine("{0} -> {1}", line.Trim(), method.ReturnType == typeof(void) ? "done" : result);
             for (int i = 0; i < parameters.Length; i++)
-                if (parameters[i].ParameterType.IsByRef)
-                    Console.WriteLine("  {0} = {1}", parameters[i].Name, values[i]);
+                if (parameters[i].ParameterType.IsByRef || values[i] is string[])
+                    Console.WriteLine("  {0} = {1}", parameters[i].Name, values[i] is string[] ? ((string[])values[i])[0] : values[i]);
             int resultCode = (int)soType.GetMethod("GetPropertyNumber").Invoke(so, new object[] { 6 });
             if (resultCode != 0)
                 Console.WriteLine("  ResultCode = {0}, ResultCodeExtended = {1}", resultCode, soType.GetMethod("GetPropertyNumber").Invoke(so, new object[] { 7 }));
