@@ -48,8 +48,6 @@ namespace tests
             Environment.SetEnvironmentVariable("JNIBRIDGE_INPUT", InputPath);
             if (Running)
                 Stop();
-            else if (File.Exists(LockPath))
-                File.Delete(LockPath); // left by a service that died: mono-service refuses to start while it exists
             Start();
         }
 

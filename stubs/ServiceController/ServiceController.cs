@@ -49,6 +49,8 @@ namespace System.ServiceProcess
         {
             if (Status != ServiceControllerStatus.Stopped)
                 throw new InvalidOperationException(DisplayName + " is not stopped");
+            // mono-service does not start over the lock file of a service that died without removing it
+            File.Delete(lockFile);
             Process.Start(new ProcessStartInfo("mono-service", "-d:\"" + Path.GetDirectoryName(program) + "\" \"" + Path.GetFileName(program) + "\"") { UseShellExecute = false }).WaitForExit();
             sent = ServiceControllerStatus.StartPending;
         }
