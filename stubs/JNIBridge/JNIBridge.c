@@ -16,6 +16,7 @@
  * "ErrorCodeExtended". Keylock and HardTotals (sharable) need no claim. Device effects: cash drawer
  * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), hard totals files kept in memory per
  * logical name, retrieveStatistics answers a small XML, Scale readWeight answers ScaleLiveWeight,
+ * keylock waitForKeylockChange waits until the input script sets KeyPosition (else E_TIMEOUT),
  * output methods (print*, display*, sound, cutPaper, ...) fire OutputCompleteEvent (OutputID + 1)
  * when AsyncMode is true. Other methods only log their call.
  *
@@ -541,6 +542,17 @@ static void device_call(obj *d, const char *m, const char *desc, jvalue *v)
 	else if (!strcmp(m, "openDrawer")) { psets(d, "DrawerOpened", "true"); enqueue(d, EV_STATUS, 1, 0, 0, NULL); }
 	else if (!strcmp(m, "waitForDrawerClose")) {
 		if (pint(d, "DrawerOpened")) { psets(d, "DrawerOpened", "false"); enqueue(d, EV_STATUS, 0, 0, 0, NULL); }
+	} else if (!strcmp(m, "waitForKeylockChange")) {
+		/* until KeyPosition is the one asked for (0: any change), else E_TIMEOUT (-1: no timeout) */
+		long long from = pint(d, "KeyPosition"), at, left;
+		struct timespec t0, t1;
+		clock_gettime(CLOCK_MONOTONIC, &t0);
+		while ((at = pint(d, "KeyPosition")) != v[0].i && (v[0].i || at == from)) {
+			clock_gettime(CLOCK_MONOTONIC, &t1);
+			left = v[1].i - ((t1.tv_sec - t0.tv_sec) * 1000 + (t1.tv_nsec - t0.tv_nsec) / 1000000);
+			if (v[1].i != -1 && left <= 0) { jpos_ex(112, "timeout"); break; }
+			timedwait(v[1].i == -1 || left > 200 ? 200 : left);
+		}
 	} else if (!strcmp(m, "retrieveStatistics")) {
 		obj *a = get(v[0].l), *s = mk(K_STR, "java/lang/String");
 		char x[600];
