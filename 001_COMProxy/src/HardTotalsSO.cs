@@ -694,7 +694,7 @@ namespace COMProxy
         }
 
 
-        public int FindByIndex(int arg1, String[] arg2)
+        public int FindByIndex(int arg1, ref String arg2)
         {
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "FindByIndex", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Entry");
             int i = OPOSConstants.OPOS_SUCCESS;
@@ -705,7 +705,9 @@ namespace COMProxy
             try
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "findByIndex(arg1, arg2)", "Calling remotableService.findByIndex(arg1, arg2)");
-                this.remoteableService.findByIndex(arg1, arg2);
+                String[] arg2Array = new String[] { arg2 };
+                this.remoteableService.findByIndex(arg1, ref arg2Array);
+                arg2 = this.binaryConverter.Encode(System.Text.Encoding.Default.GetBytes(arg2Array[0]));
             }
             catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
             {
@@ -784,7 +786,7 @@ namespace COMProxy
         }
 
 
-        public int Read(int arg1, string arg2, int arg3, int arg4)
+        public int Read(int arg1, ref string arg2, int arg3, int arg4)
         {
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "Read", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ", " + arg4.ToString() + ") - Entry");
             int i = OPOSConstants.OPOS_SUCCESS;
@@ -795,7 +797,9 @@ namespace COMProxy
             try
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "read(arg1, binaryConverter.DecodeToBinary(arg2), arg3, arg4)", "Calling remotableService.read(arg1, binaryConverter.DecodeToBinary(arg2), arg3, arg4)");
-                this.remoteableService.read(arg1, this.binaryConverter.DecodeToBinary(arg2), arg3, arg4);
+                byte[] data = new byte[arg4];
+                this.remoteableService.read(arg1, ref data, arg3, arg4);
+                arg2 = this.binaryConverter.Encode(data);
             }
             catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
             {

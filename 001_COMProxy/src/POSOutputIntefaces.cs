@@ -48,13 +48,13 @@ namespace COMProxy
     [DispId(100671504)]
 	  int CheckHealth(int arg1);
     [DispId(100671505)]
-	  int FindByIndex(int arg1, string[] arg2);
+	  int FindByIndex(int arg1, ref string arg2);
     [DispId(100671506)]
 	  int BeginTrans();
     [DispId(100671507)]
 	  int ClaimFile(int arg1, int arg2);
     [DispId(100671508)]
-	  int Read(int arg1, string arg2, int arg3, int arg4);
+	  int Read(int arg1, ref string arg2, int arg3, int arg4);
     [DispId(100671509)]
 	  int CompareFirmwareVersion([MarshalAs(UnmanagedType.BStr)] string arg1, ref int arg2);
     [DispId(100671510)]

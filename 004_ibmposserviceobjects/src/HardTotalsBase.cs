@@ -1529,7 +1529,7 @@ namespace ibm.pos.serviceobjects
 		/// E_BUSY 
 		/// </exception>
 
-		public virtual void findByIndex ( System.Int32 arg1, System.String[] arg2 )
+		public virtual void findByIndex ( System.Int32 arg1, ref System.String[] arg2 )
 		{
 			ibm.pos.serviceobjects.JNI.jvalue[] ThreadMethodLocalArgs = new ibm.pos.serviceobjects.JNI.jvalue[2];
 			
@@ -1757,7 +1757,7 @@ namespace ibm.pos.serviceobjects
 		/// E_BUSY 
 		/// </exception>
 
-		public virtual void read ( System.Int32 arg1, System.Byte[] arg2, System.Int32 arg3, System.Int32 arg4 )
+		public virtual void read ( System.Int32 arg1, ref System.Byte[] arg2, System.Int32 arg3, System.Int32 arg4 )
 		{
 			// There are four slots, matching "(I[BII)V": handle, buffer, offset and count.
 			ibm.pos.serviceobjects.JNI.jvalue[] ThreadMethodLocalArgs = new ibm.pos.serviceobjects.JNI.jvalue[4];
