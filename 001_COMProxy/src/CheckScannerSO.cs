@@ -145,7 +145,7 @@ namespace COMProxy
                         ctorArgs[0]= propIpc;
                         ctorArgs[1]= providerOut;
                         ctorArgs[2] = providerIn;
-                        theChannel = (IpcChannel) Activator.CreateInstance(type, ctorArgs);
+                        theChannel = (IChannel) Activator.CreateInstance(type, ctorArgs);
                     
                         uri[0] =new UrlAttribute("ipc://POSService/IBMPOSServices");
                         if (traceLogger.isActive())
