@@ -14,7 +14,8 @@
  * A pending exception is per thread, as in JNI; ExceptionOccurred returns it, its class (via
  * GetObjectClass) has the property "Name", the exception has "ErrorCode" and
  * "ErrorCodeExtended". Keylock and HardTotals (sharable) need no claim. Device effects: cash drawer
- * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), hard totals files kept in memory per
+ * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), motion sensor waitForMotion (waits
+ * for Motion true, else ErrorCode 112 after the timeout), hard totals files kept in memory per
  * logical name, retrieveStatistics answers a small XML, Scale readWeight answers ScaleLiveWeight,
  * output methods (print*, display*, sound, cutPaper, ...) fire OutputCompleteEvent (OutputID + 1)
  * when AsyncMode is true. Other methods only log their call.
@@ -541,6 +542,15 @@ static void device_call(obj *d, const char *m, const char *desc, jvalue *v)
 	else if (!strcmp(m, "openDrawer")) { psets(d, "DrawerOpened", "true"); enqueue(d, EV_STATUS, 1, 0, 0, NULL); }
 	else if (!strcmp(m, "waitForDrawerClose")) {
 		if (pint(d, "DrawerOpened")) { psets(d, "DrawerOpened", "false"); enqueue(d, EV_STATUS, 0, 0, 0, NULL); }
+	} else if (!strcmp(m, "waitForMotion")) {
+		struct timespec t0, t1;
+		clock_gettime(CLOCK_MONOTONIC, &t0);
+		while (!pint(d, "Motion")) {
+			clock_gettime(CLOCK_MONOTONIC, &t1);
+			long left = v[0].i - ((t1.tv_sec - t0.tv_sec) * 1000 + (t1.tv_nsec - t0.tv_nsec) / 1000000);
+			if (v[0].i >= 0 && left <= 0) { jpos_ex(112, "no motion"); return; }
+			timedwait(v[0].i < 0 || left > 200 ? 200 : left);
+		}
 	} else if (!strcmp(m, "retrieveStatistics")) {
 		obj *a = get(v[0].l), *s = mk(K_STR, "java/lang/String");
 		char x[600];
