@@ -1,3 +1,4 @@
+using System.IO;
 using COMProxy;
 using ibm.pos.serviceobjects.constants;
 using Xunit;
@@ -36,6 +37,28 @@ namespace tests
 
             Assert.Equal(0, so.ReleaseDevice());
             Assert.Equal(0, so.CloseService());
+        }
+
+        [Fact]
+        public void WithTracingOnBothSidesTraceIntoTheFileOfTheDeviceClass()
+        {
+            // The switch is on in tests/App.config, the config of the tests and of the device service.
+            string file = Path.Combine(Path.GetTempPath(), "oposgw.MotionSensor.out");
+            long start = File.Exists(file) ? new FileInfo(file).Length : 0;
+            IMotionSensor so = DeviceService.Create<IMotionSensor>("IBM.SDIMotionSensorSO");
+            Assert.Equal(0, so.OpenService("MotionSensor", "Motion2", new RecordingControlObject()));
+            Assert.Equal(0, so.CloseService());
+
+            string trace;
+            using (FileStream stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (StreamReader reader = new StreamReader(stream))
+            {
+                stream.Seek(start, SeekOrigin.Begin);
+                trace = reader.ReadToEnd();
+            }
+            Assert.Contains(" [MotionSensor:Motion2] <OpenService> : (MotionSensor, Motion2, ", trace);
+            Assert.Contains(" [MotionSensor:Motion2] <open> : DeviceName=", trace);
+            Assert.Contains(" [MotionSensor:Motion2] <close> : ", trace);
         }
     }
 }

@@ -64,6 +64,8 @@ namespace ibm.pos.serviceobjects
 			{
 				lock (current)
 				{
+					// Another program (the application or the device service) may have written to the file since.
+					((System.IO.StreamWriter)current.Writer).BaseStream.Seek(0, System.IO.SeekOrigin.End);
 					current.WriteLine(System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + this.prefix + MethodName + "> : " + Message);
 					current.Flush();
 				}
