@@ -14,7 +14,8 @@
  * A pending exception is per thread, as in JNI; ExceptionOccurred returns it, its class (via
  * GetObjectClass) has the property "Name", the exception has "ErrorCode" and
  * "ErrorCodeExtended". Keylock and HardTotals (sharable) need no claim. Device effects: cash drawer
- * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), hard totals files kept in memory per
+ * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), motion sensor waitForMotion (waits
+ * for Motion true, else ErrorCode 112 after the timeout), hard totals files kept in memory per
  * logical name, retrieveStatistics answers a small XML, Scale readWeight answers ScaleLiveWeight,
  * the electronic journal's retrieveCurrentMarker/retrieveMarker answer the last addMarker,
  * a directIO given a com.ibm.jpos.services.FiscalInformation fills in its Country (CountryCode),
@@ -224,6 +225,13 @@ static void log_pending(obj *o, const char *member, const char *args, uintptr_t 
 }
 
 /* ---------- events ---------- */
+/* milliseconds left of ms counted from t0 */
+static long left_of(const struct timespec *t0, long ms)
+{
+	struct timespec t1;
+	clock_gettime(CLOCK_MONOTONIC, &t1);
+	return ms - ((t1.tv_sec - t0->tv_sec) * 1000 + (t1.tv_nsec - t0->tv_nsec) / 1000000);
+}
 static void *worker_main(void *arg);
 static int enqueue(obj *d, int kind, int a, int b, int c, const char *text)
 {
@@ -329,12 +337,11 @@ static void *script_main(void *arg)
 			else while (d->sgen == gen && strcasecmp(pget(d, name, NULL), v)) timedwait(200);
 			free(v);
 		} else if (!strcmp(cmd, "sleep")) {
-			struct timespec t0, t1;
+			struct timespec t0;
 			long ms = atol(line + n);
 			clock_gettime(CLOCK_MONOTONIC, &t0);
 			for (;;) {
-				clock_gettime(CLOCK_MONOTONIC, &t1);
-				long left = ms - ((t1.tv_sec - t0.tv_sec) * 1000 + (t1.tv_nsec - t0.tv_nsec) / 1000000);
+				long left = left_of(&t0, ms);
 				if (left <= 0 || d->sgen != gen) break;
 				timedwait(left < 200 ? left : 200);
 			}
@@ -547,14 +554,22 @@ static void device_call(obj *d, const char *m, const char *desc, jvalue *v)
 		if (pint(d, "DrawerOpened")) { psets(d, "DrawerOpened", "false"); enqueue(d, EV_STATUS, 0, 0, 0, NULL); }
 	} else if (!strcmp(m, "waitForKeylockChange")) {
 		/* until KeyPosition is the one asked for (0: any change), else E_TIMEOUT (-1: no timeout) */
-		long long from = pint(d, "KeyPosition"), at, left;
-		struct timespec t0, t1;
+		long long from = pint(d, "KeyPosition"), at;
+		long left;
+		struct timespec t0;
 		clock_gettime(CLOCK_MONOTONIC, &t0);
 		while ((at = pint(d, "KeyPosition")) != v[0].i && (v[0].i || at == from)) {
-			clock_gettime(CLOCK_MONOTONIC, &t1);
-			left = v[1].i - ((t1.tv_sec - t0.tv_sec) * 1000 + (t1.tv_nsec - t0.tv_nsec) / 1000000);
+			left = left_of(&t0, v[1].i);
 			if (v[1].i != -1 && left <= 0) { jpos_ex(112, "timeout"); break; }
 			timedwait(v[1].i == -1 || left > 200 ? 200 : left);
+		}
+	} else if (!strcmp(m, "waitForMotion")) {
+		struct timespec t0;
+		clock_gettime(CLOCK_MONOTONIC, &t0);
+		while (!pint(d, "Motion")) {
+			long left = left_of(&t0, v[0].i);
+			if (v[0].i >= 0 && left <= 0) { jpos_ex(112, "no motion"); return; }
+			timedwait(v[0].i < 0 || left > 200 ? 200 : left);
 		}
 	} else if (!strcmp(m, "retrieveStatistics")) {
 		obj *a = get(v[0].l), *s = mk(K_STR, "java/lang/String");
