@@ -18,7 +18,7 @@ namespace tests
         public void ASwipeArrivesWithItsTracksAndAnErrorTakesTheControlObjectsResponse()
         {
             service.Script("MSR1", "set Track1Data B4111^DOE/JOHN^2512", "set Track2Data 4111=2512", "set Track3Data 333",
-                "set Track4Data 44", "data 0", "error 114 0 2");
+                "set Track4Data 44", "set Surname DOE", "data 0", "error 114 0 2");
             RecordingControlObject co = new RecordingControlObject { ErrorResponse = 11 };
             IMSR so = DeviceService.Create<IMSR>("IBM.SDIMSRSO");
             Assert.Equal(0, so.OpenService("MSR", "MSR1", co));
@@ -32,6 +32,9 @@ namespace tests
             Assert.Equal("4111=2512", so.GetPropertyString((int)OPOS_MSR.PIDX_Track2Data));
             Assert.Equal("333", so.GetPropertyString((int)OPOS_MSR.PIDX_Track3Data));
             Assert.Equal("44", so.GetPropertyString((int)OPOS_MSR.PIDX_Track4Data));
+            string[] value = { "" };
+            Assert.Equal(0, so.RetrieveCardProperty("Surname", value));
+            Assert.Equal("DOE", value[0]);
             co.WaitFor("SOError 114 0 2");
             DeviceService.WaitUntil(() => System.Array.Exists(service.Log("MSR1"), l => l.Contains("ErrorEvent\t114, 0, 2 -> 11")), "the response did not reach the device");
 

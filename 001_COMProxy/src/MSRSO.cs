@@ -659,7 +659,9 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Verbose, "retrieveCardProperty(binaryConverter.DecodeToString(arg1), arg2)", "Calling remotableService.retrieveCardProperty(binaryConverter.DecodeToString(arg1), arg2)");
 				}
-				remoteableService.retrieveCardProperty(this.binaryConverter.DecodeToString(arg1), arg2);
+				string[] value = arg2;
+				remoteableService.retrieveCardProperty(this.binaryConverter.DecodeToString(arg1), ref value);
+				value.CopyTo(arg2, 0);
 
 			}
 			catch (PointOfServiceException e)

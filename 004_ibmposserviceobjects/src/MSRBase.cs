@@ -914,7 +914,7 @@ namespace ibm.pos.serviceobjects
 		/// Signature (String, String[]). The first argument names the property, and the string
 		/// array is filled in by Java.
 		/// </summary>
-		public virtual void retrieveCardProperty( string arg1, System.String[] arg2 ) 
+		public virtual void retrieveCardProperty( string arg1, ref System.String[] arg2 ) 
 		{
 			jvalue[] args  = new jvalue[2];
 			// arg2 is an in-out array. Each element is sent to Java as a string, and after the
@@ -970,8 +970,7 @@ namespace ibm.pos.serviceobjects
 					ReleaseStringUTFChars(obj, utfString);
 				}
 				DeleteLocalReference(obj);
-				// The replacement strings are written straight into the caller's array. Since
-				// arrays are references, the caller sees them without a ref parameter.
+				// The replacement strings go back to the caller through the ref parameter.
 				arg2[indx] = s;
 
 			}

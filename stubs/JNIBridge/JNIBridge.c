@@ -17,7 +17,8 @@
  * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), motion sensor waitForMotion (waits
  * for Motion true, else ErrorCode 112 after the timeout), hard totals files kept in memory per
  * logical name, retrieveStatistics answers a small XML, Scale readWeight answers ScaleLiveWeight,
- * the electronic journal's retrieveCurrentMarker/retrieveMarker answer the last addMarker,
+ * the electronic journal's retrieveCurrentMarker/retrieveMarker answer the last addMarker, the
+ * MSR's retrieveCardProperty answers the device property of that name,
  * a directIO given a com.ibm.jpos.services.FiscalInformation fills in its Country (CountryCode),
  * PowerInterrupted (false) and Version (DeviceServiceVersion),
  * keylock waitForKeylockChange waits until the input script sets KeyPosition (else E_TIMEOUT),
@@ -154,6 +155,13 @@ static void unref(obj *o)
 	for (i = 0; i < EV_KINDS; i++) unref(o->lis[i]);
 	if (o->oa) for (i = 0; i < o->len; i++) unref(o->oa[i]);
 	free(o->oa); free(o->ia); free(o->ba); free(o->s); free(o->cls); free(o->lname); free(o);
+}
+/* the answer a method leaves in element 0 of its String[] argument */
+static void put_first(obj *a, const char *text)
+{
+	obj *s = mk(K_STR, "java/lang/String");
+	s->s = sdup(text); s->len = strlen(s->s); s->refs = 1;
+	if (a && a->len) { unref(a->oa[0]); a->oa[0] = s; } else unref(s);
 }
 
 /* ---------- properties ---------- */
@@ -572,23 +580,22 @@ static void device_call(obj *d, const char *m, const char *desc, jvalue *v)
 			timedwait(v[0].i < 0 || left > 200 ? 200 : left);
 		}
 	} else if (!strcmp(m, "retrieveStatistics")) {
-		obj *a = get(v[0].l), *s = mk(K_STR, "java/lang/String");
 		char x[600];
 		snprintf(x, sizeof x, "<?xml version='1.0' ?><UPOSStat version=\"1.14.0\"><Equipment><UnifiedPOSVersion>1.14</UnifiedPOSVersion>"
 			"<DeviceCategory UPOS=\"%s\"/><ManufacturerName>stand-in</ManufacturerName><ModelName>stand-in</ModelName>"
 			"</Equipment><Parameter><Name>HoursPoweredCount</Name><Value>0</Value></Parameter></UPOSStat>", d->cls + 5);
-		s->s = sdup(x); s->len = strlen(x); s->refs = 1;
-		if (a && a->len) { unref(a->oa[0]); a->oa[0] = s; } else unref(s);
+		put_first(get(v[0].l), x);
 	} else if (!strcmp(m, "addMarker")) {
 		obj *s = get(v[0].l);
 		psets(d, "Marker", s && s->s ? s->s : "");
 	} else if (!strcmp(m, "retrieveCurrentMarker") || !strcmp(m, "retrieveMarker")) {
-		obj *a = get(v[m[8] == 'C' ? 1 : 3].l), *s = mk(K_STR, "java/lang/String");
-		s->s = sdup(pget(d, "Marker", NULL)); s->len = strlen(s->s); s->refs = 1;
-		if (a && a->len) { unref(a->oa[0]); a->oa[0] = s; } else unref(s);
+		put_first(get(v[m[8] == 'C' ? 1 : 3].l), pget(d, "Marker", NULL));
 	} else if (!strcmp(m, "directIO") && !strcmp(desc, "(I[ILjava/lang/Object;)V") && get(v[2].l) && !strcmp(get(v[2].l)->cls, "com.ibm.jpos.services.FiscalInformation")) {
 		pseti(get(v[2].l), "Country", pint(d, "CountryCode")); psets(get(v[2].l), "PowerInterrupted", "false");
 		pseti(get(v[2].l), "Version", pint(d, "DeviceServiceVersion"));
+	} else if (!strcmp(m, "retrieveCardProperty")) {
+		obj *n = get(v[0].l);
+		put_first(get(v[1].l), pget(d, n && n->s ? n->s : "", NULL));
 	} else if (!strcmp(m, "readWeight")) {
 		obj *a = get(v[0].l);
 		if (a && a->len) a->ia[0] = pint(d, "ScaleLiveWeight");
