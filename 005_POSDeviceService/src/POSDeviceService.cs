@@ -43,7 +43,7 @@ namespace POSDeviceService
                 ChannelServices.RegisterChannel(channel, false);
 
             RemotingConfiguration.ApplicationName = "IBMPOSServices";
-            foreach (Type type in new Type[] { typeof(CashDrawer), typeof(CheckScanner), typeof(FiscalPrinter), typeof(HardTotals), typeof(Keylock), typeof(LineDisplay), typeof(MSR), typeof(MotionSensor), typeof(POSKeyboard), typeof(POSPrinter) })
+            foreach (Type type in new Type[] { typeof(CashDrawer), typeof(CheckScanner), typeof(FiscalPrinter), typeof(HardTotals), typeof(Keylock), typeof(LineDisplay), typeof(MSR), typeof(MotionSensor), typeof(POSKeyboard), typeof(POSPrinter), typeof(Scale), typeof(Scanner), typeof(ToneIndicator) })
                 RemotingConfiguration.RegisterActivatedServiceType(type);
         }
 
