@@ -14,8 +14,14 @@
  * A pending exception is per thread, as in JNI; ExceptionOccurred returns it, its class (via
  * GetObjectClass) has the property "Name", the exception has "ErrorCode" and
  * "ErrorCodeExtended". Keylock and HardTotals (sharable) need no claim. Device effects: cash drawer
- * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), hard totals files kept in memory per
+ * openDrawer/waitForDrawerClose (DrawerOpened, status 1/0), motion sensor waitForMotion (waits
+ * for Motion true, else ErrorCode 112 after the timeout), hard totals files kept in memory per
  * logical name, retrieveStatistics answers a small XML, Scale readWeight answers ScaleLiveWeight,
+ * the electronic journal's retrieveCurrentMarker/retrieveMarker answer the last addMarker, the
+ * MSR's retrieveCardProperty answers the device property of that name,
+ * a directIO given a com.ibm.jpos.services.FiscalInformation fills in its Country (CountryCode),
+ * PowerInterrupted (false) and Version (DeviceServiceVersion),
+ * keylock waitForKeylockChange waits until the input script sets KeyPosition (else E_TIMEOUT),
  * output methods (print*, display*, sound, cutPaper, ...) fire OutputCompleteEvent (OutputID + 1)
  * when AsyncMode is true. Other methods only log their call.
  *
@@ -150,6 +156,13 @@ static void unref(obj *o)
 	if (o->oa) for (i = 0; i < o->len; i++) unref(o->oa[i]);
 	free(o->oa); free(o->ia); free(o->ba); free(o->s); free(o->cls); free(o->lname); free(o);
 }
+/* the answer a method leaves in element 0 of its String[] argument */
+static void put_first(obj *a, const char *text)
+{
+	obj *s = mk(K_STR, "java/lang/String");
+	s->s = sdup(text); s->len = strlen(s->s); s->refs = 1;
+	if (a && a->len) { unref(a->oa[0]); a->oa[0] = s; } else unref(s);
+}
 
 /* ---------- properties ---------- */
 static prop *pfind(obj *o, const char *name)
@@ -220,6 +233,13 @@ static void log_pending(obj *o, const char *member, const char *args, uintptr_t 
 }
 
 /* ---------- events ---------- */
+/* milliseconds left of ms counted from t0 */
+static long left_of(const struct timespec *t0, long ms)
+{
+	struct timespec t1;
+	clock_gettime(CLOCK_MONOTONIC, &t1);
+	return ms - ((t1.tv_sec - t0->tv_sec) * 1000 + (t1.tv_nsec - t0->tv_nsec) / 1000000);
+}
 static void *worker_main(void *arg);
 static int enqueue(obj *d, int kind, int a, int b, int c, const char *text)
 {
@@ -325,12 +345,11 @@ static void *script_main(void *arg)
 			else while (d->sgen == gen && strcasecmp(pget(d, name, NULL), v)) timedwait(200);
 			free(v);
 		} else if (!strcmp(cmd, "sleep")) {
-			struct timespec t0, t1;
+			struct timespec t0;
 			long ms = atol(line + n);
 			clock_gettime(CLOCK_MONOTONIC, &t0);
 			for (;;) {
-				clock_gettime(CLOCK_MONOTONIC, &t1);
-				long left = ms - ((t1.tv_sec - t0.tv_sec) * 1000 + (t1.tv_nsec - t0.tv_nsec) / 1000000);
+				long left = left_of(&t0, ms);
 				if (left <= 0 || d->sgen != gen) break;
 				timedwait(left < 200 ? left : 200);
 			}
@@ -541,17 +560,49 @@ static void device_call(obj *d, const char *m, const char *desc, jvalue *v)
 	else if (!strcmp(m, "openDrawer")) { psets(d, "DrawerOpened", "true"); enqueue(d, EV_STATUS, 1, 0, 0, NULL); }
 	else if (!strcmp(m, "waitForDrawerClose")) {
 		if (pint(d, "DrawerOpened")) { psets(d, "DrawerOpened", "false"); enqueue(d, EV_STATUS, 0, 0, 0, NULL); }
+	} else if (!strcmp(m, "waitForKeylockChange")) {
+		/* until KeyPosition is the one asked for (0: any change), else E_TIMEOUT (-1: no timeout) */
+		long long from = pint(d, "KeyPosition"), at;
+		long left;
+		struct timespec t0;
+		clock_gettime(CLOCK_MONOTONIC, &t0);
+		while ((at = pint(d, "KeyPosition")) != v[0].i && (v[0].i || at == from)) {
+			left = left_of(&t0, v[1].i);
+			if (v[1].i != -1 && left <= 0) { jpos_ex(112, "timeout"); break; }
+			timedwait(v[1].i == -1 || left > 200 ? 200 : left);
+		}
+	} else if (!strcmp(m, "waitForMotion")) {
+		struct timespec t0;
+		clock_gettime(CLOCK_MONOTONIC, &t0);
+		while (!pint(d, "Motion")) {
+			long left = left_of(&t0, v[0].i);
+			if (v[0].i >= 0 && left <= 0) { jpos_ex(112, "no motion"); return; }
+			timedwait(v[0].i < 0 || left > 200 ? 200 : left);
+		}
 	} else if (!strcmp(m, "retrieveStatistics")) {
-		obj *a = get(v[0].l), *s = mk(K_STR, "java/lang/String");
 		char x[600];
 		snprintf(x, sizeof x, "<?xml version='1.0' ?><UPOSStat version=\"1.14.0\"><Equipment><UnifiedPOSVersion>1.14</UnifiedPOSVersion>"
 			"<DeviceCategory UPOS=\"%s\"/><ManufacturerName>stand-in</ManufacturerName><ModelName>stand-in</ModelName>"
 			"</Equipment><Parameter><Name>HoursPoweredCount</Name><Value>0</Value></Parameter></UPOSStat>", d->cls + 5);
-		s->s = sdup(x); s->len = strlen(x); s->refs = 1;
-		if (a && a->len) { unref(a->oa[0]); a->oa[0] = s; } else unref(s);
+		put_first(get(v[0].l), x);
+	} else if (!strcmp(m, "addMarker")) {
+		obj *s = get(v[0].l);
+		psets(d, "Marker", s && s->s ? s->s : "");
+	} else if (!strcmp(m, "retrieveCurrentMarker") || !strcmp(m, "retrieveMarker")) {
+		put_first(get(v[m[8] == 'C' ? 1 : 3].l), pget(d, "Marker", NULL));
+	} else if (!strcmp(m, "directIO") && !strcmp(desc, "(I[ILjava/lang/Object;)V") && get(v[2].l) && !strcmp(get(v[2].l)->cls, "com.ibm.jpos.services.FiscalInformation")) {
+		pseti(get(v[2].l), "Country", pint(d, "CountryCode")); psets(get(v[2].l), "PowerInterrupted", "false");
+		pseti(get(v[2].l), "Version", pint(d, "DeviceServiceVersion"));
+	} else if (!strcmp(m, "retrieveCardProperty")) {
+		obj *n = get(v[0].l);
+		put_first(get(v[1].l), pget(d, n && n->s ? n->s : "", NULL));
 	} else if (!strcmp(m, "readWeight")) {
 		obj *a = get(v[0].l);
 		if (a && a->len) a->ia[0] = pint(d, "ScaleLiveWeight");
+	} else if (!strcmp(m, "directIO") && !strcmp(desc, "(I[ILjava/lang/Object;)V") && get(v[2].l) && strstr(get(v[2].l)->cls, ".PrintGetDirectIOFontInfo")) {
+		obj *f = get(v[2].l);  /* printer font information: the service fills the answer object */
+		psets(f, "ReceiptCharacterSet", "437, 850"); psets(f, "SlipCharacterSet", "437");
+		pseti(f, "MatrixImpactCodePage", 1); psets(f, "MatrixUDThermalCodePage1", "\x01\x02"); pseti(f, "DBCSAddressVector1", 4096);
 	} else if (!strcmp(d->cls, "jpos.HardTotals") && hard_totals(d, m, v)) {
 		return;
 	}
