@@ -17,7 +17,7 @@ namespace tests
         [Fact]
         public void ACheckIsInsertedScannedStoredAndRemoved()
         {
-            service.Script("Check1", "throw beginInsertion jpos.JposException 112", "set DocumentHeight 700", "set ImageData \\x01\\x02image", "data 1");
+            service.Script("Check1", "throw beginInsertion jpos.JposException 112", "status 2001", "set DocumentHeight 700", "set ImageData \\x01\\x02image", "data 1");
             RecordingControlObject co = new RecordingControlObject();
             ICheckScanner so = DeviceService.Create<ICheckScanner>("IBM.SDICheckScannerSO");
             Assert.Equal(0, so.OpenService("CheckScanner", "Check1", co));
@@ -26,6 +26,7 @@ namespace tests
             so.SetPropertyNumber((int)OPOS_CheckScanner.PIDX_DataEventEnabled, 1);
 
             // no check inserted within the timeout, then one is
+            co.WaitFor("SOStatusUpdate 2001");
             Assert.Equal(112, so.BeginInsertion(100));
             Assert.Equal(112, so.GetPropertyNumber((int)OPOS_CheckScanner.PIDX_ResultCode));
             Assert.Equal(0, so.BeginInsertion(1000));

@@ -48,6 +48,8 @@ namespace tests
             Environment.SetEnvironmentVariable("JNIBRIDGE_INPUT", InputPath);
             if (Running)
                 Stop();
+            // The tests' config (tracing switches) is the device service's too.
+            File.Copy(Path.Combine(Folder, "tests.dll.config"), Path.Combine(Folder, "POSDeviceService.exe.config"), true);
             Start();
         }
 
