@@ -95,7 +95,7 @@ namespace tests
         public string[] Log(string logicalName)
         {
             using (var reader = new StreamReader(new FileStream(LogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                return reader.ReadToEnd().Split('\n').Where(l => l.Split('\t').Length > 2 && l.Split('\t')[1] == logicalName).ToArray();
+                return reader.ReadToEnd().Split('\n').Where(l => l.Split('\t').ElementAtOrDefault(1) == logicalName).ToArray();
         }
 
         public void Script(string logicalName, params string[] lines)
