@@ -821,8 +821,8 @@ namespace COMProxy
                         try
                         {
                             // AmountDecimalPlace here and AmountDecimalPlaces further down are
-                            // separate indexes that read separate service properties. Keep both
-                            // cases.
+                            // separate indexes that both read the service's AmountDecimalPlace.
+                            // Keep both cases.
                             return remoteableService.AmountDecimalPlace;
                         }
                         catch (PointOfServiceException pose)

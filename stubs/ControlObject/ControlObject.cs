@@ -4,7 +4,7 @@
 // arguments ("quoted" when they hold blanks; property indexes by number or by their PIDX name). It
 // prints each return value, the values of ref arguments (and element 0 of a string array argument,
 // which is passed as a one-element array holding the word), ResultCode/ResultCodeExtended after a
-// failure, and every event the SO hands it.
+// failure, the exception of a call that throws, and every event the SO hands it.
 //   mono ControlObject.exe <ProgId> <DeviceClass> <DeviceName> [<ErrorResponse>]  < commands
 using System;
 using System.Linq;
@@ -71,7 +71,17 @@ public class ControlObject
                 else
                     values[i] = Convert.ChangeType(words[i + 1], type);
             }
-            object result = method.Invoke(so, values);
+            object result;
+            try
+            {
+                result = method.Invoke(so, values);
+            }
+            catch (TargetInvocationException e)
+            {
+                // COM hands the exception to the control object as a failed call; the application goes on.
+                Console.WriteLine("{0} -> {1}: {2}", line.Trim(), e.InnerException.GetType().FullName, e.InnerException.Message);
+                continue;
+            }
             Console.WriteLine("{0} -> {1}", line.Trim(), method.ReturnType == typeof(void) ? "done" : result);
             for (int i = 0; i < parameters.Length; i++)
                 if (parameters[i].ParameterType.IsByRef || values[i] is string[])
