@@ -157,7 +157,7 @@ namespace COMProxy
 		/// array marshalling for IDispatch calls.
 		/// </summary>
 		[DispId(0x600200c)]
-		int RetrieveMarkersDateTime([MarshalAs(UnmanagedType.BStr)] string arg1, string[] arg2);
+		int RetrieveMarkersDateTime([MarshalAs(UnmanagedType.BStr)] string arg1, [In, Out] string[] arg2);
 		[DispId(0x600200d)]
 		int QueryContent([MarshalAs(UnmanagedType.BStr)] string arg1, [MarshalAs(UnmanagedType.BStr)] string arg2, [MarshalAs(UnmanagedType.BStr)] string arg3);
 		[DispId(0x600200e)]
@@ -171,7 +171,7 @@ namespace COMProxy
 		/// integer result.
 		/// </summary>
 		[DispId(0x6002011)]
-		int RetrieveMarker(int arg1, int arg2, int arg3, string[] arg4);
+		int RetrieveMarker(int arg1, int arg2, int arg3, [In, Out] string[] arg4);
 		[DispId(0x6002012)]
 		int AddMarker([MarshalAs(UnmanagedType.BStr)] string arg1);
 		[DispId(0x6002013)]
@@ -183,7 +183,7 @@ namespace COMProxy
 		/// uses default marshalling.
 		/// </summary>
 		[DispId(0x6002015)]
-		int RetrieveMarkerByDateTime(int arg1, [MarshalAs(UnmanagedType.BStr)] string arg2, [MarshalAs(UnmanagedType.BStr)] string arg3, string[] arg4);
+		int RetrieveMarkerByDateTime(int arg1, [MarshalAs(UnmanagedType.BStr)] string arg2, [MarshalAs(UnmanagedType.BStr)] string arg3, [In, Out] string[] arg4);
 		[DispId(0x6002016)]
 		int ReleaseDevice();
 		[DispId(0x6002017)]
@@ -204,7 +204,7 @@ namespace COMProxy
 		/// The current marker is returned through the array argument.
 		/// </summary>
 		[DispId(0x600201e)]
-		int RetrieveCurrentMarker(int arg1, string[] arg2);
+		int RetrieveCurrentMarker(int arg1, [In, Out] string[] arg2);
 		[DispId(0x600201f)]
 		int ClaimDevice(int Timeout);
 		[DispId(0x6002020)]
