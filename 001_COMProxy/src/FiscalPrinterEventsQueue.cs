@@ -40,9 +40,14 @@ namespace COMProxy
                     // Only this worker dequeues, so a nonzero Count means Dequeue cannot find the
                     // queue empty; events go out one at a time in the order Add queued them.
                     SendEventToMCS dioevent = (SendEventToMCS) queue.Dequeue();     //Getting Event from Queue
-                    // This runs on the worker thread; an exception escaping here ends the loop and
-                    // nothing further is dispatched.
-                    dioevent.dispatchEvent();			   
+                    // This runs on the worker thread; an exception is caught here so the loop
+                    // keeps dispatching later events.
+                    try {
+                        dioevent.dispatchEvent();
+                    }
+                    catch (System.Exception ex) {
+                        System.Diagnostics.Trace.WriteLine("Event dispatch failed: " + ex);
+                    }
 
                 }//else 
             }//while
