@@ -2,6 +2,7 @@ using System;
 using ibm.pos.serviceobjects;
 using System.Resources;
 using ibm.pos.serviceobjects.exceptions;
+using ibm.pos.serviceobjects.constants;
 
 namespace COMProxy
 {
@@ -48,6 +49,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "endNonFiscal()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             // The exit trace is written on every path, including after an exception was caught, so
             // each call is logged at both entry and exit.
@@ -93,6 +96,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "setTrailerLine(arg1, binaryConverter.DecodeToString(arg2), arg3)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "SetTrailerLine", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ") - Returning " + posresultcode.ToString());
             return posresultcode;
@@ -132,6 +137,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "setCurrency(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "SetCurrency", "(" + arg1.ToString() + ") - Returning " + posresultcode.ToString());
             return posresultcode;
@@ -170,6 +177,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "beginFiscalReceipt(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "BeginFiscalReceipt", "(" + arg1.ToString() + ") - Returning " + posresultcode.ToString());
             return posresultcode;
@@ -213,6 +222,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printRecSubtotalAdjustment(arg1, binaryConverter.DecodeToString(arg2), (long)(arg3*10000))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintRecSubtotalAdjustment", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ") - Returning " + posresultcode.ToString());
             return posresultcode;
@@ -251,6 +262,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printRecMessage(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintRecMessage", "(" + arg1.ToString() + ") - Returning " + posresultcode.ToString());
             return posresultcode;
@@ -290,6 +303,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printRecPackageAdjustment(arg1, binaryConverter.DecodeToString(arg2), binaryConverter.DecodeToString(arg3))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintRecPackageAdjustment", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ") - Returning " + posresultcode.ToString());
             return posresultcode;
@@ -328,6 +343,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printRecPackageAdjustVoid(arg1, binaryConverter.DecodeToString(arg2))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintRecPackageAdjustVoid", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + posresultcode.ToString());
             return posresultcode;
@@ -370,6 +387,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printRecRefund(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintRecRefund", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ") - Returning " + posresultcode.ToString());
             return posresultcode;
@@ -492,6 +511,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printRecSubtotalAdjustVoid(arg1, (long)(arg2*10000))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintRecSubtotalAdjustVoid", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + posresultcode.ToString());
             return posresultcode;
@@ -532,6 +553,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printFiscalDocumentLine(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace );
                 }
+                posresultcode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = posresultcode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintFiscalDocumentLine", "(" + arg1.ToString() + ") - Returning " + posresultcode.ToString());
             return posresultcode;
