@@ -79,9 +79,10 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "FiscalReceiptStation", "POSException calling remotableService.FiscalReceiptStation(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
-                            // On failure the catch block only logs and returns 0. It sets neither
-                            // resultCode nor resultCodeExtended, so a caller can't tell a failed
-                            // read from a genuine zero or false.
+                            // On failure the catch block logs, stores the error codes so the
+                            // caller can tell a failed read from a genuine zero, and returns 0.
+                            resultCode = (int)pose.ErrorCode;
+                            resultCodeExtended = (int)pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -100,6 +101,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "FreezeEvents", "POSException calling remotableService.FreezeEvents(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -116,6 +119,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapItemList", "POSException calling remotableService.CapItemList(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -132,6 +137,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapPostPreLine", "POSException calling remotableService.CapPostPreLine(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -148,6 +155,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "SlpEmpty", "POSException calling remotableService.SlpEmpty(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -164,6 +173,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapRecPresent", "POSException calling remotableService.CapRecPresent(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -182,6 +193,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "TotalizerType", "POSException calling remotableService.TotalizerType(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -198,6 +211,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapEmptyReceiptIsVoidable", "POSException calling remotableService.CapEmptyReceiptIsVoidable(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -214,6 +229,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSubAmountAdjustment", "POSException calling remotableService.CapSubAmountAdjustment(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -230,6 +247,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "MessageType", "POSException calling remotableService.MessageType(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -246,6 +265,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapFiscalReceiptStation", "POSException calling remotableService.CapFiscalReceiptStation(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -262,6 +283,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapIndependentHeader", "POSException calling remotableService.CapIndependentHeader(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -278,6 +301,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapDuplicateReceipt", "POSException calling remotableService.CapDuplicateReceipt(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -294,6 +319,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "DuplicateReceipt", "POSException calling remotableService.DuplicateReceipt(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -310,6 +337,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapPackageAdjustment", "POSException calling remotableService.CapPackageAdjustment(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -326,6 +355,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "NumVatRates", "POSException calling remotableService.NumVatRates(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -342,6 +373,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapDoubleWidth", "POSException calling remotableService.CapDoubleWidth(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -358,6 +391,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapCompareFirmwareVersion", "POSException calling remotableService.CapCompareFirmwareVersion(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -374,6 +409,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapJrnPresent", "POSException calling remotableService.CapJrnPresent(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -390,6 +427,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSlpEmptySensor", "POSException calling remotableService.CapSlpEmptySensor(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -406,6 +445,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "DayOpened", "POSException calling remotableService.DayOpened(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -422,6 +463,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "ErrorState", "POSException calling remotableService.ErrorState(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -438,6 +481,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "State", "POSException calling remotableService.State(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -454,6 +499,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSlpPresent", "POSException calling remotableService.CapSlpPresent(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -470,6 +517,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapPercentAdjustment", "POSException calling remotableService.CapPercentAdjustment(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -489,6 +538,8 @@ namespace COMProxy
                                 traceLogger.Write(TraceLevel.Error, "PowerNotify", "POSException calling remotableService.PowerNotify(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -505,6 +556,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapReservedWord", "POSException calling remotableService.CapReservedWord(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -521,6 +574,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapPowerLossReport", "POSException calling remotableService.CapPowerLossReport(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -537,6 +592,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSlpNearEndSensor", "POSException calling remotableService.CapSlpNearEndSensor(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -553,6 +610,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapTotalizerType", "POSException calling remotableService.CapTotalizerType(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -569,6 +628,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "RecEmpty", "POSException calling remotableService.RecEmpty(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -585,6 +646,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "PowerState", "POSException calling remotableService.PowerState(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -601,6 +664,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "FlagWhenIdle", "POSException calling remotableService.FlagWhenIdle(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -617,6 +682,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapStatisticsReporting", "POSException calling remotableService.CapStatisticsReporting(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -633,6 +700,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "ErrorStation", "POSException calling remotableService.ErrorStation(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -650,6 +719,8 @@ namespace COMProxy
                                 traceLogger.Write(TraceLevel.Error, "OutputID", "POSException calling remotableService.OutputID(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -666,6 +737,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapAdditionalHeader", "POSException calling remotableService.CapAdditionalHeader(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -682,6 +755,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "SlpNearEnd", "POSException calling remotableService.SlpNearEnd(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -698,6 +773,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapXReport", "POSException calling remotableService.CapXReport(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -714,6 +791,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CoverOpen", "POSException calling remotableService.CoverOpen(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -732,6 +811,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSlpFiscalDocument", "POSException calling remotableService.CapSlpFiscalDocument(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -748,6 +829,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapRecEmptySensor", "POSException calling remotableService.CapRecEmptySensor(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -764,6 +847,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSetVatTable", "POSException calling remotableService.CapSetVatTable(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -780,6 +865,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapAmountAdjustment", "POSException calling remotableService.CapAmountAdjustment(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -796,6 +883,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "JrnEmpty", "POSException calling remotableService.JrnEmpty(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -812,6 +901,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "DescriptionLength", "POSException calling remotableService.DescriptionLength(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -831,6 +922,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "AmountDecimalPlace", "POSException calling remotableService.AmountDecimalPlace(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -847,6 +940,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "QuantityDecimalPlaces", "POSException calling remotableService.QuantityDecimalPlaces(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -863,6 +958,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapFiscalReceiptType", "POSException calling remotableService.CapFiscalReceiptType(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -879,6 +976,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapUpdateStatistics", "POSException calling remotableService.CapUpdateStatistics(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -895,6 +994,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapOnlyVoidLastItem", "POSException calling remotableService.CapOnlyVoidLastItem(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -911,6 +1012,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "ActualCurrency", "POSException calling remotableService.ActualCurrency(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -928,6 +1031,8 @@ namespace COMProxy
                                 traceLogger.Write(TraceLevel.Error, "AsyncMode", "POSException calling remotableService.AsyncMode(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -944,6 +1049,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSetStoreFiscalID", "POSException calling remotableService.CapSetStoreFiscalID(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -960,6 +1067,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapTrainingMode", "POSException calling remotableService.CapTrainingMode(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -976,6 +1085,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapFixedOutput", "POSException calling remotableService.CapFixedOutput(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -992,6 +1103,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSetPOSID", "POSException calling remotableService.CapSetPOSID(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1008,6 +1121,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "ErrorLevel", "POSException calling remotableService.ErrorLevel(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1024,6 +1139,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapAdditionalTrailer", "POSException calling remotableService.CapAdditionalTrailer(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1040,6 +1157,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "MessageLength", "POSException calling remotableService.MessageLength(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1056,6 +1175,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "Claimed", "POSException calling remotableService.Claimed(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1073,6 +1194,8 @@ namespace COMProxy
                                 traceLogger.Write(TraceLevel.Error, "ErrorOutID", "POSException calling remotableService.ErrorOutID(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1089,6 +1212,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapCoverSensor", "POSException calling remotableService.CapCoverSensor(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1105,6 +1230,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapValidateJournal", "POSException calling remotableService.CapValidateJournal(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1121,6 +1248,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "DeviceEnabled", "POSException calling remotableService.DeviceEnabled(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1137,6 +1266,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CountryCode", "POSException calling remotableService.CountryCode(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1153,6 +1284,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "TrainingModeActive", "POSException calling remotableService.TrainingModeActive(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1169,6 +1302,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapOrderAdjustmentFirst", "POSException calling remotableService.CapOrderAdjustmentFirst(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1185,6 +1320,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapCheckTotal", "POSException calling remotableService.CapCheckTotal(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1201,6 +1338,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapRecNearEndSensor", "POSException calling remotableService.CapRecNearEndSensor(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1217,6 +1356,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "JrnNearEnd", "POSException calling remotableService.JrnNearEnd(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1233,6 +1374,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "PrinterState", "POSException calling remotableService.PrinterState(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1249,6 +1392,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "NumTrailerLines", "POSException calling remotableService.NumTrailerLines(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1265,6 +1410,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapJrnNearEndSensor", "POSException calling remotableService.CapJrnNearEndSensor(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1281,6 +1428,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapAmountNotPaid", "POSException calling remotableService.CapAmountNotPaid(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1297,6 +1446,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "AmountDecimalPlaces", "POSException calling remotableService.AmountDecimalPlaces(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1315,6 +1466,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapPowerReporting", "POSException calling remotableService.CapPowerReporting(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1334,6 +1487,8 @@ namespace COMProxy
                                 traceLogger.Write(TraceLevel.Error, "RemainingFiscalMemory", "POSException calling remotableService.RemainingFiscalMemory(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1350,6 +1505,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "SlipSelection", "POSException calling remotableService.SlipSelection(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1366,6 +1523,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSetCurrency", "POSException calling remotableService.CapSetCurrency(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1382,6 +1541,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CheckTotal", "POSException calling remotableService.CheckTotal(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1399,6 +1560,8 @@ namespace COMProxy
                                 traceLogger.Write(TraceLevel.Error, "CapPredefinedPaymentLines", "POSException calling remotableService.CapPredefinedPaymentLines(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1415,6 +1578,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapPositiveSubtotalAdjustment", "POSException calling remotableService.CapPositiveSubtotalAdjustment(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1431,6 +1596,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSubtotal", "POSException calling remotableService.CapSubtotal(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1447,6 +1614,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "QuantityLength", "POSException calling remotableService.QuantityLength(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1463,6 +1632,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSetHeader", "POSException calling remotableService.CapSetHeader(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1479,6 +1650,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSlpFullSlip", "POSException calling remotableService.CapSlpFullSlip(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1495,6 +1668,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "ContractorId", "POSException calling remotableService.ContractorId(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1511,6 +1686,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSubPercentAdjustment", "POSException calling remotableService.CapSubPercentAdjustment(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1527,6 +1704,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "NumHeaderLines", "POSException calling remotableService.NumHeaderLines(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1543,6 +1722,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "FiscalReceiptType", "POSException calling remotableService.FiscalReceiptType(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1559,6 +1740,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapJrnEmptySensor", "POSException calling remotableService.CapJrnEmptySensor(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1575,6 +1758,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSlpValidation", "POSException calling remotableService.CapSlpValidation(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1593,6 +1778,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "DeviceServiceVersion", "POSException calling remotableService.DeviceServiceVersion(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1609,6 +1796,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "DateType", "POSException calling remotableService.DateType(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1625,6 +1814,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapUpdateFirmware", "POSException calling remotableService.CapUpdateFirmware(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1641,6 +1832,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapReceiptNotPaid", "POSException calling remotableService.CapReceiptNotPaid(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1657,6 +1850,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapSetTrailer", "POSException calling remotableService.CapSetTrailer(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1673,6 +1868,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "RecNearEnd", "POSException calling remotableService.RecNearEnd(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1689,6 +1886,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapHasVatTable", "POSException calling remotableService.CapHasVatTable(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1705,6 +1904,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapRemainingFiscalMemory", "POSException calling remotableService.CapRemainingFiscalMemory(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1721,6 +1922,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapMultiContractor", "POSException calling remotableService.CapMultiContractor(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1737,6 +1940,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapPositiveAdjustment", "POSException calling remotableService.CapPositiveAdjustment(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1753,6 +1958,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapNonFiscalMode", "POSException calling remotableService.CapNonFiscalMode(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1769,6 +1976,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapAdditionalLines", "POSException calling remotableService.CapAdditionalLines(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
@@ -1785,6 +1994,8 @@ namespace COMProxy
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CapChangeDue", "POSException calling remotableService.CapChangeDue(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
 
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }
