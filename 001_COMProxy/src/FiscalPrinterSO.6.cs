@@ -418,8 +418,8 @@ namespace COMProxy
 
 		/// <summary>
 		/// Returns the requested read-only string from the remote service. When the read fails or
-		/// the index is unknown, the literal "[Error]" is returned in place of the value, so the
-		/// caller cannot tell an error from a property that really holds that text.
+		/// the index is unknown, the literal "[Error]" is returned in place of the value, and the
+		/// result codes tell the caller whether the read failed.
 		/// </summary>
 		public string GetPropertyString(int PropIndex)
 		{
@@ -462,9 +462,10 @@ namespace COMProxy
 								"POSException calling remotableService.AdditionalHeader(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
-						// The exception codes are only written to the trace. resultCode and
-						// resultCodeExtended remain in the cleared state from the start of this
-						// case.
+						// The exception codes are written to the trace and recorded in
+						// resultCode and resultCodeExtended.
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 					
@@ -488,6 +489,8 @@ namespace COMProxy
 								"POSException calling remotableService.AdditionalTrailer(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 
@@ -511,6 +514,8 @@ namespace COMProxy
 								"POSException calling remotableService.CheckHealthText(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 					
@@ -534,6 +539,8 @@ namespace COMProxy
 								"POSException calling remotableService.PredefinedPaymentLines(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 				
@@ -557,6 +564,8 @@ namespace COMProxy
 								"POSException calling remotableService.DeviceServiceDescription(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 				
@@ -580,6 +589,8 @@ namespace COMProxy
 								"POSException calling remotableService.PhysicalDeviceName(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 					
@@ -629,6 +640,8 @@ namespace COMProxy
 								"POSException calling remotableService.PostLine(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 
@@ -652,6 +665,8 @@ namespace COMProxy
 								"POSException calling remotableService.PhysicalDeviceDescription(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 
@@ -676,6 +691,8 @@ namespace COMProxy
 								"POSException calling remotableService.PreLine(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 						
@@ -699,6 +716,8 @@ namespace COMProxy
 								"POSException calling remotableService.ChangeDue(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 						
@@ -722,6 +741,8 @@ namespace COMProxy
 								"POSException calling remotableService.ReservedWord(), ErrorCode = "
 								+ ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}			
 
