@@ -160,9 +160,16 @@ namespace COMProxy
                 else
                 {
                     SendEventToMCS dioEvent = (SendEventToMCS)queue.Dequeue();
-                    // If dispatchEvent throws, the exception is not caught here and the dispatcher
-                    // thread ends.
-                    dioEvent.dispatchEvent();
+                    // If dispatchEvent throws, the exception is caught here and the dispatcher
+                    // thread goes on with the next event.
+                    try
+                    {
+                        dioEvent.dispatchEvent();
+                    }
+                    catch (Exception e)
+                    {
+                        Trace.WriteLine("dispatchEvent failed: " + e);
+                    }
                 }
             }
         }
