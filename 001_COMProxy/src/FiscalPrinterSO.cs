@@ -381,16 +381,17 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "endFiscalReceipt(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "EndFiscalReceipt", "(" + arg1.ToString() + ") - Returning " + rc);
             return rc;
         } 
         public int PrintRecVoid(System.String arg1)
         {
-            // arg1.ToString() runs before the try block, so a null arg1 throws a
-            // NullReferenceException straight to the COM caller. In that case the error codes are
-            // not cleared and nothing is logged.
-            traceLogger.Write(TraceLevel.Verbose, "PrintRecVoid", "(" + arg1.ToString() + ") - Entry");
+            // arg1 is concatenated without ToString(), so a null arg1 is still traced here
+            // before the try block.
+            traceLogger.Write(TraceLevel.Verbose, "PrintRecVoid", "(" + arg1 + ") - Entry");
             int rc = 0;
             clearErrorCodes();
             try
@@ -421,8 +422,10 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecVoid(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
-            traceLogger.Write(TraceLevel.Verbose, "PrintRecVoid", "(" + arg1.ToString() + ") - Returning " + rc);
+            traceLogger.Write(TraceLevel.Verbose, "PrintRecVoid", "(" + arg1 + ") - Returning " + rc);
             return rc;
         } 
         public int ClearOutput()
@@ -456,6 +459,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "clearOutput()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "ClearOutput", "() - Returning " + rc);
             return rc;
@@ -494,6 +499,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "setDate(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "SetDate", "(" + arg1.ToString() + ") - Returning " + rc);
             return rc;
@@ -531,6 +538,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printDuplicateReceipt()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintDuplicateReceipt", "() - Returning " + rc);
             return rc;
@@ -552,7 +561,7 @@ namespace COMProxy
                 // Both decimal amounts are scaled by 10000 and truncated toward zero into a long,
                 // so 1.2345 becomes 12345 and 1.23456 also becomes 12345. A value whose scaled
                 // form exceeds the long range throws an OverflowException before the remote call.
-                // The general catch below absorbs it and the method returns 0.
+                // The general catch below absorbs it and the method returns OPOS_E_FAILURE.
                 remoteableService.printRecItemRefund(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3, arg4, (long)(arg5*10000), binaryConverter.DecodeToString(arg6));
             }
             catch (PointOfServiceException e)
@@ -572,6 +581,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecItemRefund(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3, arg4, (long)(arg5*10000), binaryConverter.DecodeToString(arg6))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintRecItemRefund", "(" + arg1.ToString() + ", " +  arg2.ToString() + ", " +  arg3.ToString() + ", " +  arg4.ToString() + ", " +  arg5.ToString() + ", " +  arg6.ToString() + ") - Returning " + rc);
             return rc;
@@ -609,6 +620,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "setPOSID(binaryConverter.DecodeToString(arg1), binaryConverter.DecodeToString(arg2))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "SetPOSID", "(" + arg1.ToString() + ", " +  arg2.ToString() + ") - Returning " + rc);
             return rc;
@@ -646,6 +659,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printZReport()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintZReport", "() - Returning " + rc);
             return rc;
@@ -682,6 +697,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "beginItemList(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "BeginItemList", "(" + arg1.ToString() + ") - Returning " + rc);
             return rc;
@@ -717,6 +734,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printPowerLossReport()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintPowerLossReport", "() - Returning " + rc);
             return rc;
@@ -734,7 +753,7 @@ namespace COMProxy
                 }
                 
                 // A reset goes through the same error path as every other call. A
-                // PointOfServiceException gives its error code, and any other failure returns 0.
+                // PointOfServiceException gives its error code, and any other failure OPOS_E_FAILURE.
                 remoteableService.resetPrinter();
             }
             catch (PointOfServiceException e)
@@ -754,6 +773,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "resetPrinter()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "ResetPrinter", "() - Returning " + rc);
             return rc;
@@ -816,7 +837,7 @@ namespace COMProxy
                 // The decimal amounts are scaled to long the same way as in PrintRecItemRefund.
                 // For example, 19.99 becomes 199900, and any fraction smaller than 0.0001 is
                 // dropped. An overflow here is also absorbed by the general catch, and the method
-                // still returns 0.
+                // returns OPOS_E_FAILURE.
                 remoteableService.printRecVoidItem(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3, arg4, (long)(arg5*10000), arg6);
             }
             catch (PointOfServiceException e)
@@ -836,6 +857,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecVoidItem(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3, arg4, (long)(arg5*10000), arg6)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintRecVoidItem", "(" + arg1.ToString() + ", " +  arg2.ToString() + ", " +  arg3.ToString() + ", " +  arg4.ToString() + ", " +  arg5.ToString() + ", " +  arg6.ToString() + ") - Returning " + rc);
             return rc;
@@ -953,6 +976,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "getDate(out arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "GetDate", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -991,6 +1016,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "getVatEntry(arg1, arg2, ref arg3Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             arg3 = arg3Array[0];
             traceLogger.Write(TraceLevel.Verbose, "GetVatEntry", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + rc);
@@ -1029,6 +1056,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "getData(arg1, ref arg2, out arg3)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "GetData", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + rc);
             return rc;
@@ -1066,6 +1095,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "getTotalizer(arg1, arg2, out arg3)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "GetTotalizer", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + rc);
             return rc;
@@ -1148,6 +1179,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "beginFiscalDocument(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "BeginFiscalDocument", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -1184,6 +1217,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecItemFuelVoid(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3, (long)(arg4*10000))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintRecItemFuelVoid", "(" + arg1 + ", " + arg2 + ", " + arg3 + ", " + arg4 + ") - Returning " + rc);
             return rc;
@@ -1220,6 +1255,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecCash((long)(arg1*10000))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintRecCash", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -1256,6 +1293,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecRefundVoid(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintRecRefundVoid", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + rc);
             return rc;
@@ -1292,6 +1331,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecItem(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3, arg4, (long)(arg5*10000), binaryConverter.DecodeToString(arg6))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintRecItem", "(" + arg1 + ", " + arg2 + ", " + arg3 + ", " + arg4 + ", " + arg5 + ", " + arg6 + ") - Returning " + rc);
             return rc;
@@ -1328,6 +1369,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecItemAdjustmentVoid(arg1, binaryConverter.DecodeToString(arg2), (long)(arg3*10000), arg4)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintRecItemAdjustmentVoid", "(" + arg1 + ", " + arg2 + ", " + arg3 + ", " + arg4 + ") - Returning " + rc);
             return rc;
@@ -1364,6 +1407,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "beginTraining()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "BeginTraining", "() - Returning " + rc);
             return rc;
@@ -1400,6 +1445,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecTaxID(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintRecTaxID", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -1436,6 +1483,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -1472,6 +1521,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "beginNonFiscal()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "BeginNonFiscal", "() - Returning " + rc);
             return rc;
@@ -1508,6 +1559,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecNotPaid(binaryConverter.DecodeToString(arg1), (long)(arg2*10000))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintRecNotPaid", "(" + arg1 + ", " + arg2 + ") - Returning " + rc);
             return rc;
@@ -1544,6 +1597,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printXReport()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintXReport", "() - Returning " + rc);
             return rc;
@@ -1580,6 +1635,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "endFiscalDocument()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "EndFiscalDocument", "() - Returning " + rc);
             return rc;
@@ -1616,6 +1673,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "setVatTable()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "SetVatTable", "() - Returning " + rc);
             return rc;
@@ -1652,6 +1711,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "printRecTotal((long)(arg1*10000), (long)(arg2*10000), binaryConverter.DecodeToString(arg3))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "PrintRecTotal", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + rc);
             return rc;
@@ -1688,6 +1749,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "setVatValue(arg1, binaryConverter.DecodeToString(arg2))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "SetVatValue", "(" + arg1 + ", " + arg2 + ") - Returning " + rc);
             return rc;
@@ -1724,6 +1787,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(TraceLevel.Error, "beginFixedOutput(arg1, arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "BeginFixedOutput", "(" + arg1 + ", " + arg2 + ") - Returning " + rc);
             return rc;
