@@ -105,6 +105,7 @@ namespace COMProxy
             if (!IPCFound)
             {   
                 props["port"] = 0;
+                props["rejectRemoteRequests"] = true;
                 string strTcpChannelName = System.Guid.NewGuid().ToString();
                 props["name"] = strTcpChannelName;
                 props["typeFilterLevel"] = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
@@ -301,6 +302,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "write(arg1, binaryConverter.DecodeToBinary(arg2), arg3, arg4)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "Write", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ", " + arg4.ToString() + ") - Returning " + i);
@@ -384,6 +387,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "releaseFile(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ReleaseFile", "(" + arg1.ToString() + ") - Returning " + i);
@@ -417,6 +422,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "validateData(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ValidateData", "(" + arg1.ToString() + ") - Returning " + i);
@@ -450,6 +457,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "commitTrans()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CommitTrans", "() - Returning " + i);
@@ -483,6 +492,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ResetStatistics", "(" + arg1.ToString() + ") - Returning " + i);
@@ -516,6 +527,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "UpdateFirmware", "(" + arg1.ToString() + ") - Returning " + i);
@@ -549,6 +562,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "rollback()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "Rollback", "() - Returning " + i);
@@ -582,6 +597,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "rename(arg1, binaryConverter.DecodeToString(arg2))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "Rename", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + i);
@@ -687,6 +704,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CheckHealth", "(" + arg1.ToString() + ") - Returning " + i);
@@ -719,6 +738,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "findByIndex(arg1, arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "FindByIndex", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + i);
@@ -749,6 +770,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "beginTrans()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "BeginTrans", "() - Returning " + i);
@@ -779,6 +802,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "claimFile(arg1, arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ClaimFile", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + i);
@@ -811,6 +836,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "read(arg1, binaryConverter.DecodeToBinary(arg2), arg3, arg4)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "Read", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ", " + arg4.ToString() + ") - Returning " + i);
@@ -842,6 +869,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             arg2 = arg2Array[0];
@@ -954,6 +983,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "UpdateStatistics", "(" + arg1.ToString() + ") - Returning " + i);
@@ -988,6 +1019,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             if (decodedString == null)
@@ -1030,6 +1063,8 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "recalculateValidationData(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                i = OPOSErrorCodes.OPOS_E_FAILURE;
+                this.resultCode = i;
             }
 
             this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "RecalculateValidationData", "(" + arg1.ToString() + ") - Returning " + i);
@@ -1141,6 +1176,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "FreezeEvents", "POSException calling remotableService.FreezeEvents(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1153,6 +1190,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "FreeData", "POSException calling remotableService.FreeData(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1165,6 +1204,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "TransactionInProgress", "POSException calling remotableService.TransactionInProgress(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1177,6 +1218,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "Claimed", "POSException calling remotableService.Claimed(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1189,6 +1232,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "NumberOfFiles", "POSException calling remotableService.NumberOfFiles(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1201,6 +1246,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "DeviceEnabled", "POSException calling remotableService.DeviceEnabled(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1213,6 +1260,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "TotalsSize", "POSException calling remotableService.TotalsSize(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1225,6 +1274,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapSingleFile", "POSException calling remotableService.CapSingleFile(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1237,6 +1288,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapCompareFirmwareVersion", "POSException calling remotableService.CapCompareFirmwareVersion(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1249,6 +1302,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapUpdateStatistics", "POSException calling remotableService.CapUpdateStatistics(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1261,6 +1316,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "State", "POSException calling remotableService.State(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1273,6 +1330,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapErrorDetection", "POSException calling remotableService.CapErrorDetection(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1285,6 +1344,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "PowerNotify", "POSException calling remotableService.PowerNotify(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1297,6 +1358,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "DeviceServiceVersion", "POSException calling remotableService.DeviceServiceVersion(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1309,6 +1372,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapTransactions", "POSException calling remotableService.CapTransactions(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1321,6 +1386,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapUpdateFirmware", "POSException calling remotableService.CapUpdateFirmware(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1333,6 +1400,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapPowerReporting", "POSException calling remotableService.CapPowerReporting(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1345,6 +1414,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "PowerState", "POSException calling remotableService.PowerState(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1357,6 +1428,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapStatisticsReporting", "POSException calling remotableService.CapStatisticsReporting(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         break;
                     }
@@ -1478,6 +1551,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "DeviceServiceDescription", "POSException calling remotableService.DeviceServiceDescription(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         return "[Error]";
                     }
@@ -1493,6 +1568,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CheckHealthText", "POSException calling remotableService.CheckHealthText(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         return "[Error]";
                     }
@@ -1508,6 +1585,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "PhysicalDeviceDescription", "POSException calling remotableService.PhysicalDeviceDescription(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         return "[Error]";
                     }
@@ -1523,6 +1602,8 @@ namespace COMProxy
                         catch (ibm.pos.serviceobjects.exceptions.PointOfServiceException e)
                         {
                             if (this.traceLogger.isActive()) this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "PhysicalDeviceName", "POSException calling remotableService.PhysicalDeviceName(), ErrorCode = " + e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                            this.resultCode = e.ErrorCode;
+                            this.resultCodeExtended = e.ErrorCodeExtended;
                         }
                         return "[Error]";
                     }
