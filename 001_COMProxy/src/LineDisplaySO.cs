@@ -161,6 +161,7 @@ namespace COMProxy
             if (!IPCFound)
             {
                 properties["port"] = 0; // any free port
+                properties["rejectRemoteRequests"] = true;
                 String tcpName = (System.Guid.NewGuid()).ToString();
                 properties["name"] = tcpName;
                 properties["typeFilterLevel"] = TypeFilterLevel.Full;
@@ -228,7 +229,15 @@ namespace COMProxy
         ~LineDisplaySO()
         {
             if (opened)
-                CloseService();
+            {
+                try
+                {
+                    CloseService();
+                }
+                catch (Exception)
+                {
+                }
+            }
         }
 
         /// <summary>
@@ -344,6 +353,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "refreshWindow(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "RefreshWindow", "(" + arg1.ToString() + ") - Returning " + rc.ToString());
@@ -476,6 +487,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             arg2	= arg2Array[0];
@@ -542,6 +555,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "destroyWindow()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "DestroyWindow", "() - Returning " + rc.ToString());
@@ -615,6 +630,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1.ToString() + ") - Returning " + rc.ToString());
@@ -649,6 +666,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "clearDescriptors()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "ClearDescriptors", "() - Returning " + rc.ToString());
@@ -684,6 +703,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "scrollText(arg1, arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "ScrollText", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + rc.ToString());
@@ -717,6 +738,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1.ToString() + ") - Returning " + rc.ToString());
@@ -750,6 +773,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "defineGlyph(arg1, binaryConverter.DecodeToBinary(arg2))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "DefineGlyph", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + rc.ToString());
@@ -881,6 +906,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "readCharacterAtCursor(ref arg1Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             arg1 = arg1Array[0];
@@ -915,6 +942,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1.ToString() + ") - Returning " + rc.ToString());
@@ -948,6 +977,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "setBitmap(arg1, binaryConverter.DecodeToString(arg2), arg3, arg4, arg5)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "SetBitmap", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ", " + arg4.ToString() + ", " + arg5.ToString() + ") - Returning " + rc.ToString());
@@ -990,6 +1021,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             if (decodedString == null)
@@ -1045,6 +1078,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1.ToString() + ") - Returning " + rc.ToString());
@@ -1078,6 +1113,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "setDescriptor(arg1, arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "SetDescriptor", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + rc.ToString());
@@ -1112,6 +1149,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "createWindow(arg1, arg2, arg3, arg4, arg5, arg6)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "CreateWindow", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ", " + arg4.ToString() + ", " + arg5.ToString() + ", " + arg6.ToString() + ") - Returning " + rc.ToString());
@@ -1176,6 +1215,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "clearText()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "ClearText", "() - Returning " + rc.ToString());
@@ -1211,6 +1252,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "displayBitmap(binaryConverter.DecodeToString(arg1), arg2, arg3, arg4)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = rc;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "DisplayBitmap", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ", " + arg4.ToString() + ") - Returning " + rc.ToString());
@@ -1278,6 +1321,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "ScreenMode", "POSException calling remotableService.ScreenMode(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_FREEZE_EVENTS:
@@ -1293,6 +1338,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "FreezeEvents", "POSException calling remotableService.FreezeEvents(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CHARACTER_SET:
@@ -1305,6 +1352,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CharacterSet", "POSException calling remotableService.CharacterSet(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_DEVICE_COLUMNS:
@@ -1317,6 +1366,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "DeviceColumns", "POSException calling remotableService.DeviceColumns(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CLAIMED:
@@ -1332,6 +1383,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "Claimed", "POSException calling remotableService.Claimed(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_BLINK_RATE:
@@ -1347,6 +1400,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapBlinkRate", "POSException calling remotableService.CapBlinkRate(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_DEVICE_DESCRIPTORS:
@@ -1359,6 +1414,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "DeviceDescriptors", "POSException calling remotableService.DeviceDescriptors(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_COLUMNS:
@@ -1371,6 +1428,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "Columns", "POSException calling remotableService.Columns(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_READ_BACK:
@@ -1383,6 +1442,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapReadBack", "POSException calling remotableService.CapReadBack(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_BITMAP:
@@ -1398,6 +1459,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapBitmap", "POSException calling remotableService.CapBitmap(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_BLINK_RATE:
@@ -1410,6 +1473,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "BlinkRate", "POSException calling remotableService.BlinkRate(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CURSOR_UPDATE:
@@ -1425,6 +1490,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CursorUpdate", "POSException calling remotableService.CursorUpdate(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_DEVICE_ENABLED:
@@ -1440,6 +1507,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "DeviceEnabled", "POSException calling remotableService.DeviceEnabled(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_COMPARE_FIRMWARE_VERSION:
@@ -1455,6 +1524,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapCompareFirmwareVersion", "POSException calling remotableService.CapCompareFirmwareVersion(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_REVERSE:
@@ -1467,6 +1538,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapReverse", "POSException calling remotableService.CapReverse(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_CURSOR_TYPE:
@@ -1479,6 +1552,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapCursorType", "POSException calling remotableService.CapCursorType(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_CHARACTER_SET:
@@ -1491,6 +1566,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapCharacterSet", "POSException calling remotableService.CapCharacterSet(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_BRIGHTNESS:
@@ -1506,6 +1583,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapBrightness", "POSException calling remotableService.CapBrightness(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_STATE:
@@ -1518,6 +1597,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "State", "POSException calling remotableService.State(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_DEVICE_WINDOWS:
@@ -1530,6 +1611,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "DeviceWindows", "POSException calling remotableService.DeviceWindows(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_POWER_NOTIFY:
@@ -1542,6 +1625,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "PowerNotify", "POSException calling remotableService.PowerNotify(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_BLINK:
@@ -1554,6 +1639,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapBlink", "POSException calling remotableService.CapBlink(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_DEVICE_BRIGHTNESS:
@@ -1566,6 +1653,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "DeviceBrightness", "POSException calling remotableService.DeviceBrightness(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_MAP_CHARACTER_SET:
@@ -1581,6 +1670,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "MapCharacterSet", "POSException calling remotableService.MapCharacterSet(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_GLYPH_WIDTH:
@@ -1593,6 +1684,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "GlyphWidth", "POSException calling remotableService.GlyphWidth(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_DEVICE_ROWS:
@@ -1605,6 +1698,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "DeviceRows", "POSException calling remotableService.DeviceRows(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_ROWS:
@@ -1617,6 +1712,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "Rows", "POSException calling remotableService.Rows(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_V_MARQUEE:
@@ -1632,6 +1729,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapVMarquee", "POSException calling remotableService.CapVMarquee(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_I_CHAR_WAIT:
@@ -1647,6 +1746,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapICharWait", "POSException calling remotableService.CapICharWait(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CURRENT_WINDOW:
@@ -1659,6 +1760,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CurrentWindow", "POSException calling remotableService.CurrentWindow(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_POWER_REPORTING:
@@ -1671,6 +1774,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapPowerReporting", "POSException calling remotableService.CapPowerReporting(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_POWER_STATE:
@@ -1683,6 +1788,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "PowerState", "POSException calling remotableService.PowerState(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_INTER_CHARACTER_WAIT:
@@ -1695,6 +1802,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "InterCharacterWait", "POSException calling remotableService.InterCharacterWait(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_STATISTICS_REPORTING:
@@ -1710,6 +1819,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapStatisticsReporting", "POSException calling remotableService.CapStatisticsReporting(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_MARQUEE_FORMAT:
@@ -1722,6 +1833,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "MarqueeFormat", "POSException calling remotableService.MarqueeFormat(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_GLYPH_HEIGHT:
@@ -1734,6 +1847,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "GlyphHeight", "POSException calling remotableService.GlyphHeight(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CURSOR_ROW:
@@ -1746,6 +1861,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CursorRow", "POSException calling remotableService.CursorRow(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_MAXIMUM_Y:
@@ -1758,6 +1875,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "MaximumY", "POSException calling remotableService.MaximumY(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_MAXIMUM_X:
@@ -1770,6 +1889,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "MaximumX", "POSException calling remotableService.MaximumX(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_MARQUEE_TYPE:
@@ -1782,6 +1903,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "MarqueeType", "POSException calling remotableService.MarqueeType(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_MARQUEE_REPEAT_WAIT:
@@ -1794,6 +1917,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "MarqueeRepeatWait", "POSException calling remotableService.MarqueeRepeatWait(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_DESCRIPTORS:
@@ -1809,6 +1934,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapDescriptors", "POSException calling remotableService.CapDescriptors(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_UPDATE_STATISTICS:
@@ -1824,6 +1951,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapUpdateStatistics", "POSException calling remotableService.CapUpdateStatistics(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_H_MARQUEE:
@@ -1839,6 +1968,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapHMarquee", "POSException calling remotableService.CapHMarquee(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CURSOR_COLUMN:
@@ -1851,6 +1982,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CursorColumn", "POSException calling remotableService.CursorColumn(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_MARQUEE_UNIT_WAIT:
@@ -1863,6 +1996,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "MarqueeUnitWait", "POSException calling remotableService.MarqueeUnitWait(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_DEVICE_SERVICE_VERSION:
@@ -1875,6 +2010,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "DeviceServiceVersion", "POSException calling remotableService.DeviceServiceVersion(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_UPDATE_FIRMWARE:
@@ -1890,6 +2027,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapUpdateFirmware", "POSException calling remotableService.CapUpdateFirmware(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_CUSTOM_GLYPH:
@@ -1905,6 +2044,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapCustomGlyph", "POSException calling remotableService.CapCustomGlyph(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_MAP_CHARACTER_SET:
@@ -1920,6 +2061,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapMapCharacterSet", "POSException calling remotableService.CapMapCharacterSet(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CAP_SCREEN_MODE:
@@ -1935,6 +2078,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CapScreenMode", "POSException calling remotableService.CapScreenMode(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_LineDisplay.OPOS_PIDX_CURSOR_TYPE:
@@ -1947,6 +2092,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(TraceLevel.Error, "CursorType", "POSException calling remotableService.CursorType(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
                         ret = 0;
+                        resultCode = exc.ErrorCode;
+                        resultCodeExtended = exc.ErrorCodeExtended;
                     }
                     break;
                 default:
@@ -2294,6 +2441,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "DeviceServiceDescription", "POSException calling remotableService.DeviceServiceDescription(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
+                            resultCode = exc.ErrorCode;
+                            resultCodeExtended = exc.ErrorCodeExtended;
                             return "[Error]";
                         }
                     }
@@ -2311,6 +2460,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CustomGlyphList", "POSException calling remotableService.CustomGlyphList(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
+                            resultCode = exc.ErrorCode;
+                            resultCodeExtended = exc.ErrorCodeExtended;
                             return "[Error]";
                         }
                     }
@@ -2328,6 +2479,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CharacterSetList", "POSException calling remotableService.CharacterSetList(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
+                            resultCode = exc.ErrorCode;
+                            resultCodeExtended = exc.ErrorCodeExtended;
                             return "[Error]";
                         }
                     }
@@ -2345,6 +2498,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "ScreenModeList", "POSException calling remotableService.ScreenModeList(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
+                            resultCode = exc.ErrorCode;
+                            resultCodeExtended = exc.ErrorCodeExtended;
                             return "[Error]";
                         }
                     }
@@ -2362,6 +2517,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "CheckHealthText", "POSException calling remotableService.CheckHealthText(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
+                            resultCode = exc.ErrorCode;
+                            resultCodeExtended = exc.ErrorCodeExtended;
                             return "[Error]";
                         }
                     }
@@ -2379,6 +2536,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "PhysicalDeviceName", "POSException calling remotableService.PhysicalDeviceName(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
+                            resultCode = exc.ErrorCode;
+                            resultCodeExtended = exc.ErrorCodeExtended;
                             return "[Error]";
                         }
                     }
@@ -2396,6 +2555,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(TraceLevel.Error, "PhysicalDeviceDescription", "POSException calling remotableService.PhysicalDeviceDescription(), ErrorCode = " + exc.ErrorCode + " ErrorCodeExtended = " + exc.ErrorCodeExtended);
+                            resultCode = exc.ErrorCode;
+                            resultCodeExtended = exc.ErrorCodeExtended;
                             return "[Error]";
                         }
                     }
