@@ -153,6 +153,7 @@ namespace COMProxy
             if (!foundIpc)
             {
                 props["port"] = 0;
+                props["rejectRemoteRequests"] = true;
                     String Name = System.Guid.NewGuid().ToString();
                     props["name"] = Name;
                 props["typeFilterLevel"] = TypeFilterLevel.Full;
@@ -514,6 +515,8 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Error, "retrieveDeviceAuthenticationData(binaryConverter.DecodeToBinary(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 
 			traceLogger.Write(TraceLevel.Verbose, "RetrieveDeviceAuthenticationData", "(" + arg1 + ") - Returning " + coReturnValue);
@@ -556,6 +559,8 @@ namespace COMProxy
 						{
                             traceLogger.Write(TraceLevel.Error, "clearInput()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 						}
+						coReturnValue = JposConst.JPOS_E_FAILURE;
+						resultCode = coReturnValue;
 					}
 
 			traceLogger.Write(TraceLevel.Verbose, "ClearInput", "() - Returning " + coReturnValue);
@@ -681,6 +686,8 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Error, "retrieveCardProperty(binaryConverter.DecodeToString(arg1), arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 
 			((TraceLogger)traceLogger).Write(TraceLevel.Verbose, "RetrieveCardProperty", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + coReturnValue);
@@ -726,6 +733,8 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 			arg2 = arg2Array[0];
 
@@ -809,6 +818,8 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Error, "authenticateDevice(binaryConverter.DecodeToBinary(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 
 			traceLogger.Write(TraceLevel.Verbose, "AuthenticateDevice", "(" + arg1 + ") - Returning " + coReturnValue);
@@ -851,6 +862,8 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Error, "deauthenticateDevice(binaryConverter.DecodeToBinary(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 
 			traceLogger.Write(TraceLevel.Verbose, "DeauthenticateDevice", "(" + arg1 + ") - Returning " + coReturnValue);
@@ -893,6 +906,8 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 
 			traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1 + ") - Returning " + coReturnValue);
@@ -935,6 +950,8 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 
 			traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1 + ") - Returning " + coReturnValue);
@@ -1110,6 +1127,8 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Error, "updateKey(binaryConverter.DecodeToString(arg1), binaryConverter.DecodeToString(arg2))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 
 			((TraceLogger)traceLogger).Write(TraceLevel.Verbose, "UpdateKey", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + coReturnValue);
@@ -1152,6 +1171,8 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 
 			traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1 + ") - Returning " + coReturnValue);
@@ -1200,6 +1221,8 @@ namespace COMProxy
         {
             traceLogger.Write(TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
         }
+        coReturnValue = JposConst.JPOS_E_FAILURE;
+        resultCode = coReturnValue;
     }
 
     if (decodedString == null)
@@ -1268,6 +1291,8 @@ public int CheckHealth(int arg1)
 				{
 					traceLogger.Write(TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 
 			traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1 + ") - Returning " + coReturnValue);
@@ -1349,6 +1374,8 @@ public int CheckHealth(int arg1)
 				{
 					traceLogger.Write(TraceLevel.Error, "clearInputProperties()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
 				}
+				coReturnValue = JposConst.JPOS_E_FAILURE;
+				resultCode = coReturnValue;
 			}
 
 			traceLogger.Write(TraceLevel.Verbose, "ClearInputProperties", "() - Returning " + coReturnValue);
@@ -1427,6 +1454,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "FreezeEvents", "POSException calling remotableService.FreezeEvents(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapWritableTracks:
@@ -1440,6 +1469,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapWritableTracks", "POSException calling remotableService.CapWritableTracks(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_ParseDecodeData:
@@ -1457,6 +1488,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "ParseDecodeData", "POSException calling remotableService.ParseDecodeData(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDX_Claimed:
@@ -1474,6 +1507,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Claimed", "POSException calling remotableService.Claimed(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapISO:
@@ -1491,6 +1526,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapISO", "POSException calling remotableService.CapISO(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_Track3EncryptedDataLength:
@@ -1504,6 +1541,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track3EncryptedDataLength", "POSException calling remotableService.Track3EncryptedDataLength(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapJISOne:
@@ -1521,6 +1560,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapJISOne", "POSException calling remotableService.CapJISOne(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDX_DataCount:
@@ -1534,6 +1575,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "DataCount", "POSException calling remotableService.DataCount(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDX_DeviceEnabled:
@@ -1551,6 +1594,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "DeviceEnabled", "POSException calling remotableService.DeviceEnabled(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 
@@ -1569,6 +1614,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapCompareFirmwareVersion", "POSException calling remotableService.CapCompareFirmwareVersion(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDX_State:
@@ -1582,6 +1629,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "State", "POSException calling remotableService.State(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_Track4EncryptedDataLength:
@@ -1595,6 +1644,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track4EncryptedDataLength", "POSException calling remotableService.Track4EncryptedDataLength(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_Track2EncryptedDataLength:
@@ -1608,6 +1659,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track2EncryptedDataLength", "POSException calling remotableService.Track2EncryptedDataLength(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDX_PowerNotify:
@@ -1621,6 +1674,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "PowerNotify", "POSException calling remotableService.PowerNotify(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapTrackDataMasking:
@@ -1638,6 +1693,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapTrackDataMasking", "POSException calling remotableService.CapTrackDataMasking(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_DeviceAuthenticated:
@@ -1655,6 +1712,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "DeviceAuthenticated", "POSException calling remotableService.DeviceAuthenticated(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_Track1EncryptedDataLength:
@@ -1668,6 +1727,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track1EncryptedDataLength", "POSException calling remotableService.Track1EncryptedDataLength(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapPowerReporting:
@@ -1681,6 +1742,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapPowerReporting", "POSException calling remotableService.CapPowerReporting(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDX_PowerState:
@@ -1694,6 +1757,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "PowerState", "POSException calling remotableService.PowerState(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapDeviceAuthentication:
@@ -1707,6 +1772,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapDeviceAuthentication", "POSException calling remotableService.CapDeviceAuthentication(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapStatisticsReporting:
@@ -1724,6 +1791,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapStatisticsReporting", "POSException calling remotableService.CapStatisticsReporting(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDX_AutoDisable:
@@ -1741,6 +1810,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "AutoDisable", "POSException calling remotableService.AutoDisable(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_TracksToWrite:
@@ -1754,6 +1825,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "TracksToWrite", "POSException calling remotableService.TracksToWrite(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_TracksToRead:
@@ -1767,6 +1840,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "TracksToRead", "POSException calling remotableService.TracksToRead(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_DecodeData:
@@ -1784,6 +1859,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "DecodeData", "POSException calling remotableService.DecodeData(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapUpdateStatistics:
@@ -1801,6 +1878,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapUpdateStatistics", "POSException calling remotableService.CapUpdateStatistics(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDX_DataEventEnabled:
@@ -1818,6 +1897,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "DataEventEnabled", "POSException calling remotableService.DataEventEnabled(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapTransmitSentinels:
@@ -1835,6 +1916,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapTransmitSentinels", "POSException calling remotableService.CapTransmitSentinels(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_ErrorReportingType:
@@ -1848,6 +1931,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "ErrorReportingType", "POSException calling remotableService.ErrorReportingType(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_DeviceServiceVersion:
@@ -1861,6 +1946,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "DeviceServiceVersion", "POSException calling remotableService.DeviceServiceVersion(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CardAuthenticationDataLength:
@@ -1874,6 +1961,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CardAuthenticationDataLength", "POSException calling remotableService.CardAuthenticationDataLength(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapUpdateFirmware:
@@ -1891,6 +1980,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapUpdateFirmware", "POSException calling remotableService.CapUpdateFirmware(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_TransmitSentinels:
@@ -1908,6 +1999,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "TransmitSentinels", "POSException calling remotableService.TransmitSentinels(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapDataEncryption:
@@ -1921,6 +2014,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapDataEncryption", "POSException calling remotableService.CapDataEncryption(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_EncodingMaxLength:
@@ -1934,6 +2029,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "EncodingMaxLength", "POSException calling remotableService.EncodingMaxLength(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_DataEncryptionAlgorithm:
@@ -1947,6 +2044,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "DataEncryptionAlgorithm", "POSException calling remotableService.DataEncryptionAlgorithm(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_DeviceAuthenticationProtocol:
@@ -1960,6 +2059,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "DeviceAuthenticationProtocol", "POSException calling remotableService.DeviceAuthenticationProtocol(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				case OPOS_MSR.PIDXImpl_CapJISTwo:
@@ -1977,6 +2078,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapJISTwo", "POSException calling remotableService.CapJISTwo(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return 0;
 					}
 				default:
@@ -2300,6 +2403,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Surname", "POSException calling remotableService.Surname(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_CardPropertyList:
@@ -2319,6 +2424,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CardPropertyList", "POSException calling remotableService.CardPropertyList(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Suffix:
@@ -2338,6 +2445,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Suffix", "POSException calling remotableService.Suffix(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_DeviceServiceDescription:
@@ -2357,6 +2466,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "DeviceServiceDescription", "POSException calling remotableService.DeviceServiceDescription(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_ServiceCode:
@@ -2376,6 +2487,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "ServiceCode", "POSException calling remotableService.ServiceCode(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_FirstName:
@@ -2395,6 +2508,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "FirstName", "POSException calling remotableService.FirstName(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_AccountNumber:
@@ -2414,6 +2529,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "AccountNumber", "POSException calling remotableService.AccountNumber(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Track3EncryptedData:
@@ -2433,6 +2550,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track3EncryptedData", "POSException calling remotableService.Track3EncryptedData(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_AdditionalSecurityInformation:
@@ -2452,6 +2571,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "AdditionalSecurityInformation", "POSException calling remotableService.AdditionalSecurityInformation(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_WriteCardType:
@@ -2471,6 +2592,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "WriteCardType", "POSException calling remotableService.WriteCardType(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Track2Data:
@@ -2490,6 +2613,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track2Data", "POSException calling remotableService.Track2Data(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Track1DiscretionaryData:
@@ -2509,6 +2634,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track1DiscretionaryData", "POSException calling remotableService.Track1DiscretionaryData(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Track4EncryptedData:
@@ -2528,6 +2655,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track4EncryptedData", "POSException calling remotableService.Track4EncryptedData(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Track4Data:
@@ -2547,6 +2676,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track4Data", "POSException calling remotableService.Track4Data(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_CardType:
@@ -2566,6 +2697,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CardType", "POSException calling remotableService.CardType(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_CardTypeList:
@@ -2585,6 +2718,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CardTypeList", "POSException calling remotableService.CardTypeList(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Title:
@@ -2604,6 +2739,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Title", "POSException calling remotableService.Title(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Track1Data:
@@ -2623,6 +2760,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track1Data", "POSException calling remotableService.Track1Data(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Track3Data:
@@ -2642,6 +2781,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track3Data", "POSException calling remotableService.Track3Data(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Track2EncryptedData:
@@ -2661,6 +2802,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track2EncryptedData", "POSException calling remotableService.Track2EncryptedData(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_MiddleInitial:
@@ -2680,6 +2823,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "MiddleInitial", "POSException calling remotableService.MiddleInitial(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Track2DiscretionaryData:
@@ -2699,6 +2844,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track2DiscretionaryData", "POSException calling remotableService.Track2DiscretionaryData(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_CheckHealthText:
@@ -2718,6 +2865,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CheckHealthText", "POSException calling remotableService.CheckHealthText(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_CardAuthenticationData:
@@ -2737,6 +2886,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CardAuthenticationData", "POSException calling remotableService.CardAuthenticationData(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_ExpirationDate:
@@ -2756,6 +2907,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "ExpirationDate", "POSException calling remotableService.ExpirationDate(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_CapCardAuthentication:
@@ -2775,6 +2928,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "CapCardAuthentication", "POSException calling remotableService.CapCardAuthentication(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_PhysicalDeviceName:
@@ -2794,6 +2949,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "PhysicalDeviceName", "POSException calling remotableService.PhysicalDeviceName(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_PhysicalDeviceDescription:
@@ -2813,6 +2970,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "PhysicalDeviceDescription", "POSException calling remotableService.PhysicalDeviceDescription(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				case OPOS_MSR.PIDXImpl_Track1EncryptedData:
@@ -2832,6 +2991,8 @@ public int CheckHealth(int arg1)
 						{
 							traceLogger.Write(TraceLevel.Error, "Track1EncryptedData", "POSException calling remotableService.Track1EncryptedData(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 						}
+						resultCode = ex.ErrorCode;
+						resultCodeExtended = ex.ErrorCodeExtended;
 						return "[Error]";
 					}
 				default:
