@@ -145,6 +145,7 @@ namespace COMProxy
                 string tmpusername = System.Guid.NewGuid().ToString();
                 props["name"] = tmpusername;
                 props["typeFilterLevel"] = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+                props["rejectRemoteRequests"] = true;
                 theChannel = new TcpChannel(props, clientSinkProv, serverSinkProv);
                 arrurlAttribute[0] = new UrlAttribute("tcp://127.0.0.1:8051/IBMPOSServices");
             }
@@ -818,6 +819,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapKeyUp", "POSException calling remotableService.CapKeyUp(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -834,6 +837,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "AutoDisable", "POSException calling remotableService.AutoDisable(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -850,6 +855,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "FreezeEvents", "POSException calling remotableService.FreezeEvents(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -866,6 +873,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "Claimed", "POSException calling remotableService.Claimed(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -879,6 +888,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "DataCount", "POSException calling remotableService.DataCount(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -895,6 +906,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "DeviceEnabled", "POSException calling remotableService.DeviceEnabled(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -911,6 +924,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapCompareFirmwareVersion", "POSException calling remotableService.CapCompareFirmwareVersion(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -927,6 +942,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapUpdateStatistics", "POSException calling remotableService.CapUpdateStatistics(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -943,6 +960,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "DataEventEnabled", "POSException calling remotableService.DataEventEnabled(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -956,6 +975,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "EventTypes", "POSException calling remotableService.EventTypes(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -969,6 +990,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "State", "POSException calling remotableService.State(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -982,6 +1005,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "PowerNotify", "POSException calling remotableService.PowerNotify(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -995,6 +1020,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "DeviceServiceVersion", "POSException calling remotableService.DeviceServiceVersion(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -1011,6 +1038,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapUpdateFirmware", "POSException calling remotableService.CapUpdateFirmware(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -1024,6 +1053,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "POSKeyData", "POSException calling remotableService.POSKeyData(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -1037,6 +1068,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapPowerReporting", "POSException calling remotableService.CapPowerReporting(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -1050,6 +1083,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "PowerState", "POSException calling remotableService.PowerState(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -1063,6 +1098,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "POSKeyEventType", "POSException calling remotableService.POSKeyEventType(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -1079,6 +1116,8 @@ namespace COMProxy
                         {
                             if (traceLogger.isActive())
                                 traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CapStatisticsReporting", "POSException calling remotableService.CapStatisticsReporting(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
+                            resultCode = tmpException.ErrorCode;
+                            resultCodeExtended = tmpException.ErrorCodeExtended;
                             return OposFalse;
                         }
                     }
@@ -1237,6 +1276,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(System.Diagnostics.TraceLevel.Error, "DeviceServiceDescription", "POSException calling remotableService.DeviceServiceDescription(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
                         returnString = "[Error]";
+                        resultCode = tmpException.ErrorCode;
+                        resultCodeExtended = tmpException.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_POSKeyboard.PIDXStr_CheckHealthText:
@@ -1253,6 +1294,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(System.Diagnostics.TraceLevel.Error, "CheckHealthText", "POSException calling remotableService.CheckHealthText(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
                         returnString = "[Error]";
+                        resultCode = tmpException.ErrorCode;
+                        resultCodeExtended = tmpException.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_POSKeyboard.PIDXStr_PhysicalDeviceDescription:
@@ -1269,6 +1312,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(System.Diagnostics.TraceLevel.Error, "PhysicalDeviceDescription", "POSException calling remotableService.PhysicalDeviceDescription(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
                         returnString = "[Error]";
+                        resultCode = tmpException.ErrorCode;
+                        resultCodeExtended = tmpException.ErrorCodeExtended;
                     }
                     break;
                 case OPOS_POSKeyboard.PIDXStr_PhysicalDeviceName:
@@ -1285,6 +1330,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(System.Diagnostics.TraceLevel.Error, "PhysicalDeviceName", "POSException calling remotableService.PhysicalDeviceName(), ErrorCode = " + tmpException.ErrorCode + " ErrorCodeExtended = " + tmpException.ErrorCodeExtended);
                         returnString = "[Error]";
+                        resultCode = tmpException.ErrorCode;
+                        resultCodeExtended = tmpException.ErrorCodeExtended;
                     }
                     break;
                 default:
