@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 
 using ibm.pos.serviceobjects;
 using ibm.pos.serviceobjects.exceptions;
+using ibm.pos.serviceobjects.constants;
 
 namespace COMProxy
 {
@@ -73,6 +74,8 @@ namespace COMProxy
 			} catch (Exception e) {
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "beginRemoval(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				returnValue = OPOS_Constants.OPOS_E_FAILURE;
+				resultCode = returnValue;
 			}
 			traceLogger.Write(TraceLevel.Verbose, "BeginRemoval", "(" + arg1.ToString() + ") - Returning " + returnValue.ToString());
 			return returnValue;
@@ -140,6 +143,8 @@ namespace COMProxy
 			{
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "beginInsertion(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				returnValue = OPOS_Constants.OPOS_E_FAILURE;
+				resultCode = returnValue;
 			}
 			traceLogger.Write(TraceLevel.Verbose, "BeginInsertion", "(" + arg1.ToString() + ") - Returning " + returnValue.ToString());
 			return returnValue;
@@ -170,6 +175,8 @@ namespace COMProxy
 			{
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "changePrintSide(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				returnValue = OPOS_Constants.OPOS_E_FAILURE;
+				resultCode = returnValue;
 			}
 			traceLogger.Write(TraceLevel.Verbose, "ChangePrintSide", "(" + arg1.ToString() + ") - Returning " + returnValue.ToString());
 			return returnValue;
@@ -200,6 +207,8 @@ namespace COMProxy
 			{
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "endInsertion()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				returnValue = OPOS_Constants.OPOS_E_FAILURE;
+				resultCode = returnValue;
 			}
 			traceLogger.Write(TraceLevel.Verbose, "EndInsertion", "() - Returning " + returnValue.ToString());
 			return returnValue;
@@ -232,6 +241,8 @@ namespace COMProxy
 			{
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				returnValue = OPOS_Constants.OPOS_E_FAILURE;
+				resultCode = returnValue;
 			}
 			traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1.ToString() + ") - Returning " + returnValue.ToString());
 			return returnValue;
@@ -264,6 +275,8 @@ namespace COMProxy
 			{
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				returnValue = OPOS_Constants.OPOS_E_FAILURE;
+				resultCode = returnValue;
 			}
 			traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1.ToString() + ") - Returning " + returnValue.ToString());
 			return returnValue;
@@ -342,7 +355,7 @@ namespace COMProxy
 				// failures, becomes OPOS_E_FAILURE. Because of this, OpenService never reports
 				// success when the service could not be reached. resultCode is not changed in this
 				// case.
-				returnValue = (int)ibm.pos.serviceobjects.constants.OPOS_Results.OPOS_E_FAILURE;
+				returnValue = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			// Only a zero result marks the service as opened. Any other code leaves opened
 			// unchanged and records 450 as openResult.
@@ -395,6 +408,8 @@ namespace COMProxy
 			{
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "setBitmap(arg1, arg2, binaryConverter.DecodeToString(arg3), arg4, arg5)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				returnValue = OPOS_Constants.OPOS_E_FAILURE;
+				resultCode = returnValue;
 			}
 			traceLogger.Write(TraceLevel.Verbose, "SetBitmap", "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ", " + arg4.ToString() + ", " + arg5.ToString() + ") - Returning " + returnValue.ToString());
 			return returnValue;
@@ -426,6 +441,8 @@ namespace COMProxy
 			{
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				returnValue = OPOS_Constants.OPOS_E_FAILURE;
+				resultCode = returnValue;
 			}
 			traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1.ToString() + ") - Returning " + returnValue.ToString());
 			return returnValue;
@@ -456,6 +473,8 @@ namespace COMProxy
 			{
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "markFeed(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				returnValue = OPOS_Constants.OPOS_E_FAILURE;
+				resultCode = returnValue;
 			}
 			traceLogger.Write(TraceLevel.Verbose, "MarkFeed", "(" + arg1.ToString() + ") - Returning " + returnValue.ToString());
 			return returnValue;
