@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using ibm.pos;
 using ibm.pos.serviceobjects.exceptions;
+using ibm.pos.serviceobjects.constants;
 
 namespace COMProxy
 {
@@ -125,8 +126,7 @@ namespace COMProxy
 
         /// <summary>
         /// Passes the page mode control value through unchanged. A PointOfServiceException gives
-        /// its error code. Any other exception is only logged: the method still returns 0, and the
-        /// result codes stay as cleared.
+        /// its error code. Any other exception is logged and returned as OPOS_E_FAILURE.
         /// </summary>
         public Int32 PageModePrint(Int32 arg1)
 
@@ -162,6 +162,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "pageModePrint(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValue = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PageModePrint",  "(" + arg1.ToString() + ") - Returning " + returnValue.ToString());
             return returnValue;
@@ -205,12 +207,13 @@ namespace COMProxy
             }
             catch (System.Exception e)
             {
-                // A non-service exception is logged only. The return value stays 0, so the caller
-                // sees success.
+                // A non-service exception is logged and returned as OPOS_E_FAILURE.
                 if (traceLogger.isActive())
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValue = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
             // The copy-back runs on every path, including after a caught exception. If the remote
             // call failed before writing slot 0, arg2 keeps the value the caller passed in.
@@ -221,7 +224,7 @@ namespace COMProxy
 
         /// <summary>
         /// Clears output queued on the remote service. A PointOfServiceException becomes the return
-        /// code, and any other exception is logged and reported as 0.
+        /// code, and any other exception is logged and returned as OPOS_E_FAILURE.
         /// </summary>
         public Int32 ClearOutput()
 
@@ -255,6 +258,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "clearOutput()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValue = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ClearOutput",  "() - Returning " + returnValue.ToString());
             return returnValue;
@@ -302,7 +307,7 @@ namespace COMProxy
 
         /// <summary>
         /// Passes the station and the transaction control value through unchanged. Non-service
-        /// exceptions are logged and reported as 0.
+        /// exceptions are logged and returned as OPOS_E_FAILURE.
         /// </summary>
         public Int32 TransactionPrint(Int32 arg1, Int32 arg2)
 
@@ -336,6 +341,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "transactionPrint(arg1, arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValue = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "TransactionPrint",  "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + returnValue.ToString());
             return returnValue;
@@ -379,6 +386,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printBitmap(arg1, binaryConverter.DecodeToString(arg2), arg3, arg4)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValue = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintBitmap",  "(" + arg1.ToString() + ", " + arg2.ToString() + ", " + arg3.ToString() + ", " + arg4.ToString() + ") - Returning " + returnValue.ToString());
             return returnValue;
@@ -477,11 +486,13 @@ namespace COMProxy
             catch (System.Exception e)
             {
                 // A non-service exception, such as one raised while decoding the bitmap data, is
-                // logged only. The method still returns 0.
+                // logged and returned as OPOS_E_FAILURE.
                 if (traceLogger.isActive())
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printMemoryBitmap(arg1, binaryConverter.DecodeToBinary(arg2), arg3, arg4, arg5)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValue = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
             String[] traceStrOut = {"(", arg1.ToString(),", ",arg2.ToString(),", ",arg3.ToString(),", ",arg4.ToString(),", ",arg5.ToString(),") - Returning ", returnValue.ToString()};
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintMemoryBitmap",  String.Concat(traceStrOut));
@@ -490,7 +501,7 @@ namespace COMProxy
 
         /// <summary>
         /// Clears the page mode print area on the remote service. Service errors become the return
-        /// code, and any other exception is logged and reported as 0.
+        /// code, and any other exception is logged and returned as OPOS_E_FAILURE.
         /// </summary>
         public Int32 ClearPrintArea()
 
@@ -524,6 +535,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "clearPrintArea()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValue = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ClearPrintArea",  "() - Returning " + returnValue.ToString());
             return returnValue;
@@ -531,7 +544,7 @@ namespace COMProxy
 
         /// <summary>
         /// Passes the station and rotation values through unchanged. A non-service exception is
-        /// logged, and the method returns 0 with the result codes left cleared.
+        /// logged and returned as OPOS_E_FAILURE.
         /// </summary>
         public Int32 RotatePrint(Int32 arg1, Int32 arg2)
 
@@ -568,6 +581,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "rotatePrint(arg1, arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValue = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
             String[] traceStrOut = {"(", arg1.ToString(),", ",arg2.ToString(),") - Returning ", returnValue.ToString()};
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "RotatePrint",  String.Concat(traceStrOut));
