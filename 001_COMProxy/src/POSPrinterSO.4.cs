@@ -5,6 +5,7 @@ namespace COMProxy
     using System.Timers;
     using ibm.pos.serviceobjects;
     using ibm.pos.serviceobjects.exceptions;
+    using ibm.pos.serviceobjects.constants;
 
     public partial class POSPrinterSO : IPOSPrinter
     {
@@ -32,6 +33,8 @@ namespace COMProxy
             }
             catch (Exception e) {
                 if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                returnCode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnCode;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1.ToString() + ") - Returning " + returnCode.ToString());
@@ -63,6 +66,8 @@ namespace COMProxy
             }
             catch (Exception e) {
                 if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                returnCode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnCode;
             }
 
             // A null string from the service is passed back to the caller as null rather than
@@ -133,6 +138,8 @@ namespace COMProxy
             }
             catch (Exception e) {
                 if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error, "endRemoval()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                returnCode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnCode;
             }
             traceLogger.Write(TraceLevel.Verbose, "EndRemoval", "() - Returning " + returnCode.ToString());
             return returnCode;
