@@ -465,10 +465,11 @@ namespace COMProxy
                     // record.
                     this.traceLogger.Write(TraceLevel.Error, propertyName, string.Concat(new object[] { "POSException calling remotableService.", propertyName, "(), ErrorCode = ", exception.ErrorCode, " ErrorCodeExtended = ", exception.ErrorCodeExtended }));
                 }
-                // The failure is not copied into resultCode or resultCodeExtended, so a caller
-                // that checks index 6 after a failed read sees the value set by the clear at the
-                // top of GetPropertyNumber. The only signs of the failure are this 0 return and
-                // the trace entry.
+                // The failure is copied into resultCode and resultCodeExtended, so a caller that
+                // checks index 6 or 7 after a failed read sees the service's error codes rather
+                // than taking this 0 return as a valid value.
+                this.resultCode = (int) exception.ErrorCode;
+                this.resultCodeExtended = (int) exception.ErrorCodeExtended;
                 return 0;
             }
         }
