@@ -51,8 +51,10 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"CheckHealthText", "POSException calling remotableService.CheckHealthText(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended);
 						}
-						// Callers cannot tell this "[Error]" marker apart from a property whose
-						// real text is "[Error]".
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
+						// The codes set above let callers tell this "[Error]" marker apart from a
+						// property whose real text is "[Error]".
 						return "[Error]";
 					}
 
@@ -73,6 +75,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"CharacterSetList", "POSException calling remotableService.CharacterSetList(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended);
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -94,6 +98,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"ErrorString", "POSException calling remotableService.ErrorString(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended);
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -114,6 +120,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"FontTypefaceList", "POSException calling remotableService.FontTypefaceList(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended);
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -134,6 +142,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"JrnLineCharsList", "POSException calling remotableService.JrnLineCharsList(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended);
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -156,6 +166,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"PageModeArea", "POSException calling remotableService.PageModeArea(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended);
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -176,6 +188,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"PageModePrintArea", "POSException calling remotableService.PageModePrintArea(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended);
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -196,6 +210,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"PhysicalDeviceDescription", "POSException calling remotableService.PhysicalDeviceDescription(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended);
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -216,6 +232,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"PhysicalDeviceName", "POSException calling remotableService.PhysicalDeviceName(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended );
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -236,6 +254,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"DeviceServiceDescription", "POSException calling remotableService.DeviceServiceDescription(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended );
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -256,6 +276,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"RecBarCodeRotationList", "POSException calling remotableService.RecBarCodeRotationList(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended );
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -276,6 +298,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"RecBitmapRotationList", "POSException calling remotableService.RecBitmapRotationList(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended );
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -296,6 +320,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"RecLineCharsList", "POSException calling remotableService.RecLineCharsList(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended );
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -316,6 +342,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"SlpBarCodeRotationList", "POSException calling remotableService.SlpBarCodeRotationList(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended );
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -336,6 +364,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"SlpBitmapRotationList", "POSException calling remotableService.SlpBitmapRotationList(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended );
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 
@@ -356,6 +386,8 @@ namespace COMProxy
 						{
 							traceLogger.Write(TraceLevel.Error,"SlpLineCharsList", "POSException calling remotableService.SlpLineCharsList(), ErrorCode = "+ poe.ErrorCode + " ErrorCodeExtended = " + poe.ErrorCodeExtended );
 						}
+						resultCode = poe.ErrorCode;
+						resultCodeExtended = poe.ErrorCodeExtended;
 						return "[Error]";
 					}
 				// resultCodeExtended is not touched on this path. It keeps whatever value the last
