@@ -14,6 +14,7 @@ using System.Runtime.InteropServices;
 using ibm.pos.serviceobjects;
 using ibm.pos.serviceobjects.events;
 using ibm.pos.serviceobjects.exceptions;
+using ibm.pos.serviceobjects.constants;
 
 namespace COMProxy
 {
@@ -492,6 +493,8 @@ namespace COMProxy
 			{
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "cutPaper(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				rCode = OPOS_Constants.OPOS_E_FAILURE;
+				this.resultCode = rCode;
 			}
 				
 			traceLogger.Write(TraceLevel.Verbose, "CutPaper", "(" + arg1 + ") - Returning " + rCode);
@@ -526,6 +529,8 @@ namespace COMProxy
 			{
 				if (traceLogger.isActive())
 					traceLogger.Write(TraceLevel.Error, "drawRuledLine(arg1, binaryConverter.DecodeToString(arg2), arg3, arg4, arg5, arg6)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				rCode = OPOS_Constants.OPOS_E_FAILURE;
+				this.resultCode = rCode;
 			}
 		
 			traceLogger.Write(TraceLevel.Verbose, "DrawRuledLine", "(" + arg1 + ", " + arg2 + ", " +
