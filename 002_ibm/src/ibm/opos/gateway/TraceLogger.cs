@@ -5,6 +5,7 @@ namespace ibm.opos.gateway
 	{
 		private System.Diagnostics.TraceSwitch traceSwitch;
 		private System.Diagnostics.TextWriterTraceListener listener;
+		private static System.Collections.Generic.Dictionary<string, System.Diagnostics.TextWriterTraceListener> sharedListeners = new System.Collections.Generic.Dictionary<string, System.Diagnostics.TextWriterTraceListener>();
 
 		public TraceLogger()
 		{
@@ -18,6 +19,12 @@ namespace ibm.opos.gateway
 
 			string filePath = @"c:\oposgw.DirectIOXMLConverter." + DeviceClass + ".out";
 
+			lock (sharedListeners)
+			{
+			if (sharedListeners.TryGetValue(DeviceClass, out this.listener))
+			{
+				return;
+			}
 			try
 			{
 				// Append keeps earlier runs' output, and FileShare.ReadWrite lets the file be read
@@ -26,6 +33,7 @@ namespace ibm.opos.gateway
 				this.listener = new System.Diagnostics.TextWriterTraceListener(OutputFile);
 
 				System.Diagnostics.Trace.Listeners.Add(this.listener);
+				sharedListeners[DeviceClass] = this.listener;
 				// AutoFlush writes each line out at once, so nothing buffered is lost if the
 				// process ends abruptly.
 				System.Diagnostics.Trace.AutoFlush = true;
@@ -52,6 +60,7 @@ namespace ibm.opos.gateway
 					this.listener = new System.Diagnostics.TextWriterTraceListener(OutputFile);
 
 					System.Diagnostics.Trace.Listeners.Add(this.listener);
+					sharedListeners[DeviceClass] = this.listener;
 					System.Diagnostics.Trace.AutoFlush = true;
 				}
 				catch (System.Exception)
@@ -60,6 +69,7 @@ namespace ibm.opos.gateway
 					this.traceSwitch.Level = System.Diagnostics.TraceLevel.Off;
 					return;
 				}
+			}
 			}
 
 			string version = GetVersion();
