@@ -339,6 +339,7 @@ namespace ibm.pos.serviceobjects
         {
             this.traceLogger = new SOTraceLogger();
             this.jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
+            this.jniHolderThread.IsBackground = true;
             this.jniHolderThread.Start();
             threadReadyEvent.WaitOne();
         }
@@ -1112,9 +1113,9 @@ namespace ibm.pos.serviceobjects
             ClearException();
             ibm.pos.serviceobjects.JNI.jvalue[] jValues = new ibm.pos.serviceobjects.JNI.jvalue[3];
             jValues[0].i = arg1;
-            // The Java array is created with length 1, while SetIntArrayRegion and the copy-back
-            // both use arg2.Length.
-            jValues[1].l = NewIntArray(1);
+            // The Java array is created with arg2.Length, the same length SetIntArrayRegion and the
+            // copy-back use.
+            jValues[1].l = NewIntArray(arg2.Length);
             SetIntArrayRegion(jValues[1].l, 0, arg2.Length, arg2);
             if (arg3 == null)
             {
@@ -1146,7 +1147,15 @@ namespace ibm.pos.serviceobjects
                 //convert JNI exception to .NET exception
                 handleException("directIO", szException);
             }
-            // With a null arg3, arg2 is left as it was passed in.
+            int release = 1;
+            IntPtr intPtr = GetIntArrayElements(jValues[1].l, ref release);
+            Marshal.Copy(intPtr, arg2, 0, arg2.Length);
+            if (1 == release)
+            {
+                ReleaseIntArrayElements(jValues[1].l, intPtr, 0);
+            }
+            DeleteLocalReference(jValues[1].l);
+            // With a null arg3, arg3 stays null.
             if (jValues[2].l == System.UIntPtr.Zero)
             {
                 arg3 = null;
@@ -1155,15 +1164,6 @@ namespace ibm.pos.serviceobjects
             {
                 // release is reused for GetStringUTFChars below, so it holds the bridge's answer
                 // for the string rather than for the array.
-                int release = 1;
-                IntPtr intPtr = GetIntArrayElements(jValues[1].l, ref release);
-                Marshal.Copy(intPtr, arg2, 0, arg2.Length);
-                if (1 == release)
-                {
-                    ReleaseIntArrayElements(jValues[1].l, intPtr, 0);
-                }
-                DeleteLocalReference(jValues[1].l);
-
                 string utf_string_arg3 = "";
                 IntPtr intPtrstring = GetStringUTFChars(jValues[2].l, ref release);
                 utf_string_arg3 = Marshal.PtrToStringAnsi(intPtrstring);
