@@ -218,7 +218,7 @@ namespace ibm.pos.serviceobjects
             jValues[0].i = command;
             // The int array carries the caller's data, with the subcode in element 0, across to
             // Java.
-            jValues[1].l = NewIntArray(1);
+            jValues[1].l = NewIntArray(data.Length);
             SetIntArrayRegion(jValues[1].l, 0, data.Length, data);
 
             // A Java FiscalInformation instance that the Java directIO fills in. Its properties
@@ -240,7 +240,7 @@ namespace ibm.pos.serviceobjects
             // The pending Java exception has to be checked before any property is read, because
             // the output object may not be filled in.
             UIntPtr exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0) //An exception has occurred - so clean up
+            if (exception != UIntPtr.Zero) //An exception has occurred - so clean up
             {
                 // Both local references are deleted before handleException so that they are
                 // released even if handleException throws.
@@ -316,7 +316,7 @@ namespace ibm.pos.serviceobjects
             ibm.pos.serviceobjects.JNI.jvalue[] jValues = new ibm.pos.serviceobjects.JNI.jvalue[3];
             // Java getData is always called with code 600, whatever command was passed in.
             jValues[0].i = 600;
-            jValues[1].l = NewIntArray(1);
+            jValues[1].l = NewIntArray(data.Length);
             SetIntArrayRegion(jValues[1].l, 0, data.Length, data);
 
             // The element class and the empty initial string are needed to build a String[] of the
