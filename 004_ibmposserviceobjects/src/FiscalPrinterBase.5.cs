@@ -270,11 +270,12 @@ namespace ibm.pos.serviceobjects
             SetIntArrayRegion(jargs[1].l, 0, 1, data);
             UIntPtr jclass_arg = FindClass("java/lang/String");
             // The String array needs a template element at creation, so an empty string is made
-            // here; this reference is never deleted in this method.
+            // here; this reference is deleted once the array has been created.
             UIntPtr jstr_arrData = NewStringUTF("");
             // The String array must be non-null with one slot so the Java method has somewhere to
             // store its result; NewObjectArray fills the slot with the empty string.
             jargs[2].l = NewObjectArray(1, jclass_arg, jstr_arrData);
+            DeleteLocalReference(jstr_arrData);
             UIntPtr jstr_arrSet = NewStringUTF("");
             // The slot is set a second time to a separate empty string; jstr_arrSet is the
             // reference deleted after the call.
@@ -397,6 +398,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jclass_arg = FindClass("java/lang/String");
             UIntPtr jstr_arrData = NewStringUTF("");
             jargs[2].l = NewObjectArray(1, jclass_arg, jstr_arrData);
+            DeleteLocalReference(jstr_arrData);
             UIntPtr jstr_arrSet = NewStringUTF("");
             SetObjectArrayElement(jargs[2].l, 0, jstr_arrSet);
             int isCopy_arrData = 0;
