@@ -63,9 +63,9 @@ namespace ibm.pos.serviceobjects
 			// Fill the paramaters array
 			var jniCallParameters = new jvalue[3];
 			jniCallParameters [0].i = command;
-			jniCallParameters [1].l = NewIntArray(1);
-			// The Java int array is created with length 1 but data.Length elements are copied into
-			// it; callers are expected to pass a single-element data array.
+			jniCallParameters [1].l = NewIntArray(data.Length);
+			// The Java int array is created with data.Length elements and all of data is copied
+			// into it.
 			SetIntArrayRegion(jniCallParameters [1].l, 0, data.Length, data);
 			// The Java byte array is sized from dataAvailableLength, not from the converted input,
 			// so the device fills a buffer of the length announced earlier.
@@ -119,11 +119,11 @@ namespace ibm.pos.serviceobjects
 
 			var xmlString = xmlConverter.GetByteArrayXML(lBytes);
 
-			// When the XML form of the result is longer than the converted input, the method
-			// returns success without updating obj and skips the local reference cleanup and the
-			// reset of dataAvailableLength below.
+			// When the XML form of the result is longer than the converted input, this is only
+			// traced; obj is still updated and the cleanup below still runs.
 			if (xmlString.Length > byteString.Length) {
-				return true;
+				if (traceLogger.isActive())
+					traceLogger.Write(TraceLevel.Verbose, "directIOReadBytes", " - Returned data is longer than the input");
 			}
 
 			obj = xmlString;
