@@ -301,11 +301,14 @@ namespace ibm.pos.serviceobjects {
          traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addStatusUpdateListener");
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
-      // A pending Java exception is only logged here. Execution goes on to register the next
+      // A pending Java exception is logged and cleared here. Execution goes on to register the next
       // listener, so one failed registration does not stop the others.
       if (ExceptionOccurred().ToUInt32() != 0)
+      {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+        ClearException();
+      }
 
       //****************************
       // jpos.events.DirectIOListener 
@@ -322,8 +325,11 @@ namespace ibm.pos.serviceobjects {
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
       if (ExceptionOccurred().ToUInt32() != 0)
+      {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+        ClearException();
+      }
 
       //****************************
       // jpos.events.ErrorListener 
@@ -340,8 +346,11 @@ namespace ibm.pos.serviceobjects {
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
       if (ExceptionOccurred().ToUInt32() != 0)
+      {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+        ClearException();
+      }
 
       //****************************
       // jpos.events.OutputCompleteListener 
@@ -358,8 +367,11 @@ namespace ibm.pos.serviceobjects {
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
       if (ExceptionOccurred().ToUInt32() != 0)
+      {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addOutputCompleteListener");
+        ClearException();
+      }
       traceLogger.ReleaseListener();
 
       // Signalling here releases the constructor only after all four listeners are registered. The
@@ -387,8 +399,11 @@ namespace ibm.pos.serviceobjects {
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
       if (ExceptionOccurred().ToUInt32() != 0)
+      {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+        ClearException();
+      }
       //****************************
 
       classMethod = GetMethodID( JNIObjectInstance,
@@ -400,8 +415,11 @@ namespace ibm.pos.serviceobjects {
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
       if (ExceptionOccurred().ToUInt32() != 0)
+      {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+        ClearException();
+      }
       //****************************
 
       classMethod = GetMethodID( JNIObjectInstance,
@@ -413,8 +431,11 @@ namespace ibm.pos.serviceobjects {
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
       if (ExceptionOccurred().ToUInt32() != 0)
+      {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+        ClearException();
+      }
       //****************************
 
       classMethod = GetMethodID( JNIObjectInstance,
@@ -426,8 +447,11 @@ namespace ibm.pos.serviceobjects {
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
       if (ExceptionOccurred().ToUInt32() != 0)
+      {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeOutputCompleteListener");
+        ClearException();
+      }
       //****************************
 
       DeleteLocalReference( JNIEventInterface );
