@@ -91,6 +91,8 @@ namespace ibm.pos.serviceobjects
 			
 			// Create Thread to store JNI Instances simulated-static
 			jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
+			// A background thread does not keep the process alive when the device is never closed.
+			jniHolderThread.IsBackground = true;
 			// Every JNI object used by this instance is created on this thread, so it must be
 			// running before any member touches JNIObjectInstance.
 			jniHolderThread.Start();
