@@ -45,7 +45,7 @@ namespace ibm.pos.serviceobjects
                 // A Java exception does not surface as a .NET exception here, so it is checked for
                 // explicitly after the call.
                 UIntPtr pException = ExceptionOccurred();
-                if (pException.ToUInt32() != 0)
+                if (pException != UIntPtr.Zero)
                 {
                     traceLogger.Write(TraceLevel.Verbose, javaClassName, string.Format("An Exception has occurred at JNI Call " + methodToInvoked));
                     // A pending Java exception is cleared before its reference is freed so that
