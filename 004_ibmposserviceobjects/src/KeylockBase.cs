@@ -593,7 +593,7 @@ namespace ibm.pos.serviceobjects
 		#region Members
 
 		/// <summary>
-		/// This stays true until open succeeds, and it becomes true again only after a clean close.
+		/// This stays true until open succeeds, and it becomes true again when close runs, even if the Java close fails.
 		/// The finalizer and the automatic-close watcher check it before calling close.
 		/// </summary>
 		protected bool deviceIsClosed = true;
@@ -959,7 +959,7 @@ namespace ibm.pos.serviceobjects
 		/// <summary>
 		/// Closes the Java device and always signals the holder thread to remove the listeners and
 		/// free the Java object, even when the Java close fails. Because of that, any later call on
-		/// this instance works on freed references. deviceIsClosed becomes true only on success.
+		/// this instance works on freed references. deviceIsClosed becomes true in either case.
 		/// </summary>
 		public virtual void close()
 		{
@@ -1016,6 +1016,7 @@ namespace ibm.pos.serviceobjects
 
 					// Signalling before the throw makes the holder thread shut down even though
 					// the close failed.
+					this.deviceIsClosed = true;
 					exitThreadEvent.Set();
 					// now lets send this exception back out
 					throw POSException;
@@ -1033,6 +1034,7 @@ namespace ibm.pos.serviceobjects
 					// release local reference for exception object
 					DeleteLocalReference( cls );
 		
+					this.deviceIsClosed = true;
 					exitThreadEvent.Set();
 					throw POSException;
 				}
@@ -1050,8 +1052,8 @@ namespace ibm.pos.serviceobjects
 					this.traceLogger.Write( TraceLevel.Error, "close", " - Exception Occurred - " + e.Message + "\n" + e.StackTrace);
 			}
 
-			// throwable is always zero here, since both error branches throw; the flag is set only
-			// after a clean close.
+			// throwable is always zero here, since both error branches throw; the flag is set here
+			// for a clean close.
 			if (throwable.ToUInt32() == 0)
 			{
 				this.deviceIsClosed = true;
