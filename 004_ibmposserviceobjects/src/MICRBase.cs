@@ -736,8 +736,9 @@ namespace ibm.pos.serviceobjects
     
 		/// <summary>
 		/// Signals exitThreadEvent on both success and failure, so the holder thread tears down
-		/// listeners either way. deviceIsClosed becomes true only when no Java exception occurred,
-		/// and a closed device is not closed again by the finalizer or the watcher thread.
+		/// listeners either way. deviceIsClosed becomes true in both cases, because the Java
+		/// reference is released either way, and a closed device is not closed again by the
+		/// finalizer or the watcher thread.
 		/// </summary>
 		public virtual void close ()
 		{
@@ -782,6 +783,7 @@ namespace ibm.pos.serviceobjects
 					PointOfServiceException e = new PointOfServiceException(ErrorCode, ErrorCodeExtended);
 					DeleteLocalReference(exceptionClass);
 					this.exitThreadEvent.Set();
+					this.deviceIsClosed = true;
 					throw e;
 				}
 				else
@@ -793,6 +795,7 @@ namespace ibm.pos.serviceobjects
 					PointOfServiceException e = new PointOfServiceException(111, 0);					
 					DeleteLocalReference(exceptionClass);
 					this.exitThreadEvent.Set();
+					this.deviceIsClosed = true;
 					throw e;
 				}
 			}
@@ -1075,7 +1078,7 @@ namespace ibm.pos.serviceobjects
 
 			jvalue[] jValues = new jvalue[3];
 			jValues[0].i = arg1;
-			jValues[1].l = NewIntArray ( 1 );
+			jValues[1].l = NewIntArray ( arg2.Length );
 			SetIntArrayRegion ( jValues[1].l, 0, arg2.Length, arg2);
 
 			if ( arg3 == null )
