@@ -221,10 +221,9 @@ namespace ibm.pos.serviceobjects
                 SetByteArrayRegion(pWriteData4, 0, varArg1[3].Length, varArg1[3]);
             }
 
-            // The element class is taken from the first track's array, so track 1 must be
-            // non-null; with varArg1[0] null, pWriteData1 stays zero and the class lookup has no
-            // object to work from.
-            UIntPtr pByteArrayClass = GetObjectClass(pWriteData1);
+            // The element class is looked up by its byte[] descriptor, so it does not depend on
+            // any one track being present.
+            UIntPtr pByteArrayClass = FindClass("[B");
             // Always four slots, one per track, matching the four indexes read from varArg1;
             // varArg1 must therefore have at least four entries or the track checks above throw
             // IndexOutOfRangeException.
