@@ -261,6 +261,8 @@ namespace ibm.pos.serviceobjects
 
 			//Starting the thread to hold JVM 
 			jniHolderThread = new Thread(new ThreadStart(ThreadMethod));
+			// As a background thread, the holder does not keep the host process alive on its own.
+			jniHolderThread.IsBackground = true;
 			jniHolderThread.Start();
 			// Blocks until the holder thread has created the Java objects and registered all four
 			// listeners. Every JNI call made through this instance relies on JNIObjectInstance
