@@ -217,7 +217,7 @@ namespace ibm.pos.serviceobjects
                                                              [In][MarshalAs(UnmanagedType.LPArray)]JNI.jvalue[] jValues,
                                                              [In][MarshalAs(UnmanagedType.LPArray,
                                                                             ArraySubType = UnmanagedType.LPStr,
-                                                                            SizeParamIndex = 7)]string[] strArg,
+                                                                            SizeParamIndex = 5)]string[] strArg,
                                                              [In] int[] intPos,
                                                              [In] Int32 intSize);
 
