@@ -51,6 +51,7 @@ namespace ibm.pos.serviceobjects
         {
             traceLogger = new SOTraceLogger();
             jniHolderThread = new Thread(new ThreadStart(ThreadMethod));
+            jniHolderThread.IsBackground = true;
             jniHolderThread.Start();
             threadReadyEvent.WaitOne();
         }
@@ -773,8 +774,8 @@ namespace ibm.pos.serviceobjects
 
         /// <summary>
         /// arg2 is copied into a Java int[] and passed in. arg3 is passed in as a Java string, or
-        /// as a null object when arg3 is null. Only when arg3 is non-null are arg2 and arg3 read
-        /// back from the Java side. With a null arg3, both keep the values the caller supplied.
+        /// as a null object when arg3 is null. arg2 is always read back from the Java side, and
+        /// arg3 is read back only when it is non-null. A null arg3 stays null.
         /// </summary>
         public virtual void directIO(Int32 arg1, ref Int32[] arg2, ref Object arg3)
         {
@@ -817,6 +818,16 @@ namespace ibm.pos.serviceobjects
             if (argArray[2].l == System.UIntPtr.Zero)
             {
                 arg3 = null;
+                // Used for Memory management
+                int mustRelease = 1;
+                System.IntPtr ptr = GetIntArrayElements(argArray[1].l, ref mustRelease);
+                // Copy the java array contents back into arg2.
+                System.Runtime.InteropServices.Marshal.Copy(ptr, arg2, 0, arg2.Length);
+                if (1 == mustRelease)
+                {
+                    ReleaseIntArrayElements(argArray[1].l, ptr, 0);
+                }
+                DeleteLocalReference(argArray[1].l);
             }
             else
             {
