@@ -835,7 +835,6 @@ namespace ibm.pos.serviceobjects
 						UIntPtr exceptionOccuredAtRegistryQuery = ExceptionOccurred();
 						if (0 != exceptionOccuredAtRegistryQuery.ToUInt32())
 						{							
-							DeleteLocalReference(exceptionOccuredAtRegistryQuery);
 							traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "setSubKeyValuesToString", string.Format("An Exception has occurred at JNI Call setStringProperty while attempting Registry Entry: {0} = {1} => JCL: {2} = {3}", registryEntryName, registryEntryCurrentValue, javaPOSPropertyName, registryEntryCurrentValue));
 							ClearException();
 							DeleteLocalReference(exceptionOccuredAtRegistryQuery);
