@@ -237,6 +237,7 @@ namespace ibm.pos.serviceobjects
 			// has created the Java objects and registered every listener, so the instance is
 			// usable as soon as it is constructed.
 			jniHolderThread = new Thread(new ThreadStart(this.ThreadMethod));
+			jniHolderThread.IsBackground = true;
 			jniHolderThread.Start();
 			threadReadyEvent.WaitOne();			
 		}
@@ -800,7 +801,7 @@ namespace ibm.pos.serviceobjects
 			jvalue[] args = new jvalue[3];
 			
 			args[0].i 	= arg1;
-			args[1].l = NewIntArray(1);
+			args[1].l = NewIntArray(arg2.Length);
 			SetIntArrayRegion(args[1].l,0,arg2.Length,arg2);
             
 			// A null arg3 is passed to Java as a null object. Otherwise arg3 must be a string,
@@ -829,7 +830,17 @@ namespace ibm.pos.serviceobjects
 				handleException("directIO",exception);
 			}
 
-			// The int array and the string are read back only when a string was passed in. A null
+			int isCopy = 1;
+			IntPtr pBuffer;
+			pBuffer = IntPtr.Zero;
+			pBuffer = GetIntArrayElements(args[1].l,ref isCopy);
+			Marshal.Copy(pBuffer,arg2,0,arg2.Length);
+			if (1 == isCopy )
+				ReleaseIntArrayElements(args[1].l,pBuffer,0);
+
+			DeleteLocalReference(args[1].l);
+
+			// The string is read back only when a string was passed in. A null
 			// arg3 is returned unchanged as null.
 			if (args[2].l == UIntPtr.Zero)
 			{
@@ -837,16 +848,6 @@ namespace ibm.pos.serviceobjects
 			}
 			else
 			{
-				int isCopy = 1;
-				IntPtr pBuffer;
-				pBuffer = IntPtr.Zero;
-				pBuffer = GetIntArrayElements(args[1].l,ref isCopy);		
-				Marshal.Copy(pBuffer,arg2,0,arg2.Length);
-				if (1 == isCopy )
-					ReleaseIntArrayElements(args[1].l,pBuffer,0);	
-	
-				DeleteLocalReference(args[1].l);	
-	
 				string strArg3 = "";
 				IntPtr pChar;
 				pChar = IntPtr.Zero;
