@@ -569,10 +569,12 @@ namespace ibm.pos.serviceobjects
 				// Java.
 				case (int)CommandConstants.PRINT_DOWNLOAD_FONT:
 				case (int)CommandConstants.PRINT_QUERY_FONTSIZE:
-					downloadFont(arg1, arg2, arg3);
+					if(!downloadFont(arg1, arg2, arg3))
+						throw new InvalidOperationException("downloadFont failed.");
 					break;
 				case (int)CommandConstants.PRINT_DOWNLOAD_DBCS:
-					downloadDBCSFont(arg1, arg2, arg3);
+					if(!downloadDBCSFont(arg1, arg2, arg3))
+						throw new InvalidOperationException("downloadDBCSFont failed.");
 					break;
 				case (int)CommandConstants.PRINT_QUERY_FONTINFO:
 					// The public query command is swapped for the internal one, so the Java
