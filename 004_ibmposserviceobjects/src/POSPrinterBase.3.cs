@@ -477,7 +477,7 @@ namespace ibm.pos.serviceobjects
 
             jvalue[] jargs = new jvalue[3];
             jargs[0].i = arg1;
-            jargs[1].l = NewIntArray(1);
+            jargs[1].l = NewIntArray(arg2.Length);
             SetIntArrayRegion(jargs[1].l, 0, arg2.Length, arg2);
             // A null arg3 becomes a Java null reference. Any other value must be a string, or the
             // cast below throws InvalidCastException.
@@ -602,7 +602,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jobjectobj = UIntPtr.Zero;
             jvalue[] newargs = new jvalue[3];
             newargs[0].i = command;
-            newargs[1].l = NewIntArray(1);
+            newargs[1].l = NewIntArray(data.Length);
             SetIntArrayRegion(newargs[1].l, 0, data.Length, data);
 
             jvalue[] inargs = new jvalue[1];
@@ -664,7 +664,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jobjectobj = UIntPtr.Zero;
             jvalue[] newargs = new jvalue[3];
             newargs[0].i = command;
-            newargs[1].l = NewIntArray(1);
+            newargs[1].l = NewIntArray(data.Length);
             SetIntArrayRegion(newargs[1].l, 0, data.Length, data);
 
             // The byte array length equals the string length. For example, "ABC" becomes 3 bytes:
