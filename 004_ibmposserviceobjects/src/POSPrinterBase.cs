@@ -261,8 +261,11 @@ namespace ibm.pos.serviceobjects
             if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling addStatusUpdateListener");
             CallVoidMethod(JNIObjectInstance, mid, value);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != (uint)0)
+            if (exception != UIntPtr.Zero)
+            {
+                ClearException();
                 if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+            }
 
             //directio
 
@@ -272,8 +275,11 @@ namespace ibm.pos.serviceobjects
             if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling addDirectIOListener");
             CallVoidMethod(JNIObjectInstance, mid, value);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != (uint)0)
+            if (exception != UIntPtr.Zero)
+            {
+                ClearException();
                 if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+            }
 
 
             //error
@@ -283,8 +289,11 @@ namespace ibm.pos.serviceobjects
             if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling addErrorListener");
             CallVoidMethod(JNIObjectInstance, mid, value);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != (uint)0)
+            if (exception != UIntPtr.Zero)
+            {
+                ClearException();
                 if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+            }
 
 
 
@@ -296,8 +305,11 @@ namespace ibm.pos.serviceobjects
             if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling addOutputCompleteListener");
             CallVoidMethod(JNIObjectInstance, mid, value);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != (uint)0)
+            if (exception != UIntPtr.Zero)
+            {
+                ClearException();
                 if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addOutputCompleteListener");
+            }
 
             traceLogger.ReleaseListener();
             threadReadyEvent.Set();
@@ -309,29 +321,41 @@ namespace ibm.pos.serviceobjects
             if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling removeStatusUpdateListener");
             CallVoidMethod(JNIObjectInstance, mid, value);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != (uint)0)
+            if (exception != UIntPtr.Zero)
+            {
+                ClearException();
                 if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+            }
 
             mid = GetMethodID(JNIObjectInstance, "removeDirectIOListener", "(Ljpos/events/DirectIOListener;)V");
             if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling removeDirectIOListener");
             CallVoidMethod(JNIObjectInstance, mid, value);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != (uint)0)
+            if (exception != UIntPtr.Zero)
+            {
+                ClearException();
                 if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+            }
 
             mid = GetMethodID(JNIObjectInstance, "removeErrorListener", "(Ljpos/events/ErrorListener;)V");
             if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling removeErrorListener");
             CallVoidMethod(JNIObjectInstance, mid, value);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != (uint)0)
+            if (exception != UIntPtr.Zero)
+            {
+                ClearException();
                 if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+            }
 
             mid = GetMethodID(JNIObjectInstance, "removeOutputCompleteListener", "(Ljpos/events/OutputCompleteListener;)V");
             if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling removeOutputCompleteListener");
             CallVoidMethod(JNIObjectInstance, mid, value);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != (uint)0)
+            if (exception != UIntPtr.Zero)
+            {
+                ClearException();
                 if (traceLogger.isActive()) traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeOutputCompleteListener");
+            }
 
 
 
