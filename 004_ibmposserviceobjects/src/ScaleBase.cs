@@ -306,6 +306,7 @@ namespace ibm.pos.serviceobjects
 			// the same thread later tears them down. The thread then parks on exitThreadEvent
 			// until close or the finalizer signals it.
 			jniHolderThread			= new System.Threading.Thread( new System.Threading.ThreadStart(  ThreadMethod ) ) ; 
+			jniHolderThread.IsBackground = true ; 
 			jniHolderThread.Start(); 
 
 			// Wait till internal thread is up and ready. 
@@ -1271,19 +1272,19 @@ namespace ibm.pos.serviceobjects
 				// the deletes after it would never run.
 				handleException( "directIO", exceptionFlag ) ; 
 			}
-			// The data array and the string are read back only when arg3 was non-null. With a null
-			// arg3, arg2 keeps the values the caller passed in.
+			// The data array is always read back. The string is read back only when arg3 was
+			// non-null.
+			int		releaseArray					= 1; 
+			IntPtr pOutHolder							= default(IntPtr); 
+			pOutHolder									= GetIntArrayElements ( jValues[1].l, ref releaseArray ); 
+			System.Runtime.InteropServices.Marshal.Copy ( pOutHolder, arg2, 0, arg2.Length); 
+			if ( 1 == releaseArray )
+				ReleaseIntArrayElements ( jValues[1].l, pOutHolder, 0);
+			DeleteLocalReference( jValues[1].l);
 			if ( jValues[2].l == UIntPtr.Zero)
 					arg3 = null;
 				else
 				{
-					int		releaseArray					= 1; 
-					IntPtr pOutHolder							= default(IntPtr); 
-					pOutHolder									= GetIntArrayElements ( jValues[1].l, ref releaseArray ); 
-					System.Runtime.InteropServices.Marshal.Copy ( pOutHolder, arg2, 0, arg2.Length); 
-						if ( 1 == releaseArray )
-					ReleaseIntArrayElements ( jValues[1].l, pOutHolder, 0);
-					DeleteLocalReference( jValues[1].l);
 					string strOutHolder	= "";
 					// releaseArray is reused here. The bridge writes it again, so the string
 					// release follows its own flag.
