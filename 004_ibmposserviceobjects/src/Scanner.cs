@@ -259,7 +259,7 @@ using System.Text;
 		protected static extern void CallVoidMethodStringArray([In] IntPtr pObject,
 											 [In] IntPtr mid,
 											 [In, MarshalAs(UnmanagedType.LPArray)] JNI.jvalue[] jValues,
-											 [In, MarshalAs(UnmanagedType.LPArray, ArraySubType=UnmanagedType.LPStr, SizeParamIndex=7)] string[] strArg,
+											 [In, MarshalAs(UnmanagedType.LPArray, ArraySubType=UnmanagedType.LPStr, SizeParamIndex=5)] string[] strArg,
 											 [In] int [] intPos,
 											 [In] int intSize);
 
