@@ -789,8 +789,8 @@ namespace ibm.pos.serviceobjects
 
 		/// <summary>
 		/// Does not clear a pending exception before the call, unlike the other methods. On a Java
-		/// failure, the holder thread is still told to exit before the exception is rethrown. After
-		/// a failed close, deviceIsClosed stays false.
+		/// failure, the holder thread is still told to exit before the exception is rethrown, and
+		/// deviceIsClosed is set, since the Java references are released either way.
 		/// </summary>
 		public virtual void close()
 		{
@@ -844,6 +844,7 @@ namespace ibm.pos.serviceobjects
 					DeleteLocalReference ( exceptionClass );
 
 					//Signal thread to exit
+					deviceIsClosed = true;
 					exitThreadEvent.Set();
 					throw posException;
 				}
@@ -857,6 +858,7 @@ namespace ibm.pos.serviceobjects
 				DeleteLocalReference ( exceptionClass );
 
 				//Signal thread to exit
+				deviceIsClosed = true;
 				exitThreadEvent.Set();
 				throw suppliedException;
 			}
@@ -1128,7 +1130,7 @@ namespace ibm.pos.serviceobjects
 
 			jvalue[] args = new jvalue[3];
 			args[0].i		= arg1;
-			args[1].l		= NewIntArray(1);
+			args[1].l		= NewIntArray(arg2.Length);
 			SetIntArrayRegion(args[1].l, 0, arg2.Length, arg2);
 			
 			if(arg3 == null)
