@@ -34,8 +34,8 @@ public class ToneIndicatorBase : MarshalByRefObject
     protected int SOErrorResponse;
 
     /// <summary>
-    /// Starts true and turns false only after a successful open. A successful close sets it back to
-    /// true.
+    /// Starts true and turns false only after a successful open. Any close sets it back to true,
+    /// because close always releases the holder thread.
     /// </summary>
     protected bool deviceIsClosed = true;
     protected System.Threading.Thread jniHolderThread;
@@ -409,6 +409,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		traceLogger = new SOTraceLogger();
 	
 	    jniHolderThread = new Thread (new ThreadStart(ThreadMethod));
+	    jniHolderThread.IsBackground = true;
 	    jniHolderThread.Start();
 
         threadReadyEvent.WaitOne();	
@@ -770,6 +771,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			// Cleared before the further JNI calls below, which must not run while an exception is
 			// pending.
 			ClearException();
+			deviceIsClosed = true;
 			
 			StringBuilder szValue = new StringBuilder(2048);
 			GetStackTrace(exception, szValue,szValue.Capacity);
@@ -830,8 +832,8 @@ public class ToneIndicatorBase : MarshalByRefObject
 				traceLogger.Write(TraceLevel.Error,"close"," - Exception Occurred - " + ex.Message + "\n" + ex.StackTrace);
 		}
 		
-		// Only a clean close marks the device closed, which stops the finalizer and the monitor
-		// from closing it again.
+		// A clean close marks the device closed here; a failed close does so above, because its
+		// handles are released. This stops the finalizer and the monitor from closing it again.
 		if (exception.ToUInt32() == 0)
 			deviceIsClosed = true;
 
@@ -1108,7 +1110,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		jvalue[] jValues = new jvalue[3];       
 
 		jValues[0].i = arg1;
-		jValues[1].l = NewIntArray(1); 
+		jValues[1].l = NewIntArray(arg2.Length); 
 		SetIntArrayRegion(jValues[1].l,0,arg2.Length,arg2);
 
 		// A null arg3 is sent as a null Java reference, and arg3 comes back null without reading
