@@ -32,10 +32,9 @@ namespace ibm.pos.serviceobjects.constants
         PIDX_CapCompareFirmwareVersion = 504,
         PIDX_CapUpdateFirmware = 505,
         /// <summary>
-        /// 506 sits in the common capability range, not in the keylock block (4501 and up), unlike
-        /// other device capabilities.
+        /// 4501, the first entry of the keylock capability block (4501 and up).
         /// </summary>
-        PIDX_CapKeylockType = 506,
+        PIDX_CapKeylockType = PIDX_LOCK + 501,
         // String Type Properties
         PIDX_CheckHealthText = 1000001,
         PIDX_DeviceDescription = 1000002,
