@@ -53,14 +53,14 @@ namespace ibm.pos.serviceobjects.constants
         PIDX_DeviceRows = PIDX_DISP + 10, // Number of rows of the display device
         PIDX_DeviceWindows = PIDX_DISP + 11, // Number of addressable graphic device display windows for advanced video device
         PIDX_InterCharacterWait = PIDX_DISP + 12, // The intercharacter delay for horizontal marquees
-        PIDX_MarqueeRepeatWait = PIDX_DISP + 13, // Marquee repeat wait
-        PIDX_MarqueeType = PIDX_DISP + 14, // Specifies the type of marquee display
-        PIDX_MarqueeUnitWait = PIDX_DISP + 15, // Marquee scroll rate
+        PIDX_MarqueeRepeatWait = PIDX_DISP + 14, // Marquee repeat wait
+        PIDX_MarqueeType = PIDX_DISP + 15, // Specifies the type of marquee display
+        PIDX_MarqueeUnitWait = PIDX_DISP + 16, // Marquee scroll rate
         /// <summary>
-        /// Rows (5016) and DeviceRows (5010) are separate codes.
+        /// Rows (5017) and DeviceRows (5010) are separate codes.
         /// </summary>
-        PIDX_Rows = PIDX_DISP + 16, // Number of rows of the device display
-        PIDX_MarqueeFormat = PIDX_DISP + 17, // Marquee string scroll format
+        PIDX_Rows = PIDX_DISP + 17, // Number of rows of the device display
+        PIDX_MarqueeFormat = PIDX_DISP + 13, // Marquee string scroll format
         PIDX_BlinkRate = PIDX_DISP + 18, // Blink frequency, in milliseconds
         PIDX_CursorType = PIDX_DISP + 19, // Cursor type
         PIDX_GlyphHeight = PIDX_DISP + 20, // Number of vertical pixels required to form character
