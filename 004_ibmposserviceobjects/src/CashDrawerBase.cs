@@ -221,7 +221,7 @@ namespace ibm.pos.serviceobjects
             // A failure to register is only traced. Construction continues, and that event kind is
             // simply never delivered.
             szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 if (this.traceLogger.isActive())
                 {
@@ -242,7 +242,7 @@ namespace ibm.pos.serviceobjects
             }
             CallVoidMethod(this.JNIObjectInstance, methodId, jValues);
             szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 if (this.traceLogger.isActive())
                 {
@@ -279,7 +279,7 @@ namespace ibm.pos.serviceobjects
             }
             CallVoidMethod(this.JNIObjectInstance, methodId, jValues);
             szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 if (this.traceLogger.isActive())
                 {
@@ -296,7 +296,7 @@ namespace ibm.pos.serviceobjects
             }
             CallVoidMethod(this.JNIObjectInstance, methodId, jValues);
             szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 if (this.traceLogger.isActive())
                 {
@@ -575,7 +575,7 @@ namespace ibm.pos.serviceobjects
             DeleteLocalReference(vstring0);
             DeleteLocalReference(jValues[0].l);
 
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 //convert JNI exception to .NET exception
                 try
@@ -631,7 +631,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
                 DeleteLocalReference(jValues[1].l);
@@ -686,7 +686,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {				
                 //convert JNI exception to .NET exception
                 handleException("waitForDrawerClose", szException);
@@ -723,7 +723,7 @@ namespace ibm.pos.serviceobjects
 
             UIntPtr throwable;
             throwable = ExceptionOccurred();
-            if (throwable.ToUInt32() != 0)
+            if (throwable.ToUInt64() != 0)
             {
                 if (this.traceLogger.isActive())
                 {
@@ -795,7 +795,7 @@ namespace ibm.pos.serviceobjects
             // deviceIsClosed becomes true only after a close without an exception. After a failed
             // close, the finalizer and the watcher thread still see the device as open and will
             // try again.
-            if (throwable.ToUInt32() == 0)
+            if (throwable.ToUInt64() == 0)
             {
                 this.deviceIsClosed = true;
             }
@@ -832,7 +832,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {				
                 //convert JNI exception to .NET exception
                 handleException("release", szException);
@@ -872,7 +872,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 				
@@ -913,7 +913,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 				
@@ -990,7 +990,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 				
@@ -1001,7 +1001,7 @@ namespace ibm.pos.serviceobjects
             DeleteLocalReference(jValues[0].l);
             // This is reached only when Java did not throw, because handleException would already
             // have thrown. The watcher thread starts once per successful open.
-            if (szException.ToUInt32() == 0)
+            if (szException.ToUInt64() == 0)
             {
                 this.deviceIsClosed = false;
                 // This overwrites any value set through ProxyProcessId.
@@ -1048,7 +1048,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 				
@@ -1089,7 +1089,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {				
                 //convert JNI exception to .NET exception
                 handleException("checkHealth", szException);
@@ -1139,7 +1139,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[1].l);
                 DeleteLocalReference(jValues[2].l);
@@ -1205,7 +1205,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {				
                 //convert JNI exception to .NET exception
                 handleException("openDrawer", szException);
@@ -1243,7 +1243,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {				
                 //convert JNI exception to .NET exception
                 handleException("claim", szException);
@@ -1419,7 +1419,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("DrawerOpened", throwable);
@@ -1445,7 +1445,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("CapStatusMultiDrawerDetect", throwable);
@@ -1471,7 +1471,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("FreezeEvents", throwable);
@@ -1498,7 +1498,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("setFreezeEvents", throwable);
@@ -1517,7 +1517,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("State", throwable);
@@ -1546,7 +1546,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("CheckHealthText", throwable);
@@ -1571,7 +1571,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("Claimed", throwable);
@@ -1597,7 +1597,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("DeviceServiceVersion", throwable);
@@ -1623,7 +1623,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("PowerNotify", throwable);
@@ -1650,7 +1650,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("setPowerNotify", throwable);
@@ -1669,7 +1669,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("CapUpdateFirmware", throwable);
@@ -1696,7 +1696,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("DeviceServiceDescription", throwable);
@@ -1719,7 +1719,7 @@ namespace ibm.pos.serviceobjects
 
                 // test for exception
                 UIntPtr ex = ExceptionOccurred();
-                if (ex.ToUInt32() != 0)
+                if (ex.ToUInt64() != 0)
                 {				
                     handleException("DeviceControlVersion", ex);
                 }
@@ -1742,7 +1742,7 @@ namespace ibm.pos.serviceobjects
 
                 // test for exception
                 UIntPtr ex = ExceptionOccurred();
-                if (ex.ToUInt32() != 0)
+                if (ex.ToUInt64() != 0)
                 {				
                     handleException("DeviceControlDescription", ex);
                 }
@@ -1765,7 +1765,7 @@ namespace ibm.pos.serviceobjects
 
                 // test for exception
                 UIntPtr ex = ExceptionOccurred();
-                if (ex.ToUInt32() != 0)
+                if (ex.ToUInt64() != 0)
                 {				
                     handleException("PhysicalDeviceName", ex);
                 }
@@ -1788,7 +1788,7 @@ namespace ibm.pos.serviceobjects
 
                 // test for exception
                 UIntPtr ex = ExceptionOccurred();
-                if (ex.ToUInt32() != 0)
+                if (ex.ToUInt64() != 0)
                 {				
                     handleException("PhysicalDeviceDescription", ex);
                 }
@@ -1810,7 +1810,7 @@ namespace ibm.pos.serviceobjects
 
                 // test for exception
                 UIntPtr ex = ExceptionOccurred();
-                if (ex.ToUInt32() != 0)
+                if (ex.ToUInt64() != 0)
                 {				
                     handleException("DeviceEnabled", ex);
                 }
@@ -1833,7 +1833,7 @@ namespace ibm.pos.serviceobjects
 
                 // test for exception
                 UIntPtr ex = ExceptionOccurred();
-                if (ex.ToUInt32() != 0)
+                if (ex.ToUInt64() != 0)
                 {				
                     handleException("setDeviceEnabled", ex);
                 }
@@ -1848,7 +1848,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("CapPowerReporting", throwable);
@@ -1870,7 +1870,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("PowerState", throwable);
@@ -1892,7 +1892,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("CapStatus", throwable);
@@ -1914,7 +1914,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("CapCompareFirmwareVersion", throwable);
@@ -1937,7 +1937,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("CapStatisticsReporting", throwable);
@@ -1959,7 +1959,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {				
                     //convert JNI exception to .NET exception
                     handleException("CapUpdateStatistics", throwable);

@@ -239,7 +239,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt32() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
 			}
@@ -255,7 +255,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt32() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
 			}
@@ -270,7 +270,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt32() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
 			}
@@ -286,7 +286,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt32() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
 			}
@@ -325,7 +325,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt32() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
 			}
@@ -338,7 +338,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt32() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
 			}
@@ -351,7 +351,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt32() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
 			}
@@ -364,7 +364,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt32() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
 			}
@@ -747,7 +747,7 @@ namespace ibm.pos.serviceobjects
 			// handleException always throws PointOfServiceException, so the catch turns it into
 			// the false return with codes. Example: a JposException with codes 106 and 0 sets
 			// resultCode to 106, sets extResultCode to 0, and returns false.
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				try
 				{
@@ -797,7 +797,7 @@ namespace ibm.pos.serviceobjects
 
 			// Any pending Java exception becomes a PointOfServiceException thrown from
 			// handleException. The Exit trace is then skipped.
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("defineCropArea", exceptionObject);
 			}
@@ -824,7 +824,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("clearInput", exceptionObject);
 			}
@@ -852,7 +852,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("retrieveImage", exceptionObject);
 			}
@@ -880,7 +880,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("clearImage", exceptionObject);
 			}
@@ -910,7 +910,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				if (traceLogger.isActive())
 					{traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "close", "() - Exception Occurred !!! ");}
@@ -973,7 +973,7 @@ namespace ibm.pos.serviceobjects
 					{traceLogger.Write(System.Diagnostics.TraceLevel.Error, "close", " - Exception Occurred - " + e.Message + "\n" + e.StackTrace);}
 			}
 			// Reached only on success, because both exception branches throw.
-			if (exceptionObject.ToUInt32() == 0)
+			if (exceptionObject.ToUInt64() == 0)
 				deviceIsClosed = true;
 			if (traceLogger.isActive())
 				{traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "close", "() - Exit");}
@@ -1004,7 +1004,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				// The references are deleted before handleException throws, because the normal
 				// cleanup below is skipped on that path.
@@ -1049,7 +1049,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("release", exceptionObject);
 			}
@@ -1077,7 +1077,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("beginRemoval", exceptionObject);
 			}
@@ -1105,7 +1105,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("beginInsertion", exceptionObject);
 			}
@@ -1131,7 +1131,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("endInsertion", exceptionObject);
 			}
@@ -1163,7 +1163,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				DeleteLocalReference(args1[0].l);
 				this.handleException("resetStatistics", exceptionObject);
@@ -1193,7 +1193,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				DeleteLocalReference(args1[0].l);
 				this.handleException("updateFirmware", exceptionObject);
@@ -1257,7 +1257,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				DeleteLocalReference(args1[0].l);
 				this.handleException("open", exceptionObject);
@@ -1266,7 +1266,7 @@ namespace ibm.pos.serviceobjects
 			DeleteLocalReference(args1[0].l);
 			// Always true here, because handleException throws on the other path. The watcher is
 			// therefore started only after a successful open.
-			if(exceptionObject.ToUInt32() == 0)
+			if(exceptionObject.ToUInt64() == 0)
 			{
 				deviceIsClosed = false;
 				_proxyprocessid = OPOSAppProcessId;
@@ -1303,7 +1303,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("storeImage", exceptionObject);
 			}
@@ -1331,7 +1331,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				DeleteLocalReference(args1[0].l);
 				this.handleException("updateStatistics", exceptionObject);
@@ -1361,7 +1361,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("retrieveMemory", exceptionObject);
 			}
@@ -1411,7 +1411,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				DeleteLocalReference(args1[1].l);
 				DeleteLocalReference(args1[2].l);
@@ -1475,7 +1475,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("checkHealth", exceptionObject);
 			}
@@ -1503,7 +1503,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("claim", exceptionObject);
 			}
@@ -1529,7 +1529,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("clearInputProperties", exceptionObject);
 			}
@@ -1555,7 +1555,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exceptionObject = ExceptionOccurred();
 
-			if (exceptionObject.ToUInt32() != 0)
+			if (exceptionObject.ToUInt64() != 0)
 			{
 				this.handleException("endRemoval", exceptionObject);
 			}
@@ -1709,7 +1709,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapAutoGenerateImageTagData");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapAutoGenerateImageTagData", exceptionObject);
 				}
@@ -1730,7 +1730,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder Value = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "FileID", Value, Value.Capacity);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("FileID", exceptionObject);
 				}
@@ -1751,7 +1751,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyString(JNIObjectInstance, "FileID", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					// The method name passed for setter failures carries a "set" prefix, so traces
 					// can tell reads from writes.
@@ -1766,7 +1766,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "FreezeEvents");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("FreezeEvents", exceptionObject);
 				}
@@ -1785,7 +1785,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyBool(JNIObjectInstance, "FreezeEvents", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setFreezeEvents", exceptionObject);
 				}
@@ -1798,7 +1798,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "Contrast");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("Contrast", exceptionObject);
 				}
@@ -1817,7 +1817,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyInt(JNIObjectInstance, "Contrast", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setContrast", exceptionObject);
 				}
@@ -1830,7 +1830,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapAutoGenerateFileID");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapAutoGenerateFileID", exceptionObject);
 				}
@@ -1848,7 +1848,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "Claimed");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("Claimed", exceptionObject);
 				}
@@ -1866,7 +1866,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "ConcurrentMICR");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("ConcurrentMICR", exceptionObject);
 				}
@@ -1885,7 +1885,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyBool(JNIObjectInstance, "ConcurrentMICR", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setConcurrentMICR", exceptionObject);
 				}
@@ -1899,7 +1899,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder Value = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "DeviceServiceDescription", Value, Value.Capacity);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("DeviceServiceDescription", exceptionObject);
 				}
@@ -1918,7 +1918,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder Value = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "ImageTagData", Value, Value.Capacity);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("ImageTagData", exceptionObject);
 				}
@@ -1937,7 +1937,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyString(JNIObjectInstance, "ImageTagData", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setImageTagData", exceptionObject);
 				}
@@ -1950,7 +1950,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "DataCount");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("DataCount", exceptionObject);
 				}
@@ -1968,7 +1968,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "DocumentHeight");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("DocumentHeight", exceptionObject);
 				}
@@ -1987,7 +1987,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyInt(JNIObjectInstance, "DocumentHeight", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setDocumentHeight", exceptionObject);
 				}
@@ -2000,7 +2000,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "DeviceEnabled");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("DeviceEnabled", exceptionObject);
 				}
@@ -2019,7 +2019,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyBool(JNIObjectInstance, "DeviceEnabled", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setDeviceEnabled", exceptionObject);
 				}
@@ -2032,7 +2032,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "CapImageFormat");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapImageFormat", exceptionObject);
 				}
@@ -2050,7 +2050,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapCompareFirmwareVersion");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapCompareFirmwareVersion", exceptionObject);
 				}
@@ -2068,7 +2068,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapMICRDevice");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapMICRDevice", exceptionObject);
 				}
@@ -2086,7 +2086,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapImageTagData");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapImageTagData", exceptionObject);
 				}
@@ -2104,7 +2104,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "State");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("State", exceptionObject);
 				}
@@ -2122,7 +2122,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapConcurrentMICR");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapConcurrentMICR", exceptionObject);
 				}
@@ -2140,7 +2140,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "DocumentWidth");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("DocumentWidth", exceptionObject);
 				}
@@ -2159,7 +2159,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyInt(JNIObjectInstance, "DocumentWidth", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setDocumentWidth", exceptionObject);
 				}
@@ -2172,7 +2172,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "PowerNotify");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("PowerNotify", exceptionObject);
 				}
@@ -2191,7 +2191,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyInt(JNIObjectInstance, "PowerNotify", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setPowerNotify", exceptionObject);
 				}
@@ -2204,7 +2204,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "FileIndex");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("FileIndex", exceptionObject);
 				}
@@ -2223,7 +2223,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyInt(JNIObjectInstance, "FileIndex", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setFileIndex", exceptionObject);
 				}
@@ -2236,7 +2236,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "MapMode");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("MapMode", exceptionObject);
 				}
@@ -2255,7 +2255,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyInt(JNIObjectInstance, "MapMode", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setMapMode", exceptionObject);
 				}
@@ -2268,7 +2268,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "CropAreaCount");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CropAreaCount", exceptionObject);
 				}
@@ -2286,7 +2286,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "CapPowerReporting");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapPowerReporting", exceptionObject);
 				}
@@ -2304,7 +2304,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "PowerState");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("PowerState", exceptionObject);
 				}
@@ -2322,7 +2322,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapStatisticsReporting");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapStatisticsReporting", exceptionObject);
 				}
@@ -2340,7 +2340,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "ImageMemoryStatus");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("ImageMemoryStatus", exceptionObject);
 				}
@@ -2358,7 +2358,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "RemainingImagesEstimate");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("RemainingImagesEstimate", exceptionObject);
 				}
@@ -2376,7 +2376,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "AutoDisable");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("AutoDisable", exceptionObject);
 				}
@@ -2395,7 +2395,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyBool(JNIObjectInstance, "AutoDisable", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setAutoDisable", exceptionObject);
 				}
@@ -2408,7 +2408,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "Color");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("Color", exceptionObject);
 				}
@@ -2427,7 +2427,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyInt(JNIObjectInstance, "Color", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setColor", exceptionObject);
 				}
@@ -2441,7 +2441,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder Value = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "QualityList", Value, Value.Capacity);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("QualityList", exceptionObject);
 				}
@@ -2462,14 +2462,14 @@ namespace ibm.pos.serviceobjects
 				// first length.
 				int len = GetPropertyByteArrayLen(JNIObjectInstance, "ImageData");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("ImageData", exceptionObject);
 				}
 				byte[] Value = new Byte[len];
 				GetPropertyByteArray(JNIObjectInstance, "ImageData", Value, len);
 				exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("ImageData", exceptionObject);
 				}
@@ -2489,7 +2489,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "Quality");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("Quality", exceptionObject);
 				}
@@ -2508,7 +2508,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyInt(JNIObjectInstance, "Quality", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setQuality", exceptionObject);
 				}
@@ -2521,7 +2521,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapValidationDevice");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapValidationDevice", exceptionObject);
 				}
@@ -2539,7 +2539,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapAutoSize");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
                     this.handleException("CapAutoSize", exceptionObject);
                 }
@@ -2558,7 +2558,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder Value = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "DeviceControlDescription", Value, Value.Capacity);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("DeviceControlDescription", exceptionObject);
 				}
@@ -2576,7 +2576,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "DeviceControlVersion");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("DeviceControlVersion", exceptionObject);
 				}
@@ -2594,7 +2594,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "CapColor");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapColor", exceptionObject);
 				}
@@ -2612,7 +2612,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapStoreImageFiles");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapStoreImageFiles", exceptionObject);
 				}
@@ -2630,7 +2630,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapUpdateStatistics");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapUpdateStatistics", exceptionObject);
 				}
@@ -2648,7 +2648,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "DataEventEnabled");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("DataEventEnabled", exceptionObject);
 				}
@@ -2667,7 +2667,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyBool(JNIObjectInstance, "DataEventEnabled", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setDataEventEnabled", exceptionObject);
 				}
@@ -2680,7 +2680,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapAutoContrast");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapAutoContrast", exceptionObject);
 				}
@@ -2699,7 +2699,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder Value = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "CheckHealthText", Value, Value.Capacity);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CheckHealthText", exceptionObject);
 				}
@@ -2717,7 +2717,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapContrast");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapContrast", exceptionObject);
 				}
@@ -2735,7 +2735,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "DeviceServiceVersion");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("DeviceServiceVersion", exceptionObject);
 				}
@@ -2753,7 +2753,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "ImageFormat");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("ImageFormat", exceptionObject);
 				}
@@ -2772,7 +2772,7 @@ namespace ibm.pos.serviceobjects
                 }
 				SetPropertyInt(JNIObjectInstance, "ImageFormat", value);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("setImageFormat", exceptionObject);
 				}
@@ -2785,7 +2785,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapUpdateFirmware");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapUpdateFirmware", exceptionObject);
 				}
@@ -2804,7 +2804,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder Value = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "PhysicalDeviceName", Value, Value.Capacity);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("PhysicalDeviceName", exceptionObject);
 				}
@@ -2823,7 +2823,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder Value = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "PhysicalDeviceDescription", Value, Value.Capacity);
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("PhysicalDeviceDescription", exceptionObject);
 				}
@@ -2841,7 +2841,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int Value = GetPropertyInt(JNIObjectInstance, "MaxCropAreas");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("MaxCropAreas", exceptionObject);
 				}
@@ -2859,7 +2859,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool Value = GetPropertyBool(JNIObjectInstance, "CapDefineCropArea");
 				UIntPtr exceptionObject = ExceptionOccurred();
-				if (exceptionObject.ToUInt32() != 0)
+				if (exceptionObject.ToUInt64() != 0)
 				{
 					this.handleException("CapDefineCropArea", exceptionObject);
 				}

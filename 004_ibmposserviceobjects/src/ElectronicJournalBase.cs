@@ -439,7 +439,7 @@ namespace ibm.pos.serviceobjects
 			// registration does not stop the constructor, so that event type simply never arrives.
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt32() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
 			}
@@ -455,7 +455,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt32() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
 			}
@@ -471,7 +471,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt32() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
 			}
@@ -487,7 +487,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt32() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
 			}
@@ -503,7 +503,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt32() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addOutputCompleteListener");
 			}
@@ -534,7 +534,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt32() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
 			}
@@ -547,7 +547,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt32() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
 			}
@@ -560,7 +560,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt32() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
 			}
@@ -573,7 +573,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt32() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
 			}
@@ -586,7 +586,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt32() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeOutputCompleteListener");
 			}
@@ -654,7 +654,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int val = GetPropertyInt(JNIObjectInstance, "OutputID");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("OutputID", JNIExceptionPtr);
 				}
@@ -672,7 +672,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "Suspended");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("Suspended", JNIExceptionPtr);
 				}
@@ -690,7 +690,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "AutoDisable");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("AutoDisable", JNIExceptionPtr);
 				}
@@ -711,7 +711,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "AutoDisable", value);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					// Setter failures are reported under "set" plus the property name, which keeps
 					// them apart from getter failures in the trace.
@@ -726,7 +726,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "FreezeEvents");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("FreezeEvents", JNIExceptionPtr);
 				}
@@ -746,7 +746,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "FreezeEvents", value);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("setFreezeEvents", JNIExceptionPtr);
 				}
@@ -759,7 +759,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int val = GetPropertyInt(JNIObjectInstance, "Station");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("Station", JNIExceptionPtr);
 				}
@@ -779,7 +779,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyInt(JNIObjectInstance, "Station", value);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("setStation", JNIExceptionPtr);
 				}
@@ -792,7 +792,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "MediumIsAvailable");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("MediumIsAvailable", JNIExceptionPtr);
 				}
@@ -814,7 +814,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder val = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "MediumID", val, val.Capacity);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("MediumID", JNIExceptionPtr);
 				}
@@ -832,7 +832,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapAddMarker");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapAddMarker", JNIExceptionPtr);
 				}
@@ -850,7 +850,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "Claimed");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("Claimed", JNIExceptionPtr);
 				}
@@ -868,7 +868,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int val = GetPropertyInt(JNIObjectInstance, "CapStation");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapStation", JNIExceptionPtr);
 				}
@@ -886,7 +886,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapInitializeMedium");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapInitializeMedium", JNIExceptionPtr);
 				}
@@ -908,7 +908,7 @@ namespace ibm.pos.serviceobjects
 			{
 				Int64 val = GetPropertyLong(JNIObjectInstance, "MediumSize");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("MediumSize", JNIExceptionPtr);
 				}
@@ -922,7 +922,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "WaterMark");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("WaterMark", JNIExceptionPtr);
 				}
@@ -941,7 +941,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "WaterMark", value);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("setWaterMark", JNIExceptionPtr);
 				}
@@ -955,7 +955,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder val = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "DeviceServiceDescription", val, val.Capacity);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("DeviceServiceDescription", JNIExceptionPtr);
 				}
@@ -973,7 +973,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int val = GetPropertyInt(JNIObjectInstance, "DeviceControlVersion");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("DeviceControlVersion", JNIExceptionPtr);
 				}
@@ -992,7 +992,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder val = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "DeviceControlDescription", val, val.Capacity);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("DeviceControlDescription", JNIExceptionPtr);
 				}
@@ -1010,7 +1010,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int val = GetPropertyInt(JNIObjectInstance, "DataCount");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("DataCount", JNIExceptionPtr);
 				}
@@ -1028,7 +1028,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapMediumIsAvailable");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapMediumIsAvailable", JNIExceptionPtr);
 				}
@@ -1046,7 +1046,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapRetrieveMarker");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapRetrieveMarker", JNIExceptionPtr);
 				}
@@ -1064,7 +1064,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "DeviceEnabled");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("DeviceEnabled", JNIExceptionPtr);
 				}
@@ -1083,7 +1083,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "DeviceEnabled", value);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("setDeviceEnabled", JNIExceptionPtr);
 				}
@@ -1096,7 +1096,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapErasableMedium");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapErasableMedium", JNIExceptionPtr);
 				}
@@ -1114,7 +1114,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapCompareFirmwareVersion");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapCompareFirmwareVersion", JNIExceptionPtr);
 				}
@@ -1132,7 +1132,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapUpdateStatistics");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapUpdateStatistics", JNIExceptionPtr);
 				}
@@ -1150,7 +1150,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "DataEventEnabled");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("DataEventEnabled", JNIExceptionPtr);
 				}
@@ -1169,7 +1169,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "DataEventEnabled", value);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("setDataEventEnabled", JNIExceptionPtr);
 				}
@@ -1182,7 +1182,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int val = GetPropertyInt(JNIObjectInstance, "State");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("State", JNIExceptionPtr);
 				}
@@ -1201,7 +1201,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder val = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "CheckHealthText", val, val.Capacity);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CheckHealthText", JNIExceptionPtr);
 				}
@@ -1219,7 +1219,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int val = GetPropertyInt(JNIObjectInstance, "DeviceServiceVersion");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("DeviceServiceVersion", JNIExceptionPtr);
 				}
@@ -1237,7 +1237,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int val = GetPropertyInt(JNIObjectInstance, "PowerNotify");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("PowerNotify", JNIExceptionPtr);
 				}
@@ -1256,7 +1256,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyInt(JNIObjectInstance, "PowerNotify", value);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("setPowerNotify", JNIExceptionPtr);
 				}
@@ -1269,7 +1269,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapSuspendPrintContent");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapSuspendPrintContent", JNIExceptionPtr);
 				}
@@ -1287,7 +1287,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "AsyncMode");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("AsyncMode", JNIExceptionPtr);
 				}
@@ -1306,7 +1306,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "AsyncMode", value);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("setAsyncMode", JNIExceptionPtr);
 				}
@@ -1319,7 +1319,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapUpdateFirmware");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapUpdateFirmware", JNIExceptionPtr);
 				}
@@ -1337,7 +1337,7 @@ namespace ibm.pos.serviceobjects
 			{
 				Int64 val = GetPropertyLong(JNIObjectInstance, "MediumFreeSpace");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("MediumFreeSpace", JNIExceptionPtr);
 				}
@@ -1351,7 +1351,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapPrintContent");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapPrintContent", JNIExceptionPtr);
 				}
@@ -1369,7 +1369,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapWaterMark");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapWaterMark", JNIExceptionPtr);
 				}
@@ -1387,7 +1387,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapRetrieveMarkerByDateTime");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapRetrieveMarkerByDateTime", JNIExceptionPtr);
 				}
@@ -1405,7 +1405,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapStorageEnabled");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapStorageEnabled", JNIExceptionPtr);
 				}
@@ -1423,7 +1423,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapPrintContentFile");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapPrintContentFile", JNIExceptionPtr);
 				}
@@ -1442,7 +1442,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder val = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "PhysicalDeviceName", val, val.Capacity);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("PhysicalDeviceName", JNIExceptionPtr);
 				}
@@ -1461,7 +1461,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder val = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "PhysicalDeviceDescription", val, val.Capacity);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("PhysicalDeviceDescription", JNIExceptionPtr);
 				}
@@ -1479,7 +1479,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int val = GetPropertyInt(JNIObjectInstance, "CapPowerReporting");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapPowerReporting", JNIExceptionPtr);
 				}
@@ -1497,7 +1497,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int val = GetPropertyInt(JNIObjectInstance, "PowerState");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("PowerState", JNIExceptionPtr);
 				}
@@ -1515,7 +1515,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapRetrieveMarkersDateTime");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapRetrieveMarkersDateTime", JNIExceptionPtr);
 				}
@@ -1533,7 +1533,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "FlagWhenIdle");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("FlagWhenIdle", JNIExceptionPtr);
 				}
@@ -1552,7 +1552,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "FlagWhenIdle", value);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("setFlagWhenIdle", JNIExceptionPtr);
 				}
@@ -1570,7 +1570,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapRetrieveCurrentMarker");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapRetrieveCurrentMarker", JNIExceptionPtr);
 				}
@@ -1588,7 +1588,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapSuspendQueryContent");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapSuspendQueryContent", JNIExceptionPtr);
 				}
@@ -1606,7 +1606,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "StorageEnabled");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("StorageEnabled", JNIExceptionPtr);
 				}
@@ -1625,7 +1625,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "StorageEnabled", value);
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("setStorageEnabled", JNIExceptionPtr);
 				}
@@ -1638,7 +1638,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool val = GetPropertyBool(JNIObjectInstance, "CapStatisticsReporting");
 				UIntPtr JNIExceptionPtr = ExceptionOccurred();
-				if (0 != JNIExceptionPtr.ToUInt32())
+				if (0 != JNIExceptionPtr.ToUInt64())
 				{
 					handleException("CapStatisticsReporting", JNIExceptionPtr);
 				}
@@ -1701,7 +1701,7 @@ namespace ibm.pos.serviceobjects
 			DeleteLocalReference(strarg1);
 			DeleteLocalReference(jargs[0].l);
 
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				try
 				{
@@ -1735,7 +1735,7 @@ namespace ibm.pos.serviceobjects
 			
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("clearInput", JNIExceptionPtr);
 			}
@@ -1760,7 +1760,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "close", "()V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				if(traceLogger.isActive())
 				{
@@ -1824,7 +1824,7 @@ namespace ibm.pos.serviceobjects
 			// deviceIsClosed stays false after a failed close. The finalizer and the
 			// automatic-close thread will therefore try again, and each attempt sets
 			// exitThreadEvent again.
-			if (0 == JNIExceptionPtr.ToUInt32())
+			if (0 == JNIExceptionPtr.ToUInt64())
 			{
 				deviceIsClosed = true;
 			}
@@ -1851,7 +1851,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "resetStatistics", "(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				handleException("resetStatistics", JNIExceptionPtr);
@@ -1875,7 +1875,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "initializeMedium", "(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				handleException("initializeMedium", JNIExceptionPtr);
@@ -1899,7 +1899,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "updateFirmware", "(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				handleException("updateFirmware", JNIExceptionPtr);
@@ -1922,7 +1922,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "resumeQueryContent", "()V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("resumeQueryContent", JNIExceptionPtr);
 			}
@@ -1974,7 +1974,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "open", "(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				handleException("open", JNIExceptionPtr);
@@ -1982,7 +1982,7 @@ namespace ibm.pos.serviceobjects
 			DeleteLocalReference(jargs[0].l);
 			// The watcher thread is started only after a successful open. A failed open has
 			// already thrown from handleException and never reaches this block.
-			if (0 == JNIExceptionPtr.ToUInt32())
+			if (0 == JNIExceptionPtr.ToUInt64())
 			{
 				deviceIsClosed = false;
 
@@ -2032,7 +2032,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "retrieveMarkersDateTime", "(Ljava/lang/String;[Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				DeleteLocalReference(jargs[1].l);
@@ -2074,7 +2074,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "queryContent", "(Ljava/lang/String;Ljava/lang/String;Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				DeleteLocalReference(jargs[1].l);
@@ -2101,7 +2101,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "suspendPrintContent", "()V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("suspendPrintContent", JNIExceptionPtr);
 			}
@@ -2124,7 +2124,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "printContent", "(Ljava/lang/String;Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				DeleteLocalReference(jargs[1].l);
@@ -2150,7 +2150,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "checkHealth", "(I)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("checkHealth", JNIExceptionPtr);
 			}
@@ -2184,7 +2184,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "retrieveMarker", "(III[Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[3].l);
 				handleException("retrieveMarker", JNIExceptionPtr);
@@ -2220,7 +2220,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "addMarker", "(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				handleException("addMarker", JNIExceptionPtr);
@@ -2253,7 +2253,7 @@ namespace ibm.pos.serviceobjects
 			javaMethodID = GetMethodID(JNIObjectInstance, "compareFirmwareVersion", "(Ljava/lang/String;[I)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				DeleteLocalReference(jargs[1].l);
@@ -2289,7 +2289,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "clearOutput", "()V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("clearOutput", JNIExceptionPtr);
 			}
@@ -2323,7 +2323,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "retrieveMarkerByDateTime", "(ILjava/lang/String;Ljava/lang/String;[Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[1].l);
 				DeleteLocalReference(jargs[2].l);
@@ -2362,7 +2362,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "release", "()V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("release", JNIExceptionPtr);
 			}
@@ -2383,7 +2383,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "cancelQueryContent", "()V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("cancelQueryContent", JNIExceptionPtr);
 			}
@@ -2404,7 +2404,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "resumePrintContent", "()V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("resumePrintContent", JNIExceptionPtr);
 			}
@@ -2425,7 +2425,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "eraseMedium", "()V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("eraseMedium", JNIExceptionPtr);
 			}
@@ -2446,7 +2446,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "suspendQueryContent", "()V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("suspendQueryContent", JNIExceptionPtr);
 			}
@@ -2468,7 +2468,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "updateStatistics", "(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				handleException("updateStatistics", JNIExceptionPtr);
@@ -2491,7 +2491,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "cancelPrintContent", "()V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("cancelPrintContent", JNIExceptionPtr);
 			}
@@ -2532,7 +2532,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "directIO", "(I[ILjava/lang/Object;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[1].l);
 				DeleteLocalReference(jargs[2].l);
@@ -2598,7 +2598,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "retrieveCurrentMarker", "(I[Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[1].l);
 				handleException("retrieveCurrentMarker", JNIExceptionPtr);
@@ -2634,7 +2634,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "claim", "(I)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				handleException("claim", JNIExceptionPtr);
 			}
@@ -2656,7 +2656,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr javaMethodID = GetMethodID(JNIObjectInstance, "printContentFile", "(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if(0 != JNIExceptionPtr.ToUInt32())
+			if(0 != JNIExceptionPtr.ToUInt64())
 			{
 				DeleteLocalReference(jargs[0].l);
 				handleException("printContentFile", JNIExceptionPtr);

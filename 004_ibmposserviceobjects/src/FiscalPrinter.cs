@@ -346,7 +346,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(this.JNIObjectInstance, methodID, jValues);
 
             UIntPtr exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0) //An exception has occurred - so clean up
+            if (exception.ToUInt64() != 0) //An exception has occurred - so clean up
             {
                 DeleteLocalReference(jValues[1].l);
                 DeleteLocalReference(jValues[2].l);

@@ -224,7 +224,7 @@ namespace ibm.pos.serviceobjects
 			DeleteLocalReference( _jargs[0].l );
 
 			
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				// Only PointOfServiceException is turned into result codes. Any other exception
 				// type from handleException propagates to the caller.
@@ -267,7 +267,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				this.handleException( "beginFiscalDocument", _exception );
 			}
@@ -303,7 +303,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				// The local string reference is freed before handleException, in case that call
 				// leaves the method by throwing.
@@ -338,7 +338,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				this.handleException( "printRecCash", _exception );
 			}
@@ -372,7 +372,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( _jargs[0].l );
 				this.handleException( "printRecRefundVoid", _exception );
@@ -419,7 +419,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( _jargs[0].l );
 				DeleteLocalReference( _jargs[5].l );
@@ -460,7 +460,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( _jargs[1].l );
 				this.handleException( "printRecItemAdjustmentVoid", _exception );
@@ -492,7 +492,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				this.handleException( "beginTraining", _exception );
 			}
@@ -565,7 +565,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 			UIntPtr _exception = ExceptionOccurred();
-			if( _exception.ToUInt32() != 0 )
+			if( _exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( _jargs[0].l );
 				this.handleException( "open", _exception );
@@ -574,7 +574,7 @@ namespace ibm.pos.serviceobjects
 
 			// The exception state is checked again here, so the device is marked open and the
 			// close thread started only when the Java open raised nothing.
-			if(_exception.ToUInt32() == 0)
+			if(_exception.ToUInt64() == 0)
 			{
 				this.deviceIsClosed=false;
 				this._proxyprocessid=OPOSAppProcessId;
@@ -618,7 +618,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 			UIntPtr _exception = ExceptionOccurred();
-			if( _exception.ToUInt32() != 0 )
+			if( _exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( _jargs[0].l );
 				// After this failure path the array reference has already been deleted, yet the
@@ -666,7 +666,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( _jargs[0].l );
 				this.handleException( "printRecTaxID", _exception );
@@ -698,7 +698,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				this.handleException( "checkHealth", _exception );
 			}
@@ -741,7 +741,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr _jmeth= GetMethodID(this.JNIObjectInstance, "getVatEntry", "(II[I)V");
 			CallVoidMethod(this.JNIObjectInstance, _jmeth, _jargs);
 			UIntPtr _exception = ExceptionOccurred();
-			if( _exception.ToUInt32() != 0 )
+			if( _exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( _jargs[2].l );
 				this.handleException( "getVatEntry", _exception );
@@ -785,7 +785,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				this.handleException( "beginNonFiscal", _exception );
 			}
@@ -817,7 +817,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( _jargs[0].l );
 				this.handleException( "printRecNotPaid", _exception );
@@ -847,7 +847,7 @@ namespace ibm.pos.serviceobjects
 
 
 			UIntPtr _exception = ExceptionOccurred();
-            if( _exception.ToUInt32() != 0 )
+            if( _exception.ToUInt64() != 0 )
 			{
 				this.handleException( "printXReport", _exception );
 			}

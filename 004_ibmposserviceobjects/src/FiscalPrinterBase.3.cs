@@ -51,7 +51,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
             // A zero handle means the Java call completed without throwing.
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
                     this.handleException("endFiscalReceipt", jException);
 
 
@@ -85,7 +85,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "printRecVoid", "(Ljava/lang/String;)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 // The string's local reference is deleted before the exception is reported, so it
                 // is released even if handleException does not return normally.
@@ -123,7 +123,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "clearOutput", "()V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
                     this.handleException("clearOutput", jException);
 
 
@@ -154,7 +154,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "setDate", "(Ljava/lang/String;)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
                     this.handleException("setDate", jException);
@@ -184,7 +184,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "printDuplicateReceipt", "()V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
                     this.handleException("printDuplicateReceipt", jException);
 
 
@@ -228,7 +228,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "printRecItemRefund", "(Ljava/lang/String;JIIJLjava/lang/String;)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 // Only slots 0 and 5 hold local references. The numeric slots need no release.
                 DeleteLocalReference(jValues[0].l);
@@ -266,7 +266,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "setPOSID", "(Ljava/lang/String;Ljava/lang/String;)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
                 DeleteLocalReference(jValues[1].l);
@@ -298,7 +298,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "printZReport", "()V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
                     this.handleException("printZReport", jException);
 
 
@@ -332,7 +332,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "beginItemList", "(I)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
                     this.handleException("beginItemList", jException);
 
 
@@ -360,7 +360,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "printPowerLossReport", "()V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
                     this.handleException("printPowerLossReport", jException);
 
 
@@ -387,7 +387,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "resetPrinter", "()V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
                     this.handleException("resetPrinter", jException);
 
 
@@ -421,7 +421,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "updateStatistics", "(Ljava/lang/String;)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
                     this.handleException("updateStatistics", jException);
@@ -463,7 +463,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "printRecVoidItem", "(Ljava/lang/String;JIIJI)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 // Slot 5 here is a primitive int, so only the department string's reference is
                 // released.
@@ -495,7 +495,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "endRemoval", "()V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
                     this.handleException("endRemoval", jException);
 
 
@@ -536,7 +536,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "printRecItemRefundVoid", "(Ljava/lang/String;JIIJLjava/lang/String;)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
                 DeleteLocalReference(jValues[5].l);
@@ -568,7 +568,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "clearError", "()V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
                     this.handleException("clearError", jException);
 
 
@@ -601,7 +601,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "printPeriodicTotalsReport", "(Ljava/lang/String;Ljava/lang/String;)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
                 DeleteLocalReference(jValues[1].l);
@@ -667,7 +667,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "directIO", "(I[ILjava/lang/Object;)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 // Both references are released before the exception is reported.
                 // DeleteLocalReference is also given the zero handle when arg3 was null.
@@ -741,7 +741,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "endItemList", "()V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
                     this.handleException("endItemList", jException);
 
 
@@ -776,7 +776,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "printReport", "(ILjava/lang/String;Ljava/lang/String;)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 // Slot 0 is a primitive and needs no release, so deletion starts at slot 1.
                 DeleteLocalReference(jValues[1].l);
@@ -823,7 +823,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jMID = GetMethodID(JNIObjectInstance, "printRecItemVoid", "(Ljava/lang/String;JIIJLjava/lang/String;)V");
             CallVoidMethod(JNIObjectInstance, jMID, jValues);
             UIntPtr jException = ExceptionOccurred();
-            if (jException.ToUInt32() != 0)
+            if (jException.ToUInt64() != 0)
             {
                 // Both string references are freed before the driver's exception is reported.
                 DeleteLocalReference(jValues[0].l);

@@ -34,7 +34,7 @@ namespace ibm.pos.serviceobjects
             // A nonzero value means the Java call threw. The pending exception handle is then read
             // here instead of in a shared handler.
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 if (traceLogger.isActive())
                 {
@@ -106,7 +106,7 @@ namespace ibm.pos.serviceobjects
                 }
             }
             // deviceIsClosed is set only when the Java close call raised no exception.
-            if (jex.ToUInt32() == 0)
+            if (jex.ToUInt64() == 0)
             {
                 this.deviceIsClosed = true;
             }
@@ -145,7 +145,7 @@ namespace ibm.pos.serviceobjects
             // This check runs after the call. A Java exception does not unwind into .NET by itself
             // and only shows up as a pending exception.
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 handleException("beginRemoval", jex);
             }
@@ -188,7 +188,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 // The string reference is released before handing off to handleException, so it is
                 // freed even if control does not come back here.
@@ -229,7 +229,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 handleException("beginInsertion", jex);
             }
@@ -259,7 +259,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 handleException("endInsertion", jex);
             }
@@ -298,7 +298,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 DeleteLocalReference(jParms[0].l);
                 handleException("resetStatistics", jex);
@@ -337,7 +337,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 DeleteLocalReference(jParms[0].l);
                 handleException("updateFirmware", jex);
@@ -369,7 +369,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 handleException("endFixedOutput", jex);
             }
@@ -404,7 +404,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 DeleteLocalReference(jParms[0].l);
                 handleException("setStoreFiscalID", jex);
@@ -457,7 +457,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 DeleteLocalReference(jParms[1].l);
                 handleException("setHeaderLine", jex);
@@ -496,7 +496,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 handleException("printRecSubtotal", jex);
             }
@@ -526,7 +526,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 handleException("endTraining", jex);
             }
@@ -569,7 +569,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 DeleteLocalReference(jParms[2].l);
                 handleException("printFixedOutput", jex);
@@ -616,7 +616,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 DeleteLocalReference(jParms[1].l);
                 handleException("printRecItemAdjustment", jex);
@@ -656,7 +656,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 DeleteLocalReference(jParms[0].l);
                 handleException("verifyItem", jex);
@@ -713,7 +713,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 // All three string references are released before the handoff, so none stays alive
                 // when an exception leaves this method.
@@ -751,7 +751,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 handleException("endNonFiscal", jex);
             }
@@ -802,7 +802,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 DeleteLocalReference(jParms[1].l);
                 handleException("setTrailerLine", jex);
@@ -837,7 +837,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 handleException("setCurrency", jex);
             }
@@ -880,7 +880,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 handleException("beginFiscalReceipt", jex);
             }
@@ -923,7 +923,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 DeleteLocalReference(jParms[1].l);
                 handleException("printRecSubtotalAdjustment", jex);
@@ -962,7 +962,7 @@ namespace ibm.pos.serviceobjects
 
 
             UIntPtr jex = ExceptionOccurred();
-            if (jex.ToUInt32() != 0)
+            if (jex.ToUInt64() != 0)
             {
                 DeleteLocalReference(jParms[0].l);
                 handleException("printRecMessage", jex);

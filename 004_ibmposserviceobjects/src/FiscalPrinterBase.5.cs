@@ -30,7 +30,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr jexception = ExceptionOccurred();
             // A nonzero handle means the Java method threw; local references are freed before
             // handleException in case it does not return here.
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 DeleteLocalReference(jargs[2].l);
@@ -65,7 +65,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 handleException("printRecPackageAdjustVoid", jexception);
@@ -98,7 +98,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[0].l);
                 handleException("printRecRefund", jexception);
@@ -136,7 +136,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[0].l);
                 DeleteLocalReference(jargs[1].l);
@@ -186,7 +186,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 handleException("release", jexception);
             }
@@ -216,7 +216,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 handleException("printRecSubtotalAdjustVoid", jexception);
             }
@@ -243,7 +243,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[0].l);
                 handleException("printFiscalDocumentLine", jexception);
@@ -293,7 +293,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 DeleteLocalReference(jargs[2].l);
@@ -350,7 +350,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 handleException("endFiscalDocument", jexception);
             }
@@ -376,7 +376,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 handleException("setVatTable", jexception);
             }
@@ -414,7 +414,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[2].l);
                 handleException("getTotalizer", jexception);
@@ -459,7 +459,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[2].l);
                 handleException("printRecTotal", jexception);
@@ -490,7 +490,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 handleException("setVatValue", jexception);
@@ -520,7 +520,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 handleException("claim", jexception);
             }
@@ -549,7 +549,7 @@ namespace ibm.pos.serviceobjects
             //  get Exception returned by Device Instance
             // 
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 handleException("beginFixedOutput", jexception);
             }
@@ -594,7 +594,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, mid, jargs);
             /* Get the Exception thrown by JNI (The Device) if any */
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 DeleteLocalReference(jargs[2].l);
@@ -651,7 +651,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, mid, jargs);
             /* Get the Exception thrown by JNI (The Device) if any */
             UIntPtr jexception = ExceptionOccurred();
-            if (jexception.ToUInt32() != 0)
+            if (jexception.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 DeleteLocalReference(jargs[2].l);

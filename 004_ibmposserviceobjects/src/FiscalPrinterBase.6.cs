@@ -89,7 +89,7 @@ namespace ibm.pos.serviceobjects
 			// A non-zero throwable means the Java directIO call threw. Both local references are
 			// released here because handleException always throws and the cleanup at the end of
 			// the method would never run.
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jniCallParameters [1].l);
 				DeleteLocalReference(jniCallParameters [2].l);
@@ -204,7 +204,7 @@ namespace ibm.pos.serviceobjects
 			// the StringBuffer.
 			throwable = ExceptionOccurred();
 
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				// Local references are released before handleException because that method throws.
 				DeleteLocalReference(jniCallParameters [1].l);
@@ -275,7 +275,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance,javaMethod, jniCallParameters);
 			throwable = ExceptionOccurred();
 
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jniCallParameters [1].l);
 				DeleteLocalReference(jniCallParameters [2].l);
@@ -299,7 +299,7 @@ namespace ibm.pos.serviceobjects
 			// pending-exception check is repeated before the result is used.
 			throwable = ExceptionOccurred();
 
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jniCallParameters [1].l);
 				DeleteLocalReference(jniCallParameters [2].l);
@@ -394,7 +394,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance,javaMethod, jniCallParameters);
 			throwable = ExceptionOccurred();
 
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jniCallParameters [1].l);
 				DeleteLocalReference(jniCallParameters [2].l);
@@ -411,7 +411,7 @@ namespace ibm.pos.serviceobjects
 			// A second exception check covers the toString call on the returned StringBuffer.
 			throwable = ExceptionOccurred();
 
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jniCallParameters [1].l);
 				DeleteLocalReference(jniCallParameters [2].l);
@@ -613,7 +613,7 @@ namespace ibm.pos.serviceobjects
 				int value = GetPropertyInt(JNIObjectInstance, "FiscalReceiptStation");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("FiscalReceiptStation", throwable);
 				}
@@ -633,7 +633,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "FiscalReceiptStation", (int) value);
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("setFiscalReceiptStation", throwable);
 				}
@@ -647,7 +647,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "FreezeEvents");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("FreezeEvents", throwable);
 				}
@@ -667,7 +667,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool(JNIObjectInstance, "FreezeEvents", (bool) value);
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("setFreezeEvents", throwable);
 				}
@@ -681,7 +681,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapItemList");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapItemList", throwable);
 				}
@@ -700,7 +700,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapPostPreLine");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapPostPreLine", throwable);
 				}
@@ -719,7 +719,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "SlpEmpty");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("SlpEmpty", throwable);
 				}
@@ -741,7 +741,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "PostLine", value, value.Capacity);
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("PostLine", throwable);
 				}
@@ -761,7 +761,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyString(JNIObjectInstance, "PostLine", value);
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("setPostLine", throwable);
 				}
@@ -775,7 +775,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapRecPresent");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapRecPresent", throwable);
 				}
@@ -794,7 +794,7 @@ namespace ibm.pos.serviceobjects
 				int value = GetPropertyInt(JNIObjectInstance, "TotalizerType");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("TotalizerType", throwable);
 				}
@@ -814,7 +814,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "TotalizerType", (int) value);
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("setTotalizerType", throwable);
 				}
@@ -828,7 +828,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapEmptyReceiptIsVoidable");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapEmptyReceiptIsVoidable", throwable);
 				}
@@ -847,7 +847,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapSubAmountAdjustment");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapSubAmountAdjustment", throwable);
 				}
@@ -866,7 +866,7 @@ namespace ibm.pos.serviceobjects
 				int value = GetPropertyInt(JNIObjectInstance, "MessageType");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("MessageType", throwable);
 				}
@@ -886,7 +886,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "MessageType", (int) value);
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("setMessageType", throwable);
 				}
@@ -900,7 +900,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapFiscalReceiptStation");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapFiscalReceiptStation", throwable);
 				}
@@ -921,7 +921,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "DeviceServiceDescription", value, value.Capacity);
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("DeviceServiceDescription", throwable);
 				}
@@ -940,7 +940,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapIndependentHeader");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapIndependentHeader", throwable);
 				}
@@ -959,7 +959,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapDuplicateReceipt");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapDuplicateReceipt", throwable);
 				}
@@ -978,7 +978,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "DuplicateReceipt");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("DuplicateReceipt", throwable);
 				}
@@ -998,7 +998,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool(JNIObjectInstance, "DuplicateReceipt", (bool) value);
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("setDuplicateReceipt", throwable);
 				}
@@ -1012,7 +1012,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapPackageAdjustment");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapPackageAdjustment", throwable);
 				}
@@ -1031,7 +1031,7 @@ namespace ibm.pos.serviceobjects
 				int value = GetPropertyInt(JNIObjectInstance, "NumVatRates");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("NumVatRates", throwable);
 				}
@@ -1050,7 +1050,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapDoubleWidth");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapDoubleWidth", throwable);
 				}
@@ -1069,7 +1069,7 @@ namespace ibm.pos.serviceobjects
                 Boolean value = GetPropertyBool(JNIObjectInstance, "CapCompareFirmwareVersion");
                 UIntPtr throwable = ExceptionOccurred();
 
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     handleException("CapCompareFirmwareVersion", throwable);
                 }
@@ -1088,7 +1088,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapJrnPresent");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapJrnPresent", throwable);
 				}
@@ -1107,7 +1107,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "CapSlpEmptySensor");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("CapSlpEmptySensor", throwable);
 				}
@@ -1126,7 +1126,7 @@ namespace ibm.pos.serviceobjects
 				Boolean value = GetPropertyBool(JNIObjectInstance, "DayOpened");
 				UIntPtr throwable = ExceptionOccurred();
 
-				if (throwable.ToUInt32() != 0)
+				if (throwable.ToUInt64() != 0)
 				{
 					handleException("DayOpened", throwable);
 				}

@@ -20,7 +20,7 @@ namespace ibm.pos.serviceobjects
 				UIntPtr exception = ExceptionOccurred();
 				// The exception is handled before tracing so the log never records a value as if
 				// the read had succeeded without the error being reported first.
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("ErrorState", exception);
 				// The isActive guard skips building the concatenated message when tracing is off.
 				// Every property read passes through this pattern, so the guard keeps reads cheap.
@@ -38,7 +38,7 @@ namespace ibm.pos.serviceobjects
 				// at the moment of the call.
 				int aVal =  GetPropertyInt(JNIObjectInstance,"State");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("State", exception);
 				// Tracing happens only after the exception check, so a logged value follows a read
 				// that raised no pending Java exception.
@@ -54,7 +54,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSlpPresent");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSlpPresent", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpPresent","Getting value of " + aVal.ToString() );
@@ -68,7 +68,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapPercentAdjustment");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapPercentAdjustment", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPercentAdjustment","Getting value of " + aVal.ToString() );
@@ -87,7 +87,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal = GetPropertyInt(JNIObjectInstance,"PowerNotify");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("PowerNotify", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PowerNotify","Getting value of " + aVal.ToString() );
@@ -108,7 +108,7 @@ namespace ibm.pos.serviceobjects
 				// The check must come directly after SetPropertyInt. Another bridge call in
 				// between could raise or replace the pending exception.
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setPowerNotify", exception);
 			}
 		}
@@ -119,7 +119,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapReservedWord");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapReservedWord", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapReservedWord","Getting value of " + aVal.ToString() );
@@ -133,7 +133,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapPowerLossReport");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapPowerLossReport", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPowerLossReport","Getting value of " + aVal.ToString() );
@@ -147,7 +147,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSlpNearEndSensor");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSlpNearEndSensor", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpNearEndSensor","Getting value of " + aVal.ToString() );
@@ -161,7 +161,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapTotalizerType");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapTotalizerType", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapTotalizerType","Getting value of " + aVal.ToString() );
@@ -175,7 +175,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"RecEmpty");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("RecEmpty", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecEmpty","Getting value of " + aVal.ToString() );
@@ -189,7 +189,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"PowerState");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("PowerState", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PowerState","Getting value of " + aVal.ToString() );
@@ -206,7 +206,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"FlagWhenIdle");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("FlagWhenIdle", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"FlagWhenIdle","Getting value of " + aVal.ToString() );
@@ -224,7 +224,7 @@ namespace ibm.pos.serviceobjects
 				// through the ExceptionOccurred check that follows.
 				SetPropertyBool(JNIObjectInstance,"FlagWhenIdle", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setFlagWhenIdle", exception);
 			}
 		}
@@ -235,7 +235,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapStatisticsReporting");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapStatisticsReporting", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapStatisticsReporting","Getting value of " + aVal.ToString() );
@@ -249,7 +249,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"ErrorStation");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("ErrorStation", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ErrorStation","Getting value of " + aVal.ToString() );
@@ -263,7 +263,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"OutputID");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("OutputID", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"OutputID","Getting value of " + aVal.ToString() );
@@ -277,7 +277,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapAdditionalHeader");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapAdditionalHeader", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapAdditionalHeader","Getting value of " + aVal.ToString() );
@@ -291,7 +291,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"SlpNearEnd");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("SlpNearEnd", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlpNearEnd","Getting value of " + aVal.ToString() );
@@ -305,7 +305,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapXReport");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapXReport", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapXReport","Getting value of " + aVal.ToString() );
@@ -319,7 +319,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CoverOpen");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CoverOpen", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CoverOpen","Getting value of " + aVal.ToString() );
@@ -333,7 +333,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSlpFiscalDocument");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSlpFiscalDocument", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpFiscalDocument","Getting value of " + aVal.ToString() );
@@ -347,7 +347,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapRecEmptySensor");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapRecEmptySensor", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecEmptySensor","Getting value of " + aVal.ToString() );
@@ -367,7 +367,7 @@ namespace ibm.pos.serviceobjects
 				// given to the native side cannot drift apart.
 				GetPropertyString(JNIObjectInstance,"DeviceControlDescription", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("DeviceControlDescription", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DeviceControlDescription","Getting value of " + aVal.ToString() );
@@ -383,7 +383,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSetVatTable");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSetVatTable", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSetVatTable","Getting value of " + aVal.ToString() );
@@ -397,7 +397,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapAmountAdjustment");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapAmountAdjustment", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapAmountAdjustment","Getting value of " + aVal.ToString() );
@@ -411,7 +411,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"JrnEmpty");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("JrnEmpty", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"JrnEmpty","Getting value of " + aVal.ToString() );
@@ -425,7 +425,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"DescriptionLength");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("DescriptionLength", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DescriptionLength","Getting value of " + aVal.ToString() );
@@ -442,7 +442,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"PredefinedPaymentLines", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("PredefinedPaymentLines", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PredefinedPaymentLines","Getting value of " + aVal.ToString() );
@@ -456,7 +456,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"AmountDecimalPlace");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("AmountDecimalPlace", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"AmountDecimalPlace","Getting value of " + aVal.ToString() );
@@ -470,7 +470,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"QuantityDecimalPlaces");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("QuantityDecimalPlaces", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"QuantityDecimalPlaces","Getting value of " + aVal.ToString() );
@@ -484,7 +484,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapFiscalReceiptType");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapFiscalReceiptType", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapFiscalReceiptType","Getting value of " + aVal.ToString() );
@@ -498,7 +498,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapUpdateStatistics");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapUpdateStatistics", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapUpdateStatistics","Getting value of " + aVal.ToString() );
@@ -512,7 +512,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapOnlyVoidLastItem");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapOnlyVoidLastItem", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapOnlyVoidLastItem","Getting value of " + aVal.ToString() );
@@ -526,7 +526,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"ActualCurrency");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("ActualCurrency", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ActualCurrency","Getting value of " + aVal.ToString() );
@@ -540,7 +540,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"AsyncMode");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("AsyncMode", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"AsyncMode","Getting value of " + aVal.ToString() );
@@ -555,7 +555,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"AsyncMode","Set to " + value.ToString() );
 				SetPropertyBool(JNIObjectInstance,"AsyncMode", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setAsyncMode", exception);
 			}
 		}
@@ -566,7 +566,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSetStoreFiscalID");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSetStoreFiscalID", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSetStoreFiscalID","Getting value of " + aVal.ToString() );
@@ -580,7 +580,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapTrainingMode");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapTrainingMode", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapTrainingMode","Getting value of " + aVal.ToString() );
@@ -594,7 +594,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapFixedOutput");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapFixedOutput", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapFixedOutput","Getting value of " + aVal.ToString() );
@@ -608,7 +608,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSetPOSID");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSetPOSID", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSetPOSID","Getting value of " + aVal.ToString() );
@@ -622,7 +622,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"ErrorLevel");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("ErrorLevel", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ErrorLevel","Getting value of " + aVal.ToString() );
@@ -639,7 +639,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"PhysicalDeviceName", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("PhysicalDeviceName", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PhysicalDeviceName","Getting value of " + aVal.ToString() );
@@ -653,7 +653,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapAdditionalTrailer");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapAdditionalTrailer", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapAdditionalTrailer","Getting value of " + aVal.ToString() );
@@ -667,7 +667,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"MessageLength");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("MessageLength", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"MessageLength","Getting value of " + aVal.ToString() );
@@ -681,7 +681,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"Claimed");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("Claimed", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"Claimed","Getting value of " + aVal.ToString() );
@@ -698,7 +698,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"ErrorString", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("ErrorString", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ErrorString","Getting value of " + aVal.ToString() );
@@ -712,7 +712,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"ErrorOutID");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("ErrorOutID", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ErrorOutID","Getting value of " + aVal.ToString() );
@@ -726,7 +726,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapCoverSensor");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapCoverSensor", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapCoverSensor","Getting value of " + aVal.ToString() );
@@ -740,7 +740,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapValidateJournal");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapValidateJournal", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapValidateJournal","Getting value of " + aVal.ToString() );
@@ -758,7 +758,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"DeviceEnabled");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("DeviceEnabled", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DeviceEnabled","Getting value of " + aVal.ToString() );
@@ -775,7 +775,7 @@ namespace ibm.pos.serviceobjects
 				// only as a pending exception reported under setDeviceEnabled.
 				SetPropertyBool(JNIObjectInstance,"DeviceEnabled", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setDeviceEnabled", exception);
 			}
 		}
@@ -786,7 +786,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"CountryCode");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CountryCode", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CountryCode","Getting value of " + aVal.ToString() );
@@ -803,7 +803,7 @@ namespace ibm.pos.serviceobjects
 				// 65536-character limit applies as for the other string properties.
 				GetPropertyString(JNIObjectInstance,"AdditionalHeader", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("AdditionalHeader", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"AdditionalHeader","Getting value of " + aVal.ToString() );
@@ -823,7 +823,7 @@ namespace ibm.pos.serviceobjects
 				// logged even when the assignment then fails.
 				SetPropertyString(JNIObjectInstance,"AdditionalHeader", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setAdditionalHeader", exception);
 			}
 		}
@@ -834,7 +834,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"TrainingModeActive");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("TrainingModeActive", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"TrainingModeActive","Getting value of " + aVal.ToString() );
@@ -848,7 +848,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapOrderAdjustmentFirst");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapOrderAdjustmentFirst", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapOrderAdjustmentFirst","Getting value of " + aVal.ToString() );
@@ -862,7 +862,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapCheckTotal");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapCheckTotal", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapCheckTotal","Getting value of " + aVal.ToString() );
@@ -876,7 +876,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapRecNearEndSensor");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapRecNearEndSensor", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRecNearEndSensor","Getting value of " + aVal.ToString() );
@@ -890,7 +890,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"JrnNearEnd");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("JrnNearEnd", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"JrnNearEnd","Getting value of " + aVal.ToString() );
@@ -908,7 +908,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"PrinterState");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("PrinterState", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PrinterState","Getting value of " + aVal.ToString() );
@@ -923,7 +923,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"AdditionalTrailer", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("AdditionalTrailer", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"AdditionalTrailer","Getting value of " + aVal.ToString() );
@@ -936,7 +936,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"AdditionalTrailer","Set to " + value.ToString() );
 				SetPropertyString(JNIObjectInstance,"AdditionalTrailer", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setAdditionalTrailer", exception);
 			}
 		}
@@ -947,7 +947,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapAdditionalLines");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapAdditionalLines", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapAdditionalLines","Getting value of " + aVal.ToString() );
@@ -961,7 +961,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapAmountNotPaid");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapAmountNotPaid", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapAmountNotPaid","Getting value of " + aVal.ToString() );
@@ -975,7 +975,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapChangeDue");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapChangeDue", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapChangeDue","Getting value of " + aVal.ToString() );
@@ -989,7 +989,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapHasVatTable");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapHasVatTable", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapHasVatTable","Getting value of " + aVal.ToString() );
@@ -1003,7 +1003,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapJrnEmptySensor");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapJrnEmptySensor", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapJrnEmptySensor","Getting value of " + aVal.ToString() );
@@ -1017,7 +1017,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapJrnNearEndSensor");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapJrnNearEndSensor", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapJrnNearEndSensor","Getting value of " + aVal.ToString() );
@@ -1031,7 +1031,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapMultiContractor");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapMultiContractor", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapMultiContractor","Getting value of " + aVal.ToString() );
@@ -1045,7 +1045,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapNonFiscalMode");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapNonFiscalMode", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapNonFiscalMode","Getting value of " + aVal.ToString() );
@@ -1059,7 +1059,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapPositiveAdjustment");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapPositiveAdjustment", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPositiveAdjustment","Getting value of " + aVal.ToString() );
@@ -1073,7 +1073,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapPositiveSubtotalAdjustment");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapPositiveSubtotalAdjustment", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPositiveSubtotalAdjustment","Getting value of " + aVal.ToString() );
@@ -1087,7 +1087,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"CapPowerReporting");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapPowerReporting", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPowerReporting","Getting value of " + aVal.ToString() );
@@ -1101,7 +1101,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapPredefinedPaymentLines");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapPredefinedPaymentLines", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapPredefinedPaymentLines","Getting value of " + aVal.ToString() );
@@ -1115,7 +1115,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapReceiptNotPaid");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapReceiptNotPaid", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapReceiptNotPaid","Getting value of " + aVal.ToString() );
@@ -1129,7 +1129,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapRemainingFiscalMemory");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapRemainingFiscalMemory", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapRemainingFiscalMemory","Getting value of " + aVal.ToString() );
@@ -1143,7 +1143,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSetCurrency");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSetCurrency", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSetCurrency","Getting value of " + aVal.ToString() );
@@ -1157,7 +1157,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSetHeader");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSetHeader", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSetHeader","Getting value of " + aVal.ToString() );
@@ -1171,7 +1171,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSetTrailer");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSetTrailer", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSetTrailer","Getting value of " + aVal.ToString() );
@@ -1185,7 +1185,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSlpFullSlip");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSlpFullSlip", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpFullSlip","Getting value of " + aVal.ToString() );
@@ -1199,7 +1199,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSlpValidation");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSlpValidation", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSlpValidation","Getting value of " + aVal.ToString() );
@@ -1213,7 +1213,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSubPercentAdjustment");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSubPercentAdjustment", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSubPercentAdjustment","Getting value of " + aVal.ToString() );
@@ -1227,7 +1227,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapSubtotal");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapSubtotal", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapSubtotal","Getting value of " + aVal.ToString() );
@@ -1241,7 +1241,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CapUpdateFirmware");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CapUpdateFirmware", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CapUpdateFirmware","Getting value of " + aVal.ToString() );
@@ -1256,7 +1256,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"ChangeDue", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("ChangeDue", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ChangeDue","Getting value of " + aVal.ToString() );
@@ -1269,7 +1269,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ChangeDue","Set to " + value.ToString() );
 				SetPropertyString(JNIObjectInstance,"ChangeDue", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setChangeDue", exception);
 			}
 		}
@@ -1281,7 +1281,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"CheckHealthText", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CheckHealthText", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CheckHealthText","Getting value of " + aVal.ToString() );
@@ -1295,7 +1295,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"CheckTotal");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("CheckTotal", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CheckTotal","Getting value of " + aVal.ToString() );
@@ -1308,7 +1308,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"CheckTotal","Set to " + value.ToString() );
 				SetPropertyBool(JNIObjectInstance,"CheckTotal", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setCheckTotal", exception);
 			}
 		}
@@ -1319,7 +1319,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"ContractorId");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("ContractorId", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ContractorId","Getting value of " + aVal.ToString() );
@@ -1332,7 +1332,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ContractorId","Set to " + value.ToString() );
 				SetPropertyInt(JNIObjectInstance,"ContractorId", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setContractorId", exception);
 			}
 		}
@@ -1343,7 +1343,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"DateType");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("DateType", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DateType","Getting value of " + aVal.ToString() );
@@ -1356,7 +1356,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DateType","Set to " + value.ToString() );
 				SetPropertyInt(JNIObjectInstance,"DateType", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setDateType", exception);
 			}
 		}
@@ -1367,7 +1367,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"DeviceServiceVersion");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("DeviceServiceVersion", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"DeviceServiceVersion","Getting value of " + aVal.ToString() );
@@ -1381,7 +1381,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"FiscalReceiptType");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("FiscalReceiptType", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"FiscalReceiptType","Getting value of " + aVal.ToString() );
@@ -1394,7 +1394,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"FiscalReceiptType","Set to " + value.ToString() );
 				SetPropertyInt(JNIObjectInstance,"FiscalReceiptType", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setFiscalReceiptType", exception);
 			}
 		}
@@ -1405,7 +1405,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"NumHeaderLines");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("NumHeaderLines", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"NumHeaderLines","Getting value of " + aVal.ToString() );
@@ -1419,7 +1419,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"NumTrailerLines");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("NumTrailerLines", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"NumTrailerLines","Getting value of " + aVal.ToString() );
@@ -1434,7 +1434,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"PhysicalDeviceDescription", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("PhysicalDeviceDescription", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PhysicalDeviceDescription","Getting value of " + aVal.ToString() );
@@ -1449,7 +1449,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"PreLine", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("PreLine", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PreLine","Getting value of " + aVal.ToString() );
@@ -1462,7 +1462,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"PreLine","Set to " + value.ToString() );
 				SetPropertyString(JNIObjectInstance,"PreLine", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setPreLine", exception);
 			}
 		}
@@ -1473,7 +1473,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"QuantityLength");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("QuantityLength", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"QuantityLength","Getting value of " + aVal.ToString() );
@@ -1487,7 +1487,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool aVal =  GetPropertyBool(JNIObjectInstance,"RecNearEnd");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("RecNearEnd", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RecNearEnd","Getting value of " + aVal.ToString() );
@@ -1501,7 +1501,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"RemainingFiscalMemory");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("RemainingFiscalMemory", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"RemainingFiscalMemory","Getting value of " + aVal.ToString() );
@@ -1516,7 +1516,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder aVal = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"ReservedWord", aVal, aVal.Capacity);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("ReservedWord", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"ReservedWord","Getting value of " + aVal.ToString() );
@@ -1530,7 +1530,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int aVal =  GetPropertyInt(JNIObjectInstance,"SlipSelection");
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("SlipSelection", exception);
 				if (traceLogger.isActive())
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlipSelection","Getting value of " + aVal.ToString() );
@@ -1543,7 +1543,7 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,"SlipSelection","Set to " + value.ToString() );
 				SetPropertyInt(JNIObjectInstance,"SlipSelection", value);
 				UIntPtr exception = ExceptionOccurred();
-				if(exception.ToUInt32()!=0)
+				if(exception.ToUInt64()!=0)
 					handleException("setSlipSelection", exception);
 			}
 		}

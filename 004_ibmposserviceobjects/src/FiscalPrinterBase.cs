@@ -303,7 +303,7 @@ namespace ibm.pos.serviceobjects {
 
       // A pending Java exception is logged and cleared here. Execution goes on to register the next
       // listener, so one failed registration does not stop the others.
-      if (ExceptionOccurred().ToUInt32() != 0)
+      if (ExceptionOccurred().ToUInt64() != 0)
       {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
@@ -324,7 +324,7 @@ namespace ibm.pos.serviceobjects {
          traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addDirectIOListener");
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
-      if (ExceptionOccurred().ToUInt32() != 0)
+      if (ExceptionOccurred().ToUInt64() != 0)
       {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
@@ -345,7 +345,7 @@ namespace ibm.pos.serviceobjects {
          traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addErrorListener");
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
-      if (ExceptionOccurred().ToUInt32() != 0)
+      if (ExceptionOccurred().ToUInt64() != 0)
       {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
@@ -366,7 +366,7 @@ namespace ibm.pos.serviceobjects {
          traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addOutputCompleteListener");
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
-      if (ExceptionOccurred().ToUInt32() != 0)
+      if (ExceptionOccurred().ToUInt64() != 0)
       {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addOutputCompleteListener");
@@ -398,7 +398,7 @@ namespace ibm.pos.serviceobjects {
          traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeStatusUpdateListener");
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
-      if (ExceptionOccurred().ToUInt32() != 0)
+      if (ExceptionOccurred().ToUInt64() != 0)
       {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
@@ -414,7 +414,7 @@ namespace ibm.pos.serviceobjects {
          traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeDirectIOListener");
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
-      if (ExceptionOccurred().ToUInt32() != 0)
+      if (ExceptionOccurred().ToUInt64() != 0)
       {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
@@ -430,7 +430,7 @@ namespace ibm.pos.serviceobjects {
          traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeErrorListener");
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
-      if (ExceptionOccurred().ToUInt32() != 0)
+      if (ExceptionOccurred().ToUInt64() != 0)
       {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
@@ -446,7 +446,7 @@ namespace ibm.pos.serviceobjects {
          traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeOutputCompleteListener");
       CallVoidMethod( JNIObjectInstance, classMethod, jValues );
 
-      if (ExceptionOccurred().ToUInt32() != 0)
+      if (ExceptionOccurred().ToUInt64() != 0)
       {
         if(traceLogger.isActive())
            traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeOutputCompleteListener");

@@ -155,7 +155,7 @@ namespace ibm.pos.serviceobjects
 				ThreadMethodLocalResult = ExceptionOccurred ();
 				// A failed registration is only traced, never thrown, so the constructor still
 				// completes and the device simply delivers no status events.
-				if( ThreadMethodLocalResult.ToUInt32() != (0) && traceLogger.isActive() )
+				if( ThreadMethodLocalResult.ToUInt64() != (0) && traceLogger.isActive() )
 				{
 					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
 				}
@@ -185,7 +185,7 @@ namespace ibm.pos.serviceobjects
 				ThreadMethodLocalResult = ExceptionOccurred ();
 				// As with the status listener, a failure here is only logged and construction
 				// carries on.
-				if( ThreadMethodLocalResult.ToUInt32() != (0) && traceLogger.isActive() )
+				if( ThreadMethodLocalResult.ToUInt64() != (0) && traceLogger.isActive() )
 				{
 					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
 				}
@@ -229,7 +229,7 @@ namespace ibm.pos.serviceobjects
 				ThreadMethodLocalResult = ExceptionOccurred ();
 				// Removal failures are logged only; teardown continues so that the references are
 				// still released.
-				if( ThreadMethodLocalResult.ToUInt32() != (0) && traceLogger.isActive() )
+				if( ThreadMethodLocalResult.ToUInt64() != (0) && traceLogger.isActive() )
 				{
 					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
 				}
@@ -248,7 +248,7 @@ namespace ibm.pos.serviceobjects
 				//Check For Exception
 				ThreadMethodLocalResult = ExceptionOccurred ();
 				// This failure is logged only, so the reference cleanup after it still runs.
-				if( ThreadMethodLocalResult.ToUInt32() != (0) && traceLogger.isActive() )
+				if( ThreadMethodLocalResult.ToUInt64() != (0) && traceLogger.isActive() )
 				{
 					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
 				}
@@ -516,7 +516,7 @@ namespace ibm.pos.serviceobjects
 
 			// Unlike the other methods, this one reports failure through its return value and ref
 			// codes instead of letting the exception leave.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0) )
 			{
 				// handleException always throws. The catch turns that throw into the error code
 				// pair, for example (ErrorCode, ErrorCodeExtended) into resultCode and
@@ -613,7 +613,7 @@ namespace ibm.pos.serviceobjects
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// handleException always throws. The local array is deleted first because nothing
 			// after the throw would release it.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				DeleteLocalReference( ThreadMethodLocalargs2);
 				handleException("write",ThreadMethodLocalCheckForExceptions);
@@ -694,7 +694,7 @@ namespace ibm.pos.serviceobjects
 			ThreadMethodLocalException = ExceptionOccurred ();
 			// The error path here is handled inline instead of through handleException, so that
 			// the holder thread can be released before the throw.
-			if( ThreadMethodLocalException.ToUInt32() != (0) )
+			if( ThreadMethodLocalException.ToUInt64() != (0) )
 			{
 				if( traceLogger.isActive() )
 				{
@@ -770,7 +770,7 @@ namespace ibm.pos.serviceobjects
 
 			// This is always true here, since the error paths above have already thrown. The
 			// instance is marked closed only after a clean close.
-			if( ( int ) ThreadMethodLocalException.ToUInt32() == 0 )
+			if( ThreadMethodLocalException.ToUInt64() == 0 )
 			{
 				deviceIsClosed = true;
 			}
@@ -833,7 +833,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// handleException always throws, so the exit trace runs only on success.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("releaseFile",ThreadMethodLocalCheckForExceptions);
 			}
@@ -895,7 +895,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// Failures leave through handleException as a PointOfServiceException.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("validateData",ThreadMethodLocalCheckForExceptions);
 			}
@@ -950,7 +950,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// On failure handleException throws, and the exit trace is not written.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("commitTrans",ThreadMethodLocalCheckForExceptions);
 			}
@@ -1017,7 +1017,7 @@ namespace ibm.pos.serviceobjects
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// The string reference is freed before handleException throws, because the normal
 			// cleanup below would be skipped.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				DeleteLocalReference( ThreadMethodLocalargs1);
 				handleException("resetStatistics",ThreadMethodLocalCheckForExceptions);
@@ -1085,7 +1085,7 @@ namespace ibm.pos.serviceobjects
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// The string is deleted before the throw, because the line after this block runs only
 			// on success.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				DeleteLocalReference( ThreadMethodLocalargs1);
 				handleException("updateFirmware",ThreadMethodLocalCheckForExceptions);
@@ -1142,7 +1142,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// Failures surface as a PointOfServiceException from handleException.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("rollback",ThreadMethodLocalCheckForExceptions);
 			}
@@ -1213,7 +1213,7 @@ namespace ibm.pos.serviceobjects
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// The name reference is deleted before handleException throws so that it is not left
 			// behind.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				DeleteLocalReference( ThreadMethodLocalargs2);
 				handleException("rename",ThreadMethodLocalCheckForExceptions);
@@ -1294,7 +1294,7 @@ namespace ibm.pos.serviceobjects
 
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				// The name reference is freed before handleException throws; the open then fails
 				// and no auto-close thread is started.
@@ -1305,7 +1305,7 @@ namespace ibm.pos.serviceobjects
 			DeleteLocalReference(ThreadMethodLocalargs1);
 			// The check is made again here because the deletion above must happen on both paths
 			// before the thread is set up.
-			if (ThreadMethodLocalCheckForExceptions.ToUInt32() == (0) )
+			if (ThreadMethodLocalCheckForExceptions.ToUInt64() == (0) )
 			{
 				deviceIsClosed = false;
 				// The PID is stored before the thread starts, because the thread reads it
@@ -1412,7 +1412,7 @@ namespace ibm.pos.serviceobjects
 
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				// Both references are freed before handleException throws, since the normal
 				// cleanup at the end is skipped on failure.
@@ -1489,7 +1489,7 @@ namespace ibm.pos.serviceobjects
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// A failed health check leaves through handleException; CheckHealthText can be read
 			// afterwards for details.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("checkHealth",ThreadMethodLocalCheckForExceptions);
 			}
@@ -1574,7 +1574,7 @@ namespace ibm.pos.serviceobjects
 
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				// Only the array reference is freed before the throw.
 				DeleteLocalReference( ThreadMethodLocalargs2);
@@ -1647,7 +1647,7 @@ namespace ibm.pos.serviceobjects
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// On failure handleException throws, so a transaction that failed to start never
 			// reaches the exit trace.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("beginTrans",ThreadMethodLocalCheckForExceptions);
 			}
@@ -1713,7 +1713,7 @@ namespace ibm.pos.serviceobjects
 
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("claimFile",ThreadMethodLocalCheckForExceptions);
 			}
@@ -1793,7 +1793,7 @@ namespace ibm.pos.serviceobjects
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// The buffer reference is freed before the throw, and arg2 is left with whatever it
 			// held before the call.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				DeleteLocalReference( ThreadMethodLocalargs2);
 				handleException("read",ThreadMethodLocalCheckForExceptions);
@@ -1878,7 +1878,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// Both references are freed before handleException throws.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				DeleteLocalReference( ThreadMethodLocalargs1);
 				DeleteLocalReference( ThreadMethodLocalargs2);
@@ -1944,7 +1944,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// A failed release leaves through handleException as a PointOfServiceException.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("release",ThreadMethodLocalCheckForExceptions);
 			}
@@ -2009,7 +2009,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// Failures are converted by handleException, which always throws.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("setAll",ThreadMethodLocalCheckForExceptions);
 			}
@@ -2073,7 +2073,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// The name reference is freed on this path because the throw skips the cleanup below.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				DeleteLocalReference( ThreadMethodLocalargs1);
 				handleException("delete",ThreadMethodLocalCheckForExceptions);
@@ -2138,7 +2138,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// The reference is freed before the throw, matching the success path below.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				DeleteLocalReference( ThreadMethodLocalargs1);
 				handleException("updateStatistics",ThreadMethodLocalCheckForExceptions);
@@ -2249,7 +2249,7 @@ namespace ibm.pos.serviceobjects
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// Both references are freed before the throw. Deleting a zero handle when arg3 was
 			// null is passed straight to the bridge.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				DeleteLocalReference( ThreadMethodLocalargs2);
 				DeleteLocalReference( ThreadMethodLocalargs3);
@@ -2339,7 +2339,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// A validation failure surfaces as a PointOfServiceException.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("recalculateValidationData",ThreadMethodLocalCheckForExceptions);
 			}
@@ -2376,7 +2376,7 @@ namespace ibm.pos.serviceobjects
 
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				handleException("claim",ThreadMethodLocalCheckForExceptions);
 			}
@@ -2460,7 +2460,7 @@ namespace ibm.pos.serviceobjects
 			// Check for exceptions that may have been thrown
 			ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
 			// All three references are freed before handleException throws.
-			if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+			if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 			{
 				DeleteLocalReference( ThreadMethodLocalargs1);
 				DeleteLocalReference( ThreadMethodLocalargs2);
@@ -2657,7 +2657,7 @@ namespace ibm.pos.serviceobjects
 				// can be reported here.
 				bool propertyValue = GetPropertyBool( JNIObjectInstance, "FreezeEvents" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("FreezeEvents",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2678,7 +2678,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool( JNIObjectInstance, "FreezeEvents", value );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					// The method name is given a "set" prefix so that setter failures can be told
 					// apart from getter failures in the trace.
@@ -2698,7 +2698,7 @@ namespace ibm.pos.serviceobjects
 				// If the call fails, the value read is discarded, because handleException throws.
 				System.Int32 propertyValue = GetPropertyInt( JNIObjectInstance, "FreeData" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("FreeData",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2720,7 +2720,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool propertyValue = GetPropertyBool( JNIObjectInstance, "TransactionInProgress" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("TransactionInProgress",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2742,7 +2742,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool propertyValue = GetPropertyBool( JNIObjectInstance, "Claimed" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("Claimed",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2767,7 +2767,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyValue = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "DeviceServiceDescription", propertyValue, propertyValue.Capacity);
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("DeviceServiceDescription",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2790,7 +2790,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyValue = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "DeviceControlDescription", propertyValue, propertyValue.Capacity);
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("DeviceControlDescription",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2815,7 +2815,7 @@ namespace ibm.pos.serviceobjects
 				// minor 0x14 = 20 and build 15.
 				System.Int32 propertyValue = GetPropertyInt( JNIObjectInstance, "DeviceControlVersion" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("DeviceControlVersion",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2838,7 +2838,7 @@ namespace ibm.pos.serviceobjects
 				// This counts the files the device has open, not the files stored on it.
 				System.Int32 propertyValue = GetPropertyInt( JNIObjectInstance, "NumberOfFiles" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("NumberOfFiles",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2860,7 +2860,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool propertyValue = GetPropertyBool( JNIObjectInstance, "DeviceEnabled" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("DeviceEnabled",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2881,7 +2881,7 @@ namespace ibm.pos.serviceobjects
 				// becomes a PointOfServiceException.
 				SetPropertyBool( JNIObjectInstance, "DeviceEnabled", value );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("setDeviceEnabled",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2898,7 +2898,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Int32 propertyValue = GetPropertyInt( JNIObjectInstance, "TotalsSize" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("TotalsSize",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2920,7 +2920,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Boolean propertyValue = GetPropertyBool( JNIObjectInstance, "CapSingleFile" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("CapSingleFile",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2942,7 +2942,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Boolean propertyValue = GetPropertyBool( JNIObjectInstance, "CapCompareFirmwareVersion" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("CapCompareFirmwareVersion",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2964,7 +2964,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Boolean propertyValue = GetPropertyBool( JNIObjectInstance, "CapUpdateStatistics" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("CapUpdateStatistics",ThreadMethodLocalCheckForExceptions);
 				}
@@ -2986,7 +2986,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Int32 propertyValue = GetPropertyInt( JNIObjectInstance, "State" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("State",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3008,7 +3008,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Boolean propertyValue = GetPropertyBool( JNIObjectInstance, "CapErrorDetection" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("CapErrorDetection",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3033,7 +3033,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyValue = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "CheckHealthText", propertyValue, propertyValue.Capacity);
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("CheckHealthText",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3055,7 +3055,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Int32 propertyValue = GetPropertyInt( JNIObjectInstance, "PowerNotify" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("PowerNotify",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3076,7 +3076,7 @@ namespace ibm.pos.serviceobjects
 				// is allowed.
 				SetPropertyInt( JNIObjectInstance, "PowerNotify", value );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("setPowerNotify",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3094,7 +3094,7 @@ namespace ibm.pos.serviceobjects
 				// This returns the raw integer from the Java control, with no conversion here.
 				System.Int32 propertyValue = GetPropertyInt( JNIObjectInstance, "DeviceServiceVersion" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("DeviceServiceVersion",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3116,7 +3116,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Boolean propertyValue = GetPropertyBool( JNIObjectInstance, "CapTransactions" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("CapTransactions",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3138,7 +3138,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Boolean propertyValue = GetPropertyBool( JNIObjectInstance, "CapUpdateFirmware" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("CapUpdateFirmware",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3161,7 +3161,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyValue = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "PhysicalDeviceDescription", propertyValue, propertyValue.Capacity);
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("PhysicalDeviceDescription",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3184,7 +3184,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyValue = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "PhysicalDeviceName", propertyValue, propertyValue.Capacity);
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("PhysicalDeviceName",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3206,7 +3206,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Int32 propertyValue = GetPropertyInt( JNIObjectInstance, "CapPowerReporting" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("CapPowerReporting",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3228,7 +3228,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Int32 propertyValue = GetPropertyInt( JNIObjectInstance, "PowerState" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("PowerState",ThreadMethodLocalCheckForExceptions);
 				}
@@ -3250,7 +3250,7 @@ namespace ibm.pos.serviceobjects
 			{
 				System.Boolean propertyValue = GetPropertyBool( JNIObjectInstance, "CapStatisticsReporting" );
 				System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
-				if( ThreadMethodLocalCheckForExceptions.ToUInt32() != (0 ) )
+				if( ThreadMethodLocalCheckForExceptions.ToUInt64() != (0 ) )
 				{
 					handleException("CapStatisticsReporting",ThreadMethodLocalCheckForExceptions);
 				}

@@ -179,7 +179,7 @@ namespace ibm.pos.serviceobjects
 				bool bRetVal = GetPropertyBool( JNIObjectInstance, "FreezeEvents" );
 
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "FreezeEvents", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -201,7 +201,7 @@ namespace ibm.pos.serviceobjects
 				
 				SetPropertyBool( JNIObjectInstance, "FreezeEvents", value );
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "setFreezeEvents", ex );
 			}
 		}
@@ -212,7 +212,7 @@ namespace ibm.pos.serviceobjects
 				int nRetVal = GetPropertyInt( JNIObjectInstance, "State" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "State", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -228,7 +228,7 @@ namespace ibm.pos.serviceobjects
 				int nRetVal = GetPropertyInt( JNIObjectInstance, "CapKeylockType" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "CapKeylockType", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -248,7 +248,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString( JNIObjectInstance, "CheckHealthText", szValue, szValue.Capacity );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "CheckHealthText", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -264,7 +264,7 @@ namespace ibm.pos.serviceobjects
 				bool bRetVal = GetPropertyBool( JNIObjectInstance, "Claimed" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "Claimed", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -280,7 +280,7 @@ namespace ibm.pos.serviceobjects
 				int nRetVal = GetPropertyInt( JNIObjectInstance, "DeviceServiceVersion" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "DeviceServiceVersion", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -296,7 +296,7 @@ namespace ibm.pos.serviceobjects
 				int nRetVal = GetPropertyInt( JNIObjectInstance, "PowerNotify" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "PowerNotify", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -312,7 +312,7 @@ namespace ibm.pos.serviceobjects
 				
 				SetPropertyInt( JNIObjectInstance, "PowerNotify", value );
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "setPowerNotify", ex );
 			}
 		}
@@ -323,7 +323,7 @@ namespace ibm.pos.serviceobjects
 				bool bRetVal = GetPropertyBool( JNIObjectInstance, "CapUpdateFirmware" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "CapUpdateFirmware", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -339,7 +339,7 @@ namespace ibm.pos.serviceobjects
 				int nRetVal = GetPropertyInt( JNIObjectInstance, "KeyPosition" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "KeyPosition", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -357,7 +357,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString( JNIObjectInstance, "DeviceServiceDescription", szValue, szValue.Capacity );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "DeviceServiceDescription", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -373,7 +373,7 @@ namespace ibm.pos.serviceobjects
 				int nRetVal = GetPropertyInt( JNIObjectInstance, "DeviceControlVersion" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "DeviceControlVersion", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -391,7 +391,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString( JNIObjectInstance, "DeviceControlDescription", szValue, szValue.Capacity );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "DeviceControlDescription", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -411,7 +411,7 @@ namespace ibm.pos.serviceobjects
 				int bufSize = GetPropertyByteArrayLen( JNIObjectInstance, "ElectronicKeyValue" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "ElectronicKeyValue", ex);
 				
 				byte[] rVal = new byte[bufSize];
@@ -420,7 +420,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyByteArray( JNIObjectInstance, "ElectronicKeyValue", rVal, bufSize );
 				
 				ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "ElectronicKeyValue", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -438,7 +438,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString( JNIObjectInstance, "PhysicalDeviceName", szValue, szValue.Capacity );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "PhysicalDeviceName", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -456,7 +456,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString( JNIObjectInstance, "PhysicalDeviceDescription", szValue, szValue.Capacity );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "PhysicalDeviceDescription", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -472,7 +472,7 @@ namespace ibm.pos.serviceobjects
 				bool bRetVal = GetPropertyBool( JNIObjectInstance, "DeviceEnabled" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "DeviceEnabled", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -488,7 +488,7 @@ namespace ibm.pos.serviceobjects
 				
 				SetPropertyBool( JNIObjectInstance, "DeviceEnabled", value );
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "setDeviceEnabled", ex );
 			}
 		}
@@ -499,7 +499,7 @@ namespace ibm.pos.serviceobjects
 				int nRetVal = GetPropertyInt( JNIObjectInstance, "CapPowerReporting" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "CapPowerReporting", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -515,7 +515,7 @@ namespace ibm.pos.serviceobjects
 				int nRetVal = GetPropertyInt( JNIObjectInstance, "PowerState" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "PowerState", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -531,7 +531,7 @@ namespace ibm.pos.serviceobjects
 				bool bRetVal = GetPropertyBool( JNIObjectInstance, "CapCompareFirmwareVersion" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "CapCompareFirmwareVersion", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -547,7 +547,7 @@ namespace ibm.pos.serviceobjects
 				int nRetVal = GetPropertyInt( JNIObjectInstance, "PositionCount" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "PositionCount", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -563,7 +563,7 @@ namespace ibm.pos.serviceobjects
 				bool bRetVal = GetPropertyBool( JNIObjectInstance, "CapStatisticsReporting" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "CapStatisticsReporting", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -579,7 +579,7 @@ namespace ibm.pos.serviceobjects
 				bool bRetVal = GetPropertyBool( JNIObjectInstance, "CapUpdateStatistics" );
 				
 				UIntPtr ex = ExceptionOccurred();
-				if ( ex.ToUInt32() != 0 )
+				if ( ex.ToUInt64() != 0 )
 					handleException( "CapUpdateStatistics", ex);
 				
 				if ( this.traceLogger.isActive() )
@@ -695,7 +695,7 @@ namespace ibm.pos.serviceobjects
 			// status-update events arrive.
 			CallVoidMethod( this.JNIObjectInstance, addStatusUpdateEventListenerMID, eventInterfaceValues );
 			UIntPtr errorCode = ExceptionOccurred();
-			if ( errorCode.ToUInt32() != 0 )
+			if ( errorCode.ToUInt64() != 0 )
 			{
 				if( this.traceLogger.isActive() ) 
 					this.traceLogger.Write( TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
@@ -710,7 +710,7 @@ namespace ibm.pos.serviceobjects
 			// then not delivered.
 			CallVoidMethod( this.JNIObjectInstance, addDirectIOEventListenerMID, eventInterfaceValues );
 			errorCode = ExceptionOccurred();
-			if ( errorCode.ToUInt32() != 0 )
+			if ( errorCode.ToUInt64() != 0 )
 			{
 				if( this.traceLogger.isActive() ) 
 					this.traceLogger.Write( TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
@@ -737,7 +737,7 @@ namespace ibm.pos.serviceobjects
 				this.traceLogger.Write( TraceLevel.Verbose, "ThreadMethod", "() - Calling removeStatusUpdateListener");
 			CallVoidMethod( this.JNIObjectInstance, removeStatusUpdateEventListenerMID, eventInterfaceValues );
 			errorCode = ExceptionOccurred();
-			if ( errorCode.ToUInt32() != 0 )
+			if ( errorCode.ToUInt64() != 0 )
 			{
 				if( this.traceLogger.isActive() ) 
 					this.traceLogger.Write( TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
@@ -748,7 +748,7 @@ namespace ibm.pos.serviceobjects
 				this.traceLogger.Write( TraceLevel.Verbose, "ThreadMethod", "() - Calling removeDirectIOListener");
 			CallVoidMethod( this.JNIObjectInstance, removeDirectIOEventListenerMID, eventInterfaceValues );
 			errorCode = ExceptionOccurred();
-			if ( errorCode.ToUInt32() != 0 )
+			if ( errorCode.ToUInt64() != 0 )
 			{
 				if( this.traceLogger.isActive() ) 
 					this.traceLogger.Write( TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
@@ -851,7 +851,7 @@ namespace ibm.pos.serviceobjects
 
 			DeleteLocalReference( str );
 			DeleteLocalReference( jargs[0].l );
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				try
 				{
@@ -927,7 +927,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID( this.JNIObjectInstance, "open", "(Ljava/lang/String;)V" );
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			UIntPtr throwable = ExceptionOccurred();
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				// The string reference is freed before handleException throws, because nothing
 				// after the throw would free it.
@@ -938,7 +938,7 @@ namespace ibm.pos.serviceobjects
 
 			// This is reached only when no exception occurred, since handleException always
 			// throws.
-			if (throwable.ToUInt32() == 0 )//succesfully opened) then we set some control variables and start the thread that will monitor the calling process
+			if (throwable.ToUInt64() == 0 )//succesfully opened) then we set some control variables and start the thread that will monitor the calling process
 			{
 				this.deviceIsClosed = false;
 				this._proxyprocessid = OPOSAppProcessId;
@@ -977,7 +977,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr throwable = ExceptionOccurred();
 
 			// if exception was thrown
-			if ( throwable.ToUInt32() != 0 )	// if an exception was thrown 
+			if ( throwable.ToUInt64() != 0 )	// if an exception was thrown 
 			{
 				// get exception information
 				
@@ -1054,7 +1054,7 @@ namespace ibm.pos.serviceobjects
 
 			// throwable is always zero here, since both error branches throw; the flag is set here
 			// for a clean close.
-			if (throwable.ToUInt32() == 0)
+			if (throwable.ToUInt64() == 0)
 			{
 				this.deviceIsClosed = true;
 			}
@@ -1088,7 +1088,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID( this.JNIObjectInstance, "compareFirmwareVersion", "(Ljava/lang/String;[I)V" );
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			UIntPtr throwable = ExceptionOccurred();
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( jargs[0].l );
 				DeleteLocalReference( jargs[1].l );
@@ -1130,7 +1130,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID( this.JNIObjectInstance, "release", "()V" );
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			UIntPtr throwable = ExceptionOccurred();
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				handleException("release", throwable);
 			}
@@ -1150,7 +1150,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID( this.JNIObjectInstance, "updateStatistics", "(Ljava/lang/String;)V" );
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			UIntPtr throwable = ExceptionOccurred();
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( jargs[0].l );
 				handleException("updateStatistics", throwable);
@@ -1193,7 +1193,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			
 			UIntPtr throwable = ExceptionOccurred();
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( jargs[1].l );
 				DeleteLocalReference( jargs[2].l );
@@ -1245,7 +1245,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID( this.JNIObjectInstance, "checkHealth", "(I)V" );
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			UIntPtr throwable = ExceptionOccurred();
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				handleException("checkHealth", throwable);
 			}
@@ -1264,7 +1264,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID( this.JNIObjectInstance, "claim", "(I)V" );
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			UIntPtr throwable = ExceptionOccurred();
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				handleException("claim", throwable);
 			}
@@ -1283,7 +1283,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID( this.JNIObjectInstance, "resetStatistics", "(Ljava/lang/String;)V" );
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			UIntPtr throwable = ExceptionOccurred();
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( jargs[0].l );
 				handleException("resetStatistics", throwable);
@@ -1309,7 +1309,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID( this.JNIObjectInstance, "waitForKeylockChange", "(II)V" );
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			UIntPtr throwable = ExceptionOccurred();
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				handleException("waitForKeylockChange", throwable);
 			}
@@ -1326,7 +1326,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID( this.JNIObjectInstance, "updateFirmware", "(Ljava/lang/String;)V" );
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			UIntPtr throwable = ExceptionOccurred();
-			if ( throwable.ToUInt32() != 0 )
+			if ( throwable.ToUInt64() != 0 )
 			{
 				DeleteLocalReference( jargs[0].l );
 				handleException("updateFirmware", throwable);

@@ -221,7 +221,7 @@ namespace ibm.pos.serviceobjects
             // A failure to register is only traced. Construction continues, and that event kind is
             // simply never delivered.
             szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 if (this.traceLogger.isActive())
                 {
@@ -242,7 +242,7 @@ namespace ibm.pos.serviceobjects
             }
             CallVoidMethod(this.JNIObjectInstance, methodId, jValues);
             szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 if (this.traceLogger.isActive())
                 {
@@ -279,7 +279,7 @@ namespace ibm.pos.serviceobjects
             }
             CallVoidMethod(this.JNIObjectInstance, methodId, jValues);
             szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 if (this.traceLogger.isActive())
                 {
@@ -296,7 +296,7 @@ namespace ibm.pos.serviceobjects
             }
             CallVoidMethod(this.JNIObjectInstance, methodId, jValues);
             szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 if (this.traceLogger.isActive())
                 {
@@ -574,7 +574,7 @@ namespace ibm.pos.serviceobjects
             DeleteLocalReference(vstring0);
             DeleteLocalReference(jValues[0].l);
 
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 //convert JNI exception to .NET exception
                 try
@@ -630,7 +630,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
                 DeleteLocalReference(jValues[1].l);
@@ -681,7 +681,7 @@ namespace ibm.pos.serviceobjects
 
             UIntPtr throwable;
             throwable = ExceptionOccurred();
-            if (throwable.ToUInt32() != 0)
+            if (throwable.ToUInt64() != 0)
             {
                 if (this.traceLogger.isActive())
                 {
@@ -753,7 +753,7 @@ namespace ibm.pos.serviceobjects
             // deviceIsClosed becomes true only after a close without an exception. After a failed
             // close, the finalizer and the watcher thread still see the device as open and will
             // try again.
-            if (throwable.ToUInt32() == 0)
+            if (throwable.ToUInt64() == 0)
             {
                 this.deviceIsClosed = true;
             }
@@ -790,7 +790,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {				
                 //convert JNI exception to .NET exception
                 handleException("release", szException);
@@ -830,7 +830,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 				
@@ -871,7 +871,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 				
@@ -947,7 +947,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 				
@@ -958,7 +958,7 @@ namespace ibm.pos.serviceobjects
             DeleteLocalReference(jValues[0].l);
             // This is reached only when Java did not throw, because handleException would already
             // have thrown. The watcher thread starts once per successful open.
-            if (szException.ToUInt32() == 0)
+            if (szException.ToUInt64() == 0)
             {
                 this.deviceIsClosed = false;
                 _proxyprocessid = OPOSAppProcessId;
@@ -1004,7 +1004,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 				
@@ -1045,7 +1045,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {				
                 //convert JNI exception to .NET exception
                 handleException("checkHealth", szException);
@@ -1095,7 +1095,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[1].l);
                 DeleteLocalReference(jValues[2].l);
@@ -1163,7 +1163,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {				
                 //convert JNI exception to .NET exception
                 handleException("claim", szException);
@@ -1335,7 +1335,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 //convert JNI exception to .NET exception
                 handleException("clearDescriptors", szException);
@@ -1370,7 +1370,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 //convert JNI exception to .NET exception
                 handleException("clearText", szException);
@@ -1411,7 +1411,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 //convert JNI exception to .NET exception
                 handleException("createWindow", szException);
@@ -1449,7 +1449,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[1].l);
 
@@ -1488,7 +1488,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 //convert JNI exception to .NET exception
                 handleException("destroyWindow", szException);
@@ -1527,7 +1527,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 
@@ -1568,7 +1568,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 
@@ -1611,7 +1611,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[2].l);
 
@@ -1654,7 +1654,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[0].l);
 
@@ -1700,7 +1700,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 //convert JNI exception to .NET exception
                 handleException("refreshWindow", szException);
@@ -1737,7 +1737,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 //convert JNI exception to .NET exception
                 handleException("scrollText", szException);
@@ -1777,7 +1777,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 DeleteLocalReference(jValues[1].l);
 
@@ -1818,7 +1818,7 @@ namespace ibm.pos.serviceobjects
 
             //test for exception
             UIntPtr szException = ExceptionOccurred();
-            if (szException.ToUInt32() != 0)
+            if (szException.ToUInt64() != 0)
             {
                 //convert JNI exception to .NET exception
                 handleException("setDescriptor", szException);
@@ -1841,7 +1841,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("BlinkRate", throwable);
@@ -1866,7 +1866,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setBlinkRate", throwable);
@@ -1885,7 +1885,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CharacterSet", throwable);
@@ -1910,7 +1910,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setCharacterSet", throwable);
@@ -1929,7 +1929,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CurrentWindow", throwable);
@@ -1954,7 +1954,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setCurrentWindow", throwable);
@@ -1973,7 +1973,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CursorColumn", throwable);
@@ -1998,7 +1998,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setCursorColumn", throwable);
@@ -2017,7 +2017,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CursorRow", throwable);
@@ -2042,7 +2042,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setCursorRow", throwable);
@@ -2061,7 +2061,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CursorType", throwable);
@@ -2086,7 +2086,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setCursorType", throwable);
@@ -2105,7 +2105,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("DeviceBrightness", throwable);
@@ -2130,7 +2130,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setDeviceBrightness", throwable);
@@ -2149,7 +2149,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("InterCharacterWait", throwable);
@@ -2174,7 +2174,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setInterCharacterWait", throwable);
@@ -2193,7 +2193,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("MarqueeFormat", throwable);
@@ -2218,7 +2218,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setMarqueeFormat", throwable);
@@ -2237,7 +2237,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("MarqueeRepeatWait", throwable);
@@ -2262,7 +2262,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setMarqueeRepeatWait", throwable);
@@ -2281,7 +2281,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("MarqueeType", throwable);
@@ -2306,7 +2306,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setMarqueeType", throwable);
@@ -2325,7 +2325,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("MarqueeUnitWait", throwable);
@@ -2350,7 +2350,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setMarqueeUnitWait", throwable);
@@ -2369,7 +2369,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("PowerNotify", throwable);
@@ -2394,7 +2394,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setPowerNotify", throwable);
@@ -2413,7 +2413,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("ScreenMode", throwable);
@@ -2438,7 +2438,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setScreenMode", throwable);
@@ -2457,7 +2457,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapBlink", throwable);
@@ -2482,7 +2482,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapCharacterSet", throwable);
@@ -2507,7 +2507,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapCursorType", throwable);
@@ -2532,7 +2532,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapPowerReporting", throwable);
@@ -2557,7 +2557,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapReadBack", throwable);
@@ -2582,7 +2582,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapReverse", throwable);
@@ -2607,7 +2607,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("Columns", throwable);
@@ -2632,7 +2632,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("DeviceColumns", throwable);
@@ -2657,7 +2657,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("DeviceDescriptors", throwable);
@@ -2682,7 +2682,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("DeviceRows", throwable);
@@ -2707,7 +2707,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("DeviceServiceVersion", throwable);
@@ -2732,7 +2732,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("DeviceWindows", throwable);
@@ -2757,7 +2757,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("GlyphHeight", throwable);
@@ -2782,7 +2782,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("GlyphWidth", throwable);
@@ -2807,7 +2807,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("MaximumX", throwable);
@@ -2832,7 +2832,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("MaximumY", throwable);
@@ -2857,7 +2857,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("PowerState", throwable);
@@ -2882,7 +2882,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("Rows", throwable);
@@ -2907,7 +2907,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("State", throwable);
@@ -2932,7 +2932,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CursorUpdate", throwable);
@@ -2957,7 +2957,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setCursorUpdate", throwable);
@@ -2976,7 +2976,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("DeviceEnabled", throwable);
@@ -3001,7 +3001,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setDeviceEnabled", throwable);
@@ -3020,7 +3020,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("FreezeEvents", throwable);
@@ -3045,7 +3045,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setFreezeEvents", throwable);
@@ -3064,7 +3064,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("MapCharacterSet", throwable);
@@ -3089,7 +3089,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("setMapCharacterSet", throwable);
@@ -3108,7 +3108,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapBitmap", throwable);
@@ -3133,7 +3133,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapBlinkRate", throwable);
@@ -3158,7 +3158,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapBrightness", throwable);
@@ -3183,7 +3183,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapCompareFirmwareVersion", throwable);
@@ -3208,7 +3208,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapCustomGlyph", throwable);
@@ -3233,7 +3233,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapDescriptors", throwable);
@@ -3258,7 +3258,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapHMarquee", throwable);
@@ -3283,7 +3283,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapICharWait", throwable);
@@ -3308,7 +3308,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapMapCharacterSet", throwable);
@@ -3333,7 +3333,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapScreenMode", throwable);
@@ -3358,7 +3358,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapStatisticsReporting", throwable);
@@ -3383,7 +3383,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapUpdateFirmware", throwable);
@@ -3408,7 +3408,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapUpdateStatistics", throwable);
@@ -3433,7 +3433,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CapVMarquee", throwable);
@@ -3458,7 +3458,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("Claimed", throwable);
@@ -3484,7 +3484,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CharacterSetList", throwable);
@@ -3510,7 +3510,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CheckHealthText", throwable);
@@ -3536,7 +3536,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("CustomGlyphList", throwable);
@@ -3562,7 +3562,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("DeviceServiceDescription", throwable);
@@ -3588,7 +3588,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("PhysicalDeviceDescription", throwable);
@@ -3614,7 +3614,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("PhysicalDeviceName", throwable);
@@ -3640,7 +3640,7 @@ namespace ibm.pos.serviceobjects
 
                 //test for exception
                 UIntPtr throwable = ExceptionOccurred();
-                if (throwable.ToUInt32() != 0)
+                if (throwable.ToUInt64() != 0)
                 {
                     //convert JNI exception to .NET exception
                     handleException("ScreenModeList", throwable);

@@ -291,7 +291,7 @@ namespace ibm.pos.serviceobjects
 			// never delivered.
 			UIntPtr exception = ExceptionOccurred();
 
-			if ( exception.ToUInt32() != 0 && traceLogger.isActive())
+			if ( exception.ToUInt64() != 0 && traceLogger.isActive())
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
 
 			this.dataEventJNIDelegate = new DataEventJNIDelegate(DataEventJNIDelegate);
@@ -307,7 +307,7 @@ namespace ibm.pos.serviceobjects
 
 			exception = ExceptionOccurred ();
 
-			if (exception.ToUInt32() != 0 && traceLogger.isActive())
+			if (exception.ToUInt64() != 0 && traceLogger.isActive())
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
 
 			this.directIOEventJNIDelegate = new DirectIOEventJNIDelegate(DirectIOEventJNIDelegate);
@@ -323,7 +323,7 @@ namespace ibm.pos.serviceobjects
 
 			exception = ExceptionOccurred ();
 
-			if (exception.ToUInt32() != 0 && traceLogger.isActive())
+			if (exception.ToUInt64() != 0 && traceLogger.isActive())
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
 
 			this.errorEventJNIDelegate = new ErrorEventJNIDelegate(ErrorEventJNIDelegate);
@@ -338,7 +338,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid_1, jValues);
 
 			exception = ExceptionOccurred ();
-			if (exception.ToUInt32() != 0 && traceLogger.isActive())
+			if (exception.ToUInt64() != 0 && traceLogger.isActive())
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
 
 			// Called after all registrations are traced and before threadReadyEvent is set, so the
@@ -371,7 +371,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid_1, jValues);
 
 			exception = ExceptionOccurred ();
-			if (exception.ToUInt32() != 0 && traceLogger.isActive())
+			if (exception.ToUInt64() != 0 && traceLogger.isActive())
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
 
 			mid_1 = GetMethodID(JNIObjectInstance, "removeDataListener",
@@ -383,7 +383,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid_1, jValues);
 			
 			exception = ExceptionOccurred ();
-			if (exception.ToUInt32() != 0 && traceLogger.isActive())
+			if (exception.ToUInt64() != 0 && traceLogger.isActive())
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
 
 			mid_1 = GetMethodID(JNIObjectInstance, "removeDirectIOListener", 
@@ -395,7 +395,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid_1, jValues);
 
 			exception = ExceptionOccurred ();
-			if (exception.ToUInt32() != 0 && traceLogger.isActive())
+			if (exception.ToUInt64() != 0 && traceLogger.isActive())
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
 			
 			mid_1 = GetMethodID(JNIObjectInstance, "removeErrorListener",
@@ -407,7 +407,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid_1, jValues);
 
 			exception = ExceptionOccurred ();
-			if (exception.ToUInt32() != 0 && traceLogger.isActive())
+			if (exception.ToUInt64() != 0 && traceLogger.isActive())
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
 
 			// After these two deletions, every other member that dereferences JNIObjectInstance is
@@ -641,7 +641,7 @@ namespace ibm.pos.serviceobjects
 
 			// Local references are deleted before handleException runs, because that method always
 			// throws and would skip this cleanup.
-			if (exception.ToUInt32() != 0)
+			if (exception.ToUInt64() != 0)
 			{
 				try
 				{
@@ -673,7 +673,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod (JNIObjectInstance, mid_1, jValues);
 
 			UIntPtr exception = ExceptionOccurred ();
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 				this.handleException("clearInput", exception);
 
 			if (this.traceLogger.isActive())
@@ -709,7 +709,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exception = ExceptionOccurred ();
 
-			if (exception.ToUInt32() != 0)
+			if (exception.ToUInt64() != 0)
 			{
 				// Cleanup happens here because handleException always throws and the deletions
 				// below would not be reached.
@@ -753,7 +753,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exception = ExceptionOccurred ();
 
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 			{
 				if (this.traceLogger.isActive())
 					this.traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "close", "() - Exception Occurred !!! ");
@@ -814,7 +814,7 @@ namespace ibm.pos.serviceobjects
 						this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "close", " - Exception Occurred - " + e.Message + "\n" + e.StackTrace);
 				}
 
-				if ( exception.ToUInt32() == 0 )
+				if ( exception.ToUInt64() == 0 )
 					this.deviceIsClosed = true;
 
 				if (this.traceLogger.isActive())
@@ -837,7 +837,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exception = ExceptionOccurred ();
 
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 				this.handleException("release", exception);
 
 			if (this.traceLogger.isActive())
@@ -859,7 +859,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exception = ExceptionOccurred ();
 
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 				this.handleException("beginRemoval", exception);
 
 			if (this.traceLogger.isActive())
@@ -881,7 +881,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exception = ExceptionOccurred ();
 
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 				this.handleException("beginInsertion", exception);
 
 			if (this.traceLogger.isActive())
@@ -903,7 +903,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exception = ExceptionOccurred ();
 
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 				this.handleException("endInsertion", exception);
 
 			if (this.traceLogger.isActive())
@@ -926,7 +926,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exception = ExceptionOccurred ();
 
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference ( jValues[0].l );
 				this.handleException("resetStatistics", exception);
@@ -954,7 +954,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exception = ExceptionOccurred ();
 
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference ( jValues[0].l );
 				this.handleException("updateFirmware", exception);
@@ -1013,7 +1013,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod (JNIObjectInstance, mid_1, jValues);
 
 			UIntPtr exception = ExceptionOccurred ();
-			if (exception.ToUInt32() != 0)
+			if (exception.ToUInt64() != 0)
 			{
 				DeleteLocalReference ( jValues[0].l );
 				this.handleException("open", exception);
@@ -1022,7 +1022,7 @@ namespace ibm.pos.serviceobjects
 			DeleteLocalReference ( jValues[0].l );
 			// The automatic-close watcher starts only after a successful open. The caller's
 			// process id is stored first because the watcher reads it.
-			if (exception.ToUInt32() == 0)
+			if (exception.ToUInt64() == 0)
 			{
 				deviceIsClosed = false;
 				_proxyprocessid = OPOSAppProcessId;
@@ -1057,7 +1057,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod (JNIObjectInstance, mid_1, jValues);
 
 			UIntPtr exception = ExceptionOccurred ();
-			if (exception.ToUInt32() != 0)
+			if (exception.ToUInt64() != 0)
 			{
 				DeleteLocalReference ( jValues[0].l );
 				this.handleException("updateStatistics", exception);
@@ -1095,7 +1095,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod (JNIObjectInstance, mid_1, jValues);
 
 			UIntPtr exception = ExceptionOccurred ();
-			if (exception.ToUInt32() != 0)
+			if (exception.ToUInt64() != 0)
 			{
 				DeleteLocalReference ( jValues[1].l );
 				DeleteLocalReference ( jValues[2].l );
@@ -1148,7 +1148,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr exception = ExceptionOccurred ();
 
-			if (exception.ToUInt32() != 0)
+			if (exception.ToUInt64() != 0)
 				this.handleException("checkHealth", exception);
 
 			if (this.traceLogger.isActive())
@@ -1170,7 +1170,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod (JNIObjectInstance, mid_1, jValues);
 
 			UIntPtr exception = ExceptionOccurred ();
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 				this.handleException("claim", exception);
 
 			if (this.traceLogger.isActive())
@@ -1191,7 +1191,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod (JNIObjectInstance, mid_1, jValues);
 
 			UIntPtr exception = ExceptionOccurred ();
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 				this.handleException("clearInputProperties", exception);
 
 			if (this.traceLogger.isActive())
@@ -1212,7 +1212,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod (JNIObjectInstance, mid_1, jValues);
 
 			UIntPtr exception = ExceptionOccurred ();
-			if ( exception.ToUInt32() != 0 )
+			if ( exception.ToUInt64() != 0 )
 				this.handleException("endRemoval", exception);
 
 			if (this.traceLogger.isActive())
@@ -1374,7 +1374,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "SerialNumber", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("SerialNumber", exception);
     
 				if (this.traceLogger.isActive())
@@ -1390,7 +1390,7 @@ namespace ibm.pos.serviceobjects
 				bool javaProperty_1 = GetPropertyBool ( this.JNIObjectInstance, "AutoDisable");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("AutoDisable", exception);
     
 				if (this.traceLogger.isActive())
@@ -1410,7 +1410,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool ( this.JNIObjectInstance, "AutoDisable", value );
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("setAutoDisable", exception);
 			}
 		}
@@ -1422,7 +1422,7 @@ namespace ibm.pos.serviceobjects
 				bool javaProperty_1 = GetPropertyBool ( this.JNIObjectInstance, "FreezeEvents");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("FreezeEvents", exception);
     
 				if (this.traceLogger.isActive())
@@ -1440,7 +1440,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool ( this.JNIObjectInstance, "FreezeEvents", value );
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("setFreezeEvents", exception);
 			}
 		}
@@ -1452,7 +1452,7 @@ namespace ibm.pos.serviceobjects
 				bool javaProperty_1 = GetPropertyBool ( this.JNIObjectInstance, "Claimed");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("Claimed", exception);
     
 				if (this.traceLogger.isActive())
@@ -1469,7 +1469,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "EPC", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("EPC", exception);
     
 				if (this.traceLogger.isActive())
@@ -1486,7 +1486,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "DeviceServiceDescription", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("DeviceServiceDescription", exception);
     
 				if (this.traceLogger.isActive())
@@ -1502,7 +1502,7 @@ namespace ibm.pos.serviceobjects
 				bool javaProperty_1 = GetPropertyBool ( this.JNIObjectInstance, "CapValidationDevice");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("CapValidationDevice", exception);
     
 				if (this.traceLogger.isActive())
@@ -1519,7 +1519,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "DeviceControlDescription", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("DeviceControlDescription", exception);
     
 				if (this.traceLogger.isActive())
@@ -1535,7 +1535,7 @@ namespace ibm.pos.serviceobjects
 				int javaProperty_1 = GetPropertyInt ( this.JNIObjectInstance, "DeviceControlVersion");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("DeviceControlVersion", exception);
     
 				if (this.traceLogger.isActive())
@@ -1551,7 +1551,7 @@ namespace ibm.pos.serviceobjects
 				int javaProperty_1 = GetPropertyInt ( this.JNIObjectInstance, "DataCount");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("DataCount", exception);
     
 				if (this.traceLogger.isActive())
@@ -1567,7 +1567,7 @@ namespace ibm.pos.serviceobjects
 				bool javaProperty_1 = GetPropertyBool ( this.JNIObjectInstance, "DeviceEnabled");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("DeviceEnabled", exception);
     
 				if (this.traceLogger.isActive())
@@ -1585,7 +1585,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool ( this.JNIObjectInstance, "DeviceEnabled", value );
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("setDeviceEnabled", exception);
 			}
 		}
@@ -1598,7 +1598,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "AccountNumber", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("AccountNumber", exception);
     
 				if (this.traceLogger.isActive())
@@ -1614,7 +1614,7 @@ namespace ibm.pos.serviceobjects
 				bool javaProperty_1 = GetPropertyBool ( this.JNIObjectInstance, "CapCompareFirmwareVersion");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("CapCompareFirmwareVersion", exception);
     
 				if (this.traceLogger.isActive())
@@ -1630,7 +1630,7 @@ namespace ibm.pos.serviceobjects
 				int javaProperty_1 = GetPropertyInt ( this.JNIObjectInstance, "CountryCode");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("CountryCode", exception);
     
 				if (this.traceLogger.isActive())
@@ -1646,7 +1646,7 @@ namespace ibm.pos.serviceobjects
 				bool javaProperty_1 = GetPropertyBool ( this.JNIObjectInstance, "CapUpdateStatistics");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("CapUpdateStatistics", exception);
     
 				if (this.traceLogger.isActive())
@@ -1663,7 +1663,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "RawData", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("RawData", exception);
     
 				if (this.traceLogger.isActive())
@@ -1679,7 +1679,7 @@ namespace ibm.pos.serviceobjects
 				bool javaProperty_1 = GetPropertyBool ( this.JNIObjectInstance, "DataEventEnabled");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("DataEventEnabled", exception);
     
 				if (this.traceLogger.isActive())
@@ -1697,7 +1697,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool ( this.JNIObjectInstance, "DataEventEnabled", value );
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("setDataEventEnabled", exception);
 			}
 		}
@@ -1710,7 +1710,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "TransitNumber", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("TransitNumber", exception);
     
 				if (this.traceLogger.isActive())
@@ -1726,7 +1726,7 @@ namespace ibm.pos.serviceobjects
 				int javaProperty_1 = GetPropertyInt ( this.JNIObjectInstance, "State");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("State", exception);
     
 				if (this.traceLogger.isActive())
@@ -1743,7 +1743,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "CheckHealthText", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("CheckHealthText", exception);
     
 				if (this.traceLogger.isActive())
@@ -1759,7 +1759,7 @@ namespace ibm.pos.serviceobjects
 				int javaProperty_1 = GetPropertyInt ( this.JNIObjectInstance, "DeviceServiceVersion");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("DeviceServiceVersion", exception);
     
 				if (this.traceLogger.isActive())
@@ -1775,7 +1775,7 @@ namespace ibm.pos.serviceobjects
 				int javaProperty_1 = GetPropertyInt ( this.JNIObjectInstance, "PowerNotify");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("PowerNotify", exception);
     
 				if (this.traceLogger.isActive())
@@ -1793,7 +1793,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt ( this.JNIObjectInstance, "PowerNotify", value );
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("setPowerNotify", exception);
 			}
 		}
@@ -1805,7 +1805,7 @@ namespace ibm.pos.serviceobjects
 				bool javaProperty_1 = GetPropertyBool ( this.JNIObjectInstance, "CapUpdateFirmware");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("CapUpdateFirmware", exception);
     
 				if (this.traceLogger.isActive())
@@ -1822,7 +1822,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "BankNumber", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("BankNumber", exception);
     
 				if (this.traceLogger.isActive())
@@ -1839,7 +1839,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "Amount", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("Amount", exception);
     
 				if (this.traceLogger.isActive())
@@ -1855,7 +1855,7 @@ namespace ibm.pos.serviceobjects
 				int javaProperty_1 = GetPropertyInt ( this.JNIObjectInstance, "CheckType");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("CheckType", exception);
     
 				if (this.traceLogger.isActive())
@@ -1872,7 +1872,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "PhysicalDeviceName", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("PhysicalDeviceName", exception);
     
 				if (this.traceLogger.isActive())
@@ -1889,7 +1889,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(this.JNIObjectInstance, "PhysicalDeviceDescription", javaProperty_1, javaProperty_1.Capacity);
 
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("PhysicalDeviceDescription", exception);
     
 				if (this.traceLogger.isActive())
@@ -1905,7 +1905,7 @@ namespace ibm.pos.serviceobjects
 				int javaProperty_1 = GetPropertyInt ( this.JNIObjectInstance, "CapPowerReporting");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("CapPowerReporting", exception);
     
 				if (this.traceLogger.isActive())
@@ -1921,7 +1921,7 @@ namespace ibm.pos.serviceobjects
 				int javaProperty_1 = GetPropertyInt ( this.JNIObjectInstance, "PowerState");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("PowerState", exception);
     
 				if (this.traceLogger.isActive())
@@ -1937,7 +1937,7 @@ namespace ibm.pos.serviceobjects
 				bool javaProperty_1 = GetPropertyBool ( this.JNIObjectInstance, "CapStatisticsReporting");
      
 				UIntPtr exception = ExceptionOccurred ();
-				if (exception.ToUInt32() != 0)
+				if (exception.ToUInt64() != 0)
 					this.handleException("CapStatisticsReporting", exception);
     
 				if (this.traceLogger.isActive())

@@ -260,7 +260,7 @@ namespace ibm.pos.serviceobjects
             UIntPtr pMid = GetMethodID(JNIObjectInstance, "writeTracks", "([[BI)V");
             CallVoidMethod(JNIObjectInstance, pMid, args);
             UIntPtr exc = ExceptionOccurred();
-            if(exc.ToUInt32() != 0)
+            if(exc.ToUInt64() != 0)
             {
                 DeleteLocalReference(args[0].l);
                 // The outer array reference is released before handleException because control may

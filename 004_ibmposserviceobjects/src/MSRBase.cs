@@ -350,7 +350,7 @@ namespace ibm.pos.serviceobjects
 			// A failed listener registration is only traced. Construction still completes, and
 			// that event kind simply never arrives.
 			check = ExceptionOccurred();
-			if(check.ToUInt32() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
 			}
@@ -365,7 +365,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, mid, args);
 			check = ExceptionOccurred();
-			if(check.ToUInt32() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
 			}
@@ -381,7 +381,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, mid, args);
 			check = ExceptionOccurred();
-			if(check.ToUInt32() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
 			}
@@ -398,7 +398,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid, args);
 
 			check = ExceptionOccurred();
-			if(check.ToUInt32() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
 			}
@@ -440,7 +440,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, mid, args);
 			check = ExceptionOccurred();
-			if(check.ToUInt32() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
 			}
@@ -454,7 +454,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, mid, args);
 			check = ExceptionOccurred();
-			if(check.ToUInt32() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
 			}
@@ -468,7 +468,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid, args);
 
 			check = ExceptionOccurred();
-			if(check.ToUInt32() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
 			}
@@ -480,7 +480,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, mid, args);
 			check = ExceptionOccurred();
-			if(check.ToUInt32() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
 			}
@@ -714,7 +714,7 @@ namespace ibm.pos.serviceobjects
 			// then has nothing left to free.
 			DeleteLocalReference(args[0].l);
             
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{   				
 				try 
 				{
@@ -764,7 +764,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr check = ExceptionOccurred();
 
-			if ( check.ToUInt32() != 0 )
+			if ( check.ToUInt64() != 0 )
 			{
 				// The array is deleted before handleException throws, because nothing after the
 				// throw runs in this method.
@@ -803,7 +803,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID(JNIObjectInstance, "clearInput",  "()V"); 
 			CallVoidMethod(JNIObjectInstance, mid ,  args);
 			System.UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				handleException("clearInput" , check); 
 			}      
@@ -832,7 +832,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID(JNIObjectInstance, "close",  "()V"); 
 			CallVoidMethod(JNIObjectInstance, mid , args);
 			System.UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{	
 				if ( traceLogger.isActive() )
 				{
@@ -902,7 +902,7 @@ namespace ibm.pos.serviceobjects
 			}
 			// The device is marked closed only when the Java close raised nothing. Because of this
 			// flag, neither the finalizer nor the automatic-close thread repeats the close.
-			if (check.ToUInt32() == 0)
+			if (check.ToUInt64() == 0)
 			{
 				deviceIsClosed = true;
 			}
@@ -951,7 +951,7 @@ namespace ibm.pos.serviceobjects
 
 			UIntPtr check = ExceptionOccurred();
 
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				DeleteLocalReference(args[0].l);
 				DeleteLocalReference(args[1].l);
@@ -1014,7 +1014,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid , args);
 
 			UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				DeleteLocalReference(args[0].l);
 				DeleteLocalReference(args[1].l);
@@ -1054,7 +1054,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID(JNIObjectInstance, "release",  "()V"); 
 			CallVoidMethod(JNIObjectInstance, mid , args);
 			System.UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				handleException("release" , check);       
 			}
@@ -1089,7 +1089,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid , args);
 
 			UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				DeleteLocalReference(args[0].l);
 				handleException("authenticateDevice" , check);
@@ -1136,7 +1136,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid , args);
 
 			UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				DeleteLocalReference(args[0].l);
 				handleException("deauthenticateDevice" , check);
@@ -1175,7 +1175,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid , args);
 
 			UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				DeleteLocalReference(args[0].l);
 				handleException("resetStatistics",check);
@@ -1204,7 +1204,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID(JNIObjectInstance, "updateFirmware",  "(Ljava/lang/String;)V"); 
 			CallVoidMethod(JNIObjectInstance, mid , args);
 			UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				DeleteLocalReference(args[0].l);
 				handleException("updateFirmware", check);
@@ -1264,7 +1264,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID(JNIObjectInstance, "open",  "(Ljava/lang/String;)V"); 
 			CallVoidMethod(JNIObjectInstance, mid , args);
 			System.UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{				
 				DeleteLocalReference(args[0].l);
 				// handleException always throws. On failure, deviceIsClosed is not cleared and the
@@ -1272,7 +1272,7 @@ namespace ibm.pos.serviceobjects
 				handleException("open", check);
 			}
 			DeleteLocalReference(args[0].l);
-			if (check.ToUInt32() == 0)
+			if (check.ToUInt64() == 0)
 			{
 				deviceIsClosed = false;
 				// The process id is stored before the watcher starts, because the watcher reads
@@ -1318,7 +1318,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid , args);
 
 			UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				handleException("writeTracks", check);
 			}      
@@ -1347,7 +1347,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid , args);
 			System.UIntPtr check = ExceptionOccurred();
 
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				DeleteLocalReference(args[0].l);
 				DeleteLocalReference(args[1].l);
@@ -1376,7 +1376,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID(JNIObjectInstance, "updateStatistics",  "(Ljava/lang/String;)V"); 
 			CallVoidMethod(JNIObjectInstance, mid , args); 
 			System.UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				DeleteLocalReference(args[0].l);
 				handleException("updateStatistics", check);
@@ -1426,7 +1426,7 @@ namespace ibm.pos.serviceobjects
 
 
 
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				DeleteLocalReference(args[1].l);
 				DeleteLocalReference(args[2].l);
@@ -1489,7 +1489,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID(JNIObjectInstance, "checkHealth", "(I)V"); 
 			CallVoidMethod(JNIObjectInstance, mid , args);
 			System.UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				handleException("checkHealth" , check);
 			}		
@@ -1515,7 +1515,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID(JNIObjectInstance, "claim",  "(I)V"); 
 			CallVoidMethod(JNIObjectInstance, mid , args);
 			System.UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				handleException("claim", check);
 			}   
@@ -1538,7 +1538,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID(JNIObjectInstance, "clearInputProperties",  "()V"); 
 			CallVoidMethod(JNIObjectInstance, mid ,  args);
 			System.UIntPtr check = ExceptionOccurred();
-			if (check.ToUInt32() != 0) 
+			if (check.ToUInt64() != 0) 
 			{
 				handleException("clearInputProperties" , check); 
 			}      
@@ -1719,7 +1719,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "FreezeEvents" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("FreezeEvents" , check);
 				}
@@ -1740,7 +1740,7 @@ namespace ibm.pos.serviceobjects
 				// follows reflects only this set.
 				SetPropertyBool(JNIObjectInstance, "FreezeEvents", value );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setFreezeEvents" , check);
 				}
@@ -1757,7 +1757,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "Surname", propertyReturn , propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Surname" , check);
 				}
@@ -1778,7 +1778,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "CapWritableTracks" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapWritableTracks" , check);
 				}
@@ -1797,7 +1797,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "ParseDecodeData" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("ParseDecodeData" , check);
 				}
@@ -1816,7 +1816,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "ParseDecodeData", value );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setParseDecodeData" , check);
 				}
@@ -1830,7 +1830,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "Claimed" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Claimed" , check);
 				}
@@ -1849,7 +1849,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "CapISO" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapISO" , check);
 				}
@@ -1868,7 +1868,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "CardPropertyList", propertyReturn, propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CardPropertyList" , check);
 				}
@@ -1887,7 +1887,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "Track3EncryptedDataLength" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track3EncryptedDataLength" , check);
 				}
@@ -1906,7 +1906,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "Suffix", propertyReturn , propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Suffix" , check);
 				}
@@ -1925,7 +1925,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "DeviceServiceDescription", propertyReturn, propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DeviceServiceDescription" , check);
 				}
@@ -1944,7 +1944,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "CapJISOne" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapJISOne" , check);
 				}
@@ -1963,7 +1963,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "ServiceCode" , propertyReturn , propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("ServiceCode" , check);
 				}
@@ -1982,7 +1982,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "DataCount");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DataCount" , check);
 				}
@@ -2002,7 +2002,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "FirstName" , propertyReturn , propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("FirstName" , check);
 				}
@@ -2022,7 +2022,7 @@ namespace ibm.pos.serviceobjects
 				// The enabled state is read from the Java service each time and never cached.
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "DeviceEnabled");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DeviceEnabled" , check);
 				}
@@ -2044,7 +2044,7 @@ namespace ibm.pos.serviceobjects
 				// back as PointOfServiceException.
 				SetPropertyBool(JNIObjectInstance , "DeviceEnabled" , value);
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setDeviceEnabled" , check);
 				}
@@ -2058,7 +2058,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "CapCompareFirmwareVersion" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapCompareFirmwareVersion" , check);
 				}
@@ -2077,7 +2077,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "AccountNumber" , propertyReturn, propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("AccountNumber" , check);
 				}
@@ -2098,7 +2098,7 @@ namespace ibm.pos.serviceobjects
 				// array.
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "Track3EncryptedData");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track3EncryptedData" , check);
 				}
@@ -2107,7 +2107,7 @@ namespace ibm.pos.serviceobjects
 				// between them is read into the buffer sized by the first read.
 				GetPropertyByteArray(JNIObjectInstance, "Track3EncryptedData", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track3EncryptedData" , check);
 				}
@@ -2127,14 +2127,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "AdditionalSecurityInformation");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("AdditionalSecurityInformation" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "AdditionalSecurityInformation", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("AdditionalSecurityInformation" , check);
 				}
@@ -2153,7 +2153,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "State");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("State" , check);
 				}
@@ -2173,7 +2173,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "WriteCardType", propertyReturn, propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("WriteCardType" , check);
 				}
@@ -2194,7 +2194,7 @@ namespace ibm.pos.serviceobjects
 				// before any Java call, and only while tracing is active.
 				SetPropertyString(JNIObjectInstance, "WriteCardType", value );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setWriteCardType" , check);
 				}
@@ -2208,7 +2208,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "Track4EncryptedDataLength");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track4EncryptedDataLength" , check);
 				}
@@ -2227,14 +2227,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "Track2Data");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track2Data" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "Track2Data", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track2Data" , check);
 				}
@@ -2252,14 +2252,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "Track1DiscretionaryData");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track1DiscretionaryData" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "Track1DiscretionaryData", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track1DiscretionaryData" , check);
 				}
@@ -2278,7 +2278,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "Track2EncryptedDataLength");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track2EncryptedDataLength" , check);
 				}
@@ -2298,7 +2298,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "PowerNotify");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("PowerNotify" , check);
 				}
@@ -2320,7 +2320,7 @@ namespace ibm.pos.serviceobjects
 				// and their failures come back here as PointOfServiceException.
 				SetPropertyInt(JNIObjectInstance , "PowerNotify" , value);
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setPowerNotify" , check);
 				}
@@ -2333,14 +2333,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "Track4EncryptedData");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track4EncryptedData" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "Track4EncryptedData", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track4EncryptedData" , check);
 				}
@@ -2358,14 +2358,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "Track4Data");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track4Data" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "Track4Data", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track4Data" , check);
 				}
@@ -2384,7 +2384,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "CardType", propertyReturn, propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CardType" , check);
 				}
@@ -2403,7 +2403,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "CapTrackDataMasking" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapTrackDataMasking" , check);
 				}
@@ -2422,7 +2422,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "CardTypeList", propertyReturn, propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CardTypeList" , check);
 				}
@@ -2441,7 +2441,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "DeviceAuthenticated" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DeviceAuthenticated" , check);
 				}
@@ -2460,7 +2460,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "Track1EncryptedDataLength");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track1EncryptedDataLength" , check);
 				}
@@ -2480,7 +2480,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "CapPowerReporting" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapPowerReporting" , check);
 				}
@@ -2499,7 +2499,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "PowerState");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("PowerState" , check);
 				}
@@ -2519,7 +2519,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "Title", propertyReturn , propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Title" , check);
 				}
@@ -2538,7 +2538,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "CapDeviceAuthentication" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapDeviceAuthentication" , check);
 				}
@@ -2557,7 +2557,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "CapStatisticsReporting" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapStatisticsReporting" , check);
 				}
@@ -2576,7 +2576,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "AutoDisable" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("AutoDisable" , check);
 				}
@@ -2595,7 +2595,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "AutoDisable", value );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setAutoDisable" , check);
 				}
@@ -2608,14 +2608,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "Track1Data");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track1Data" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "Track1Data", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track1Data" , check);
 				}
@@ -2633,14 +2633,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "Track3Data");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track3Data" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "Track3Data", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track3Data" , check);
 				}
@@ -2659,7 +2659,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "TracksToWrite");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("TracksToWrite" , check);
 				}
@@ -2679,7 +2679,7 @@ namespace ibm.pos.serviceobjects
 				// The number of tracks goes to Java without validation here.
 				SetPropertyInt(JNIObjectInstance, "TracksToWrite", value );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setTracksToWrite" , check);
 				}
@@ -2692,14 +2692,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "Track2EncryptedData");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track2EncryptedData" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "Track2EncryptedData", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track2EncryptedData" , check);
 				}
@@ -2718,7 +2718,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "TracksToRead");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("TracksToRead" , check);
 				}
@@ -2738,7 +2738,7 @@ namespace ibm.pos.serviceobjects
 				// The tracks-to-read value is passed through to Java without validation.
 				SetPropertyInt(JNIObjectInstance, "TracksToRead", value );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setTracksToRead" , check);
 				}
@@ -2752,7 +2752,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "DeviceControlVersion");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DeviceControlVersion" , check);
 				}
@@ -2772,7 +2772,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "DeviceControlDescription", propertyReturn, propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DeviceControlDescription" , check);
 				}
@@ -2791,7 +2791,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "DecodeData" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DecodeData" , check);
 				}
@@ -2810,7 +2810,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "DecodeData", value );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setDecodeData" , check);
 				}
@@ -2824,7 +2824,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "MiddleInitial", propertyReturn, propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("MiddleInitial" , check);
 				}
@@ -2843,7 +2843,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "CapUpdateStatistics" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapUpdateStatistics" , check);
 				}
@@ -2862,7 +2862,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "DataEventEnabled");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DataEventEnabled" , check);
 				}
@@ -2884,7 +2884,7 @@ namespace ibm.pos.serviceobjects
 				// managed by the Java service. This setter only forwards the value.
 				SetPropertyBool(JNIObjectInstance , "DataEventEnabled" , value);
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setDataEventEnabled" , check);
 				}
@@ -2897,14 +2897,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "Track2DiscretionaryData");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track2DiscretionaryData" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "Track2DiscretionaryData", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track2DiscretionaryData" , check);
 				}
@@ -2923,7 +2923,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "CapTransmitSentinels" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapTransmitSentinels" , check);
 				}
@@ -2942,7 +2942,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "CheckHealthText", propertyReturn , propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CheckHealthText" , check);
 				}
@@ -2960,14 +2960,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "CardAuthenticationData");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CardAuthenticationData" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "CardAuthenticationData", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CardAuthenticationData" , check);
 				}
@@ -2986,7 +2986,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "ErrorReportingType" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("ErrorReportingType" , check);
 				}
@@ -3005,7 +3005,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyInt(JNIObjectInstance, "ErrorReportingType", value );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setErrorReportingType" , check);
 				}
@@ -3019,7 +3019,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "DeviceServiceVersion");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DeviceServiceVersion" , check);
 				}
@@ -3039,7 +3039,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "CardAuthenticationDataLength" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CardAuthenticationDataLength" , check);
 				}
@@ -3058,7 +3058,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "CapUpdateFirmware" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapUpdateFirmware" , check);
 				}
@@ -3077,7 +3077,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "TransmitSentinels" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("TransmitSentinels" , check);
 				}
@@ -3096,7 +3096,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyBool(JNIObjectInstance, "TransmitSentinels", value );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setTransmitSentinels" , check);
 				}
@@ -3110,7 +3110,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "ExpirationDate", propertyReturn , propertyReturn.Capacity ); 
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("ExpirationDate" , check);
 				}
@@ -3129,7 +3129,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "CapDataEncryption" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapDataEncryption" , check);
 				}
@@ -3148,7 +3148,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "CapCardAuthentication", propertyReturn, propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapCardAuthentication" , check);
 				}
@@ -3167,7 +3167,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "PhysicalDeviceName", propertyReturn , propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("PhysicalDeviceName" , check);
 				}
@@ -3186,7 +3186,7 @@ namespace ibm.pos.serviceobjects
 				System.Text.StringBuilder propertyReturn = new System.Text.StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance, "PhysicalDeviceDescription", propertyReturn, propertyReturn.Capacity );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("PhysicalDeviceDescription" , check);
 				}
@@ -3205,7 +3205,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "EncodingMaxLength" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("EncodingMaxLength" , check);
 				}
@@ -3223,14 +3223,14 @@ namespace ibm.pos.serviceobjects
 			{
 				int propertyLen = GetPropertyByteArrayLen(JNIObjectInstance, "Track1EncryptedData");
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track1EncryptedData" , check);
 				}
 				byte[] propertyReturn = new byte[propertyLen];
 				GetPropertyByteArray(JNIObjectInstance, "Track1EncryptedData", propertyReturn, propertyLen);
 				check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("Track1EncryptedData" , check);
 				}
@@ -3249,7 +3249,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "DataEncryptionAlgorithm" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DataEncryptionAlgorithm" , check);
 				}
@@ -3268,7 +3268,7 @@ namespace ibm.pos.serviceobjects
 				}
 				SetPropertyInt(JNIObjectInstance, "DataEncryptionAlgorithm", value );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("setDataEncryptionAlgorithm" , check);
 				}
@@ -3282,7 +3282,7 @@ namespace ibm.pos.serviceobjects
 				int propertyReturn;
 				propertyReturn = GetPropertyInt(JNIObjectInstance, "DeviceAuthenticationProtocol" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("DeviceAuthenticationProtocol" , check);
 				}
@@ -3301,7 +3301,7 @@ namespace ibm.pos.serviceobjects
 				bool propertyReturn;
 				propertyReturn = GetPropertyBool(JNIObjectInstance, "CapJISTwo" );
 				UIntPtr check = ExceptionOccurred();
-				if (check.ToUInt32() != 0) 
+				if (check.ToUInt64() != 0) 
 				{					       
 					handleException("CapJISTwo" , check);
 				}

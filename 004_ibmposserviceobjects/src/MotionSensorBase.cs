@@ -182,7 +182,7 @@ namespace ibm.pos.serviceobjects
             
             CallVoidMethod(JNIObjectInstance, pMethodID, _argument);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
@@ -200,7 +200,7 @@ namespace ibm.pos.serviceobjects
             
             CallVoidMethod(JNIObjectInstance, pMethodID, _argument);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
@@ -234,7 +234,7 @@ namespace ibm.pos.serviceobjects
             
             CallVoidMethod(JNIObjectInstance, pMethodID, _argument);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
@@ -246,7 +246,7 @@ namespace ibm.pos.serviceobjects
             
             CallVoidMethod(JNIObjectInstance, pMethodID, _argument);
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
@@ -559,7 +559,7 @@ namespace ibm.pos.serviceobjects
             DeleteLocalReference(temp);
             DeleteLocalReference(argArray[0].l);
 
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 try
                 {
@@ -599,7 +599,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("claim", exception);
             }
@@ -626,7 +626,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("checkHealth", exception);
             }
@@ -652,7 +652,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Verbose, "close", "() - Exception Occurred !!! ");
@@ -708,7 +708,7 @@ namespace ibm.pos.serviceobjects
             }
             // At this point exception is always zero, because the non-zero path has already
             // thrown. The flag therefore marks a completed close.
-            if (exception.ToUInt32() == 0)
+            if (exception.ToUInt64() == 0)
             {
                 deviceIsClosed = true;
             }
@@ -742,7 +742,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 // Both references are freed before handleException, because that call throws and
                 // the cleanup at the end would otherwise be skipped.
@@ -804,7 +804,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 // Both references are freed before handleException, because that call throws and
                 // skips the code below.
@@ -885,7 +885,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("release", exception);
             }
@@ -908,7 +908,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 // The reference is freed before handleException, because that call throws and the
                 // DeleteLocalReference below is only reached on success.
@@ -936,7 +936,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 // This matches resetStatistics: the string reference is freed on both the error
                 // path and the success path.
@@ -964,7 +964,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 // This matches resetStatistics: the string reference is freed on both the error
                 // path and the success path.
@@ -996,7 +996,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("waitForMotion", exception);
             }
@@ -1176,7 +1176,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 DeleteLocalReference(argArray[0].l);
                 handleException("open", exception);
@@ -1184,7 +1184,7 @@ namespace ibm.pos.serviceobjects
 
             DeleteLocalReference(argArray[0].l);
             //Starts automatic closing thread if the open it's successful
-            if (exception.ToUInt32() == 0)
+            if (exception.ToUInt64() == 0)
             {
                 this.deviceIsClosed = false;
                 this._proxyprocessid = OPOSAppProcessId;
@@ -1215,7 +1215,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("Timeout", exception);
                 }
@@ -1234,7 +1234,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("setTimeout", exception);
                 }
@@ -1252,7 +1252,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("FreezeEvents", exception);
                 }
@@ -1271,7 +1271,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("setFreezeEvents", exception);
                 }
@@ -1289,7 +1289,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("State", exception);
                 }
@@ -1313,7 +1313,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("CheckHealthText", exception);
                 }
@@ -1334,7 +1334,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("Claimed", exception);
                 }
@@ -1355,7 +1355,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("DeviceServiceVersion", exception);
                 }
@@ -1376,7 +1376,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("PowerNotify", exception);
                 }
@@ -1393,7 +1393,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("setPowerNotify", exception);
                 }
@@ -1412,7 +1412,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("CapUpdateFirmware", exception);
                 }
@@ -1435,7 +1435,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("DeviceServiceDescription", exception);
                 }
@@ -1458,7 +1458,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("DeviceControlDescription", exception);
                 }
@@ -1479,7 +1479,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("DeviceControlVersion", exception);
                 }
@@ -1500,7 +1500,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("Motion", exception);
                 }
@@ -1523,7 +1523,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("PhysicalDeviceName", exception);
                 }
@@ -1546,7 +1546,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("PhysicalDeviceDescription", exception);
                 }
@@ -1567,7 +1567,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("DeviceEnabled", exception);
                 }
@@ -1587,7 +1587,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("setDeviceEnabled", exception);
                 }
@@ -1604,7 +1604,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("CapPowerReporting", exception);
                 }
@@ -1625,7 +1625,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("PowerState", exception);
                 }
@@ -1646,7 +1646,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("CapCompareFirmwareVersion", exception);
                 }
@@ -1667,7 +1667,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("CapStatisticsReporting", exception);
                 }
@@ -1688,7 +1688,7 @@ namespace ibm.pos.serviceobjects
 
                 UIntPtr exception;
                 exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
                 {
                     handleException("CapUpdateStatistics", exception);
                 }

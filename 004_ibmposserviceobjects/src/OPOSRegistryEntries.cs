@@ -660,7 +660,7 @@ namespace ibm.pos.serviceobjects
 				// A pending Java exception must be cleared before any further JNI call. Otherwise
 				// the next call runs with the exception still pending, so every writer clears it
 				// and then releases the local reference.
-				if (0 != exceptionOccuredAtRegistryQuery.ToUInt32())
+				if (0 != exceptionOccuredAtRegistryQuery.ToUInt64())
 				{
                     traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "setJCLRegistry", String.Format("An Exception has occurred at JNI Call setStringProperty while attempting JCL: {0} = {1}", javaKey, javaPOSPropertyValue));
 
@@ -733,7 +733,7 @@ namespace ibm.pos.serviceobjects
 
 					// Check for Java Exception
 					UIntPtr exceptionOccuredAtRegistryQuery = ExceptionOccurred();
-					if (0 != exceptionOccuredAtRegistryQuery.ToUInt32())
+					if (0 != exceptionOccuredAtRegistryQuery.ToUInt64())
 					{
 						traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "setJCLRegistry", String.Format("An Exception has occurred at JNI Call setStringProperty while attempting JCL: {0} = {1}", javaKey, javaPOSPropertyValue));
 						ClearException();
@@ -833,7 +833,7 @@ namespace ibm.pos.serviceobjects
 
 						// Check for Java Exception
 						UIntPtr exceptionOccuredAtRegistryQuery = ExceptionOccurred();
-						if (0 != exceptionOccuredAtRegistryQuery.ToUInt32())
+						if (0 != exceptionOccuredAtRegistryQuery.ToUInt64())
 						{							
 							traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "setSubKeyValuesToString", string.Format("An Exception has occurred at JNI Call setStringProperty while attempting Registry Entry: {0} = {1} => JCL: {2} = {3}", registryEntryName, registryEntryCurrentValue, javaPOSPropertyName, registryEntryCurrentValue));
 							ClearException();
@@ -900,7 +900,7 @@ namespace ibm.pos.serviceobjects
 
 				// Check for Java Exception
 				UIntPtr exceptionOccuredAtRegistryQuery = ExceptionOccurred();
-				if (0 != exceptionOccuredAtRegistryQuery.ToUInt32())
+				if (0 != exceptionOccuredAtRegistryQuery.ToUInt64())
 				{
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "deleteFromJCLRegistry", String.Format("An Exception has occurred at JNI Call removeProperty while attempting to delete {0} from JCL", javaKey));
 					ClearException();
@@ -1005,7 +1005,7 @@ namespace ibm.pos.serviceobjects
 
 					// Check for Java Exception
 					UIntPtr exceptionOccuredAtRegistryQuery = ExceptionOccurred();
-					if (0 != exceptionOccuredAtRegistryQuery.ToUInt32())
+					if (0 != exceptionOccuredAtRegistryQuery.ToUInt64())
 					{
 						traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "setIntegerJCLRegistry", string.Format("An Exception has occurred at JNI Call setIntProperty() while attempting Registry Entry: {0} = {1} => JCL: {2} = {3}", registryEntryName, registryEntryValuetoTranslate, javaPOSPropertyName, javaPOSPropertyValue));
 						ClearException();
@@ -1058,7 +1058,7 @@ namespace ibm.pos.serviceobjects
 
 			// Check for Java Exception
 			UIntPtr exceptionOccuredAtRegistryQuery = ExceptionOccurred();
-			if (0 != exceptionOccuredAtRegistryQuery.ToUInt32())
+			if (0 != exceptionOccuredAtRegistryQuery.ToUInt64())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "setIntegerJCLRegistry", string.Format("An Exception has occurred at JNI Call setIntProperty() while attempting JCL: {0} = {1}", javaPOSPropertyName, javaPOSPropertyValue));
 				ClearException();
@@ -1154,7 +1154,7 @@ namespace ibm.pos.serviceobjects
 
 				// Check for Java Exception
 				UIntPtr exceptionOccuredAtRegistryQuery = ExceptionOccurred();
-				if (0 != exceptionOccuredAtRegistryQuery.ToUInt32())
+				if (0 != exceptionOccuredAtRegistryQuery.ToUInt64())
 				{
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "setStringJCLRegistry", "An Exception has occurred at JNI Call setStringProperty while attempting Registry Entry: " + registryEntryName + " = " + registryEntryValue + " => JCL: " + javaPOSPropertyPath + " = " + registryEntryValue);
 					// Some Registry Entries may not exist.
@@ -1259,7 +1259,7 @@ namespace ibm.pos.serviceobjects
 
 				// Check for Java Exception
 				UIntPtr exceptionOccuredAtRegistryQuery = ExceptionOccurred();
-				if (0 != exceptionOccuredAtRegistryQuery.ToUInt32())
+				if (0 != exceptionOccuredAtRegistryQuery.ToUInt64())
 				{
 					traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "setStringJCLRegistry", "An Exception has occurred at JNI Call setStringProperty while attempting Registry Entry: " + registryEntryName + " = " + registryEntryValue + " => JCL: " + javaPOSPropertyPath + " = " + registryEntryValue);
 					// Some Registry Entries may not exist.
@@ -1328,7 +1328,7 @@ namespace ibm.pos.serviceobjects
 
 			// Check for Java Exception
 			UIntPtr exceptionOccuredAtRegistryQuery = ExceptionOccurred();
-			if (0 != exceptionOccuredAtRegistryQuery.ToUInt32())
+			if (0 != exceptionOccuredAtRegistryQuery.ToUInt64())
 			{
 				traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "setStringJCLRegistry", "An Exception has occurred at JNI Call setStringProperty while attempting JCL: " + javaPOSPropertyPath + " = " + registryEntryCurrentBooleanValue);
 				// Some Registry Entries may not exist.

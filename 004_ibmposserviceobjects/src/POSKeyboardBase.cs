@@ -313,7 +313,7 @@ namespace ibm.pos.serviceobjects
 			exception = ExceptionOccurred();
 			// A failed registration is only logged. Construction continues, and the device then
 			// gets no events of that kind.
-			if( exception.ToUInt32() != 0 && traceLogger.isActive() )
+			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
 
 			// instantiate the DataEventJNIDelegate
@@ -323,7 +323,7 @@ namespace ibm.pos.serviceobjects
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addDataListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 && traceLogger.isActive() )
+			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
 
 			// instantiate the DirectIOEventJNIDelegate
@@ -333,7 +333,7 @@ namespace ibm.pos.serviceobjects
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addDirectIOListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 && traceLogger.isActive() )
+			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
 
 			// instantiate the ErrorEventJNIDelegate
@@ -343,7 +343,7 @@ namespace ibm.pos.serviceobjects
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addErrorListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 && traceLogger.isActive() )
+			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
 
 			// release the logger
@@ -367,26 +367,26 @@ namespace ibm.pos.serviceobjects
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeStatusUpdateListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 && traceLogger.isActive() )
+			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
 			methodId = GetMethodID(JNIObjectInstance,"removeDataListener","(Ljpos/events/DataListener;)V"); 
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeDataListener")
 				;
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 && traceLogger.isActive() )
+			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
 			methodId = GetMethodID(JNIObjectInstance,"removeDirectIOListener","(Ljpos/events/DirectIOListener;)V"); 
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeDirectIOListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 && traceLogger.isActive() )
+			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
 			methodId = GetMethodID(JNIObjectInstance,"removeErrorListener","(Ljpos/events/ErrorListener;)V"); 
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeErrorListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 && traceLogger.isActive() )
+			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
 			// These handles were created on this thread in ThreadMethod and are deleted on this
 			// same thread.
@@ -538,7 +538,7 @@ namespace ibm.pos.serviceobjects
 			
 			// A failure is not thrown from here. It is returned as false, with the Java error
 			// codes placed in resultCode and extResultCode.
-			if( exception.ToUInt32() != 0 )
+			if( exception.ToUInt64() != 0 )
 			{
 				try
 				{
@@ -597,7 +597,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr methodID = GetMethodID(JNIObjectInstance,"open","(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, methodID, args);
 			UIntPtr exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 )
+			if( exception.ToUInt64() != 0 )
 			{
 				// The string reference is deleted before handleException because handleException
 				// always throws, and nothing after it in this method would run.
@@ -608,7 +608,7 @@ namespace ibm.pos.serviceobjects
 
 			// The device is marked open and the watcher is started only when the Java open call
 			// succeeded. On failure, handleException has already thrown before this point.
-			if (exception.ToUInt32() == 0 )
+			if (exception.ToUInt64() == 0 )
 			{
 				deviceIsClosed = false;
 				this._proxyprocessid = OPOSAppProcessId;
@@ -633,7 +633,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr methodID = GetMethodID(JNIObjectInstance,"clearInput","()V");
 			CallVoidMethod(JNIObjectInstance, methodID, noargs);
 			UIntPtr exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 )
+			if( exception.ToUInt64() != 0 )
 				handleException("clearInput",exception);
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "clearInput", "() - Exit ");
 		}
@@ -648,7 +648,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr methodID = GetMethodID(JNIObjectInstance,"close","()V");
 			CallVoidMethod(JNIObjectInstance, methodID, noargs);
             UIntPtr exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "close", "() - Exception Occurred !!! ");
 				ClearException();
@@ -701,7 +701,7 @@ namespace ibm.pos.serviceobjects
 			{
 				if (traceLogger.isActive())	traceLogger.Write(TraceLevel.Error, "close", " - Exception Occurred - " + e.Message + "\n" + e.StackTrace);
 			}
-			if (exception.ToUInt32() == 0 )
+			if (exception.ToUInt64() == 0 )
 				deviceIsClosed = true;
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "close", "() - Exit");
 			
@@ -730,7 +730,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr methodID = GetMethodID(JNIObjectInstance,"compareFirmwareVersion","(Ljava/lang/String;[I)V");
 			CallVoidMethod(JNIObjectInstance, methodID, args);
 			UIntPtr exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 )
+			if( exception.ToUInt64() != 0 )
 			{
 				// Both references are freed before handleException because it always throws.
 				DeleteLocalReference(args[0].l);	
@@ -764,7 +764,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr methodID = GetMethodID(JNIObjectInstance,"release","()V");
 			CallVoidMethod(JNIObjectInstance, methodID, args);
 			UIntPtr exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 )
+			if( exception.ToUInt64() != 0 )
 				handleException("release",exception);
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "release", "() - Exit ");
 		}
@@ -781,7 +781,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr methodID = GetMethodID(JNIObjectInstance,"updateStatistics","(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, methodID, args);
 			UIntPtr exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 ) 
+			if( exception.ToUInt64() != 0 ) 
 			{
 				// Freed here because handleException always throws, so the delete below is never
 				// reached on failure.
@@ -823,7 +823,7 @@ namespace ibm.pos.serviceobjects
           
 			UIntPtr exception = ExceptionOccurred();
             
-			if( exception.ToUInt32() != 0 )
+			if( exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference(args[1].l);	
 				DeleteLocalReference(args[2].l);
@@ -879,7 +879,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr methodID = GetMethodID(JNIObjectInstance,"checkHealth","(I)V");
 			CallVoidMethod(JNIObjectInstance, methodID, args);
 			UIntPtr exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 ) 
+			if( exception.ToUInt64() != 0 ) 
 				handleException("checkHealth",exception);
 
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "checkHealth", "(" + args[0].i.ToString() + ") - Exit ");
@@ -897,7 +897,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr methodID = GetMethodID(JNIObjectInstance,"claim","(I)V");
 			CallVoidMethod(JNIObjectInstance, methodID, args);
 			UIntPtr exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 )
+			if( exception.ToUInt64() != 0 )
 				handleException("claim",exception);
 
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "claim", "(" + args[0].i.ToString() + ") - Exit ");
@@ -916,7 +916,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr methodID = GetMethodID(JNIObjectInstance,"resetStatistics","(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, methodID, args);
 			UIntPtr exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 ) 
+			if( exception.ToUInt64() != 0 ) 
 			{
 				DeleteLocalReference(args[0].l);
 				handleException("resetStatistics",exception); 
@@ -938,7 +938,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr methodID = GetMethodID(JNIObjectInstance,"updateFirmware","(Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, methodID, args);
 			UIntPtr exception = ExceptionOccurred();
-			if( exception.ToUInt32() != 0 )
+			if( exception.ToUInt64() != 0 )
 			{
 				DeleteLocalReference(args[0].l);
 				handleException("updateFirmware", exception);
@@ -1066,7 +1066,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool PropertyValue = GetPropertyBool(JNIObjectInstance,"CapKeyUp");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("CapKeyUp", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "CapKeyUp", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1080,7 +1080,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool PropertyValue = GetPropertyBool(JNIObjectInstance,"AutoDisable");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("AutoDisable", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "AutoDisable", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1093,7 +1093,7 @@ namespace ibm.pos.serviceobjects
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "AutoDisable", "Set to " + value.ToString());
 				SetPropertyBool(JNIObjectInstance,"AutoDisable",value);
 				UIntPtr exception = ExceptionOccurred();
-				if( exception.ToUInt32() != 0 )
+				if( exception.ToUInt64() != 0 )
 					handleException("setAutoDisable",exception);
 			}
 		}
@@ -1105,7 +1105,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool PropertyValue = GetPropertyBool(JNIObjectInstance,"FreezeEvents");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("FreezeEvents", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "FreezeEvents", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1116,7 +1116,7 @@ namespace ibm.pos.serviceobjects
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "FreezeEvents", "Set to " + value.ToString());
 				SetPropertyBool(JNIObjectInstance,"FreezeEvents",value);
 				UIntPtr exception = ExceptionOccurred();
-				if( exception.ToUInt32() != 0 )
+				if( exception.ToUInt64() != 0 )
 					handleException("setFreezeEvents",exception);
 			}
 		}
@@ -1128,7 +1128,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool PropertyValue = GetPropertyBool(JNIObjectInstance,"Claimed");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("Claimed", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "Claimed", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1145,7 +1145,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder PropertyValue = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"DeviceServiceDescription",PropertyValue,PropertyValue.Capacity);
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("DeviceServiceDescription", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "DeviceServiceDescription", "Getting value of " + PropertyValue);
 				return PropertyValue.ToString();
@@ -1161,7 +1161,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder PropertyValue = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"DeviceControlDescription",PropertyValue,PropertyValue.Capacity);
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("DeviceControlDescription", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "DeviceControlDescription", "Getting value of " + PropertyValue);
 				return PropertyValue.ToString();
@@ -1175,7 +1175,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int PropertyValue = GetPropertyInt(JNIObjectInstance,"DeviceControlVersion");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("DeviceControlVersion", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "DeviceControlVersion", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1189,7 +1189,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int PropertyValue = GetPropertyInt(JNIObjectInstance,"DataCount");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("DataCount", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "DataCount", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1203,7 +1203,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool PropertyValue = GetPropertyBool(JNIObjectInstance,"DeviceEnabled");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("DeviceEnabled", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "DeviceEnabled", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1214,7 +1214,7 @@ namespace ibm.pos.serviceobjects
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "DeviceEnabled", "Set to " + value.ToString());
 				SetPropertyBool(JNIObjectInstance,"DeviceEnabled",value);
 				UIntPtr exception = ExceptionOccurred();
-				if( exception.ToUInt32() != 0 )
+				if( exception.ToUInt64() != 0 )
 					handleException("setDeviceEnabled",exception);
 			}
 		}
@@ -1226,7 +1226,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool PropertyValue = GetPropertyBool(JNIObjectInstance,"CapCompareFirmwareVersion");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("CapCompareFirmwareVersion", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "CapCompareFirmwareVersion", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1241,7 +1241,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool PropertyValue = GetPropertyBool(JNIObjectInstance,"CapUpdateStatistics");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("CapUpdateStatistics", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "CapUpdateStatistics", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1255,7 +1255,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool PropertyValue = GetPropertyBool(JNIObjectInstance,"DataEventEnabled");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("DataEventEnabled", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "DataEventEnabled", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1266,7 +1266,7 @@ namespace ibm.pos.serviceobjects
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "DataEventEnabled", "Set to " + value.ToString());
 				SetPropertyBool(JNIObjectInstance,"DataEventEnabled",value);
 				UIntPtr exception = ExceptionOccurred();
-				if( exception.ToUInt32() != 0 )
+				if( exception.ToUInt64() != 0 )
 					handleException("setDataEventEnabled",exception);
 			}
 		}
@@ -1278,7 +1278,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int PropertyValue = GetPropertyInt(JNIObjectInstance,"EventTypes");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("EventTypes", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "EventTypes", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1289,7 +1289,7 @@ namespace ibm.pos.serviceobjects
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "EventTypes", "Set to " + value.ToString());
 				SetPropertyInt(JNIObjectInstance,"EventTypes",value);
 				UIntPtr exception = ExceptionOccurred();
-				if( exception.ToUInt32() != 0 )
+				if( exception.ToUInt64() != 0 )
 					handleException("setEventTypes",exception);
 			}
 		}
@@ -1301,7 +1301,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int PropertyValue = GetPropertyInt(JNIObjectInstance,"State");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("State", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "State", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1316,7 +1316,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder PropertyValue = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"CheckHealthText",PropertyValue,PropertyValue.Capacity);
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("CheckHealthText", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "CheckHealthText", "Getting value of " + PropertyValue);
 				return PropertyValue.ToString();
@@ -1330,7 +1330,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int PropertyValue = GetPropertyInt(JNIObjectInstance,"PowerNotify");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("PowerNotify", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "PowerNotify", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1341,7 +1341,7 @@ namespace ibm.pos.serviceobjects
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "PowerNotify", "Set to " + value.ToString());
 				SetPropertyInt(JNIObjectInstance,"PowerNotify",value);
 				UIntPtr exception = ExceptionOccurred();
-				if( exception.ToUInt32() != 0 )
+				if( exception.ToUInt64() != 0 )
 					handleException("setPowerNotify",exception);
 			}
 		}
@@ -1353,7 +1353,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int PropertyValue = GetPropertyInt(JNIObjectInstance,"DeviceServiceVersion");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("DeviceServiceVersion", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "DeviceServiceVersion", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1367,7 +1367,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool PropertyValue = GetPropertyBool(JNIObjectInstance,"CapUpdateFirmware");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("CapUpdateFirmware", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "CapUpdateFirmware", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1382,7 +1382,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int PropertyValue = GetPropertyInt(JNIObjectInstance,"POSKeyData");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("POSKeyData", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "POSKeyData", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1398,7 +1398,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder PropertyValue = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"PhysicalDeviceDescription",PropertyValue,PropertyValue.Capacity);
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("PhysicalDeviceDescription", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "PhysicalDeviceDescription", "Getting value of " + PropertyValue);
 				return PropertyValue.ToString();
@@ -1413,7 +1413,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder PropertyValue = new StringBuilder(65536);
 				GetPropertyString(JNIObjectInstance,"PhysicalDeviceName",PropertyValue,PropertyValue.Capacity);
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("PhysicalDeviceName", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "PhysicalDeviceName", "Getting value of " + PropertyValue);
 				return PropertyValue.ToString();
@@ -1427,7 +1427,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int PropertyValue = GetPropertyInt(JNIObjectInstance,"CapPowerReporting");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("CapPowerReporting", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "CapPowerReporting", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1441,7 +1441,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int PropertyValue = GetPropertyInt(JNIObjectInstance,"PowerState");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("PowerState", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "PowerState", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1455,7 +1455,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int PropertyValue = GetPropertyInt(JNIObjectInstance,"POSKeyEventType");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("POSKeyEventType", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "POSKeyEventType", "Getting value of " + PropertyValue);
 				return PropertyValue;
@@ -1469,7 +1469,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool PropertyValue = GetPropertyBool(JNIObjectInstance,"CapStatisticsReporting");
                 UIntPtr exception = ExceptionOccurred();
-                if (exception.ToUInt32() != 0)
+                if (exception.ToUInt64() != 0)
 					handleException("CapStatisticsReporting", exception);
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "CapStatisticsReporting", "Getting value of " + PropertyValue);
 				return PropertyValue;

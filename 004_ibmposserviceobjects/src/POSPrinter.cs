@@ -689,7 +689,7 @@ namespace ibm.pos.serviceobjects
 				DeleteLocalReference(args[2].l);
 				// On failure only the int array is freed here, because no font info object was
 				// created yet.
-				if(errorCheck.ToUInt32() != 0)
+				if(errorCheck.ToUInt64() != 0)
 				{
 					DeleteLocalReference(arg[1].l);
 					handleException("downloadFont", errorCheck);
@@ -717,7 +717,7 @@ namespace ibm.pos.serviceobjects
 			// An exception thrown inside the Java directIO is checked here; both local references
 			// are freed before it is handled so that none leak on the error path.
 			UIntPtr error = ExceptionOccurred();
-			if( error.ToUInt32() != 0 )
+			if( error.ToUInt64() != 0 )
 			{
 				DeleteLocalReference(arg[1].l); 
 				DeleteLocalReference(arg[2].l); 
@@ -775,7 +775,7 @@ namespace ibm.pos.serviceobjects
 
 				errorCheck = ExceptionOccurred();
 				DeleteLocalReference(args[0].l);
-				if(errorCheck.ToUInt32() != 0)
+				if(errorCheck.ToUInt64() != 0)
 				{
 					DeleteLocalReference(arg[1].l);
 					handleException("downloadDBCSFont", errorCheck);
@@ -801,7 +801,7 @@ namespace ibm.pos.serviceobjects
 			// Both local references are freed before the exception is handled, so the error path
 			// does not leak them.
 			errorCheck = ExceptionOccurred();
-			if( errorCheck.ToUInt32() != 0 )
+			if( errorCheck.ToUInt64() != 0 )
 			{
 				DeleteLocalReference(arg[1].l); 
 				DeleteLocalReference(arg[2].l); 
@@ -853,7 +853,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, methodID, arg);
 
 			UIntPtr errorCheck = ExceptionOccurred();
-			if( errorCheck.ToUInt32() != 0 )
+			if( errorCheck.ToUInt64() != 0 )
 			{
 				DeleteLocalReference(arg[1].l); 
 				DeleteLocalReference(arg[2].l); 

@@ -210,7 +210,7 @@ namespace ibm.pos.serviceobjects
             DeleteLocalReference(jArgsList[0].l);
 			#endregion
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				try
 				{
@@ -256,7 +256,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				handleException("cutPaper", exceptionPtr);
 			}
@@ -303,7 +303,7 @@ namespace ibm.pos.serviceobjects
 			#region CstrInParam - String
 			#endregion
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				// The string reference is released before handleException because that call
 				// throws, and the cleanup below would not run.
@@ -343,7 +343,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				#region Logging
 				if(traceLogger.isActive())
@@ -422,7 +422,7 @@ namespace ibm.pos.serviceobjects
 			}											
 
 			// The device is marked closed only when the driver's close raised no exception.
-			if (exceptionPtr.ToUInt32() == 0)
+			if (exceptionPtr.ToUInt64() == 0)
 			{
 				deviceIsClosed = true;
 			}
@@ -457,7 +457,7 @@ namespace ibm.pos.serviceobjects
 			#region CstrInParam - String
 			#endregion
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jArgsList[1].l);
 				handleException("validateData", exceptionPtr);
@@ -491,7 +491,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				handleException("beginRemoval", exceptionPtr);
 			}
@@ -525,7 +525,7 @@ namespace ibm.pos.serviceobjects
 			#region CstrInParam - String
 			#endregion
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jArgsList[1].l);
 				handleException("printNormal", exceptionPtr);
@@ -559,7 +559,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				handleException("beginInsertion", exceptionPtr);
 			}
@@ -588,7 +588,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				handleException("changePrintSide", exceptionPtr);
 			}
@@ -613,7 +613,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				handleException("endInsertion", exceptionPtr);
 			}
@@ -643,7 +643,7 @@ namespace ibm.pos.serviceobjects
 			#region CstrInParam - String
 			#endregion
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jArgsList[0].l);
 				handleException("resetStatistics", exceptionPtr);
@@ -678,7 +678,7 @@ namespace ibm.pos.serviceobjects
 			#region CstrInParam - String
 			#endregion
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jArgsList[0].l);
 				handleException("updateFirmware", exceptionPtr);
@@ -721,7 +721,7 @@ namespace ibm.pos.serviceobjects
 			#region CstrInParam - String
 			#endregion
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jArgsList[1].l);
 				DeleteLocalReference(jArgsList[2].l);
@@ -797,7 +797,7 @@ namespace ibm.pos.serviceobjects
 			#region CstrInParam - String
 			#endregion
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jArgsList[0].l);
 				handleException("open", exceptionPtr);
@@ -809,7 +809,7 @@ namespace ibm.pos.serviceobjects
 
 			// State changes and the watcher thread happen only after a successful open. A failed
 			// open has already thrown from handleException.
-			if (exceptionPtr.ToUInt32() == 0)
+			if (exceptionPtr.ToUInt64() == 0)
 			{
 				deviceIsClosed = false;
 				_proxyprocessid = OPOSAppProcessId;
@@ -864,7 +864,7 @@ namespace ibm.pos.serviceobjects
 			#region CstrInParam - String
 			#endregion
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				DeleteLocalReference(jArgsList[2].l);
 				handleException("setBitmap", exceptionPtr);
@@ -901,7 +901,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, targeMethodtID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
 			#region Exception handling
-			if(exceptionPtr.ToUInt32() != 0)
+			if(exceptionPtr.ToUInt64() != 0)
 			{
 				handleException("checkHealth", exceptionPtr);
 			}

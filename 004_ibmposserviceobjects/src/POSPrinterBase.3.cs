@@ -35,7 +35,7 @@ namespace ibm.pos.serviceobjects
             // after this call is the sole error path.
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 handleException("markFeed", jexcep);
             }
@@ -66,7 +66,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 // Free the string reference before handleException so it is released whatever
                 // handleException does next.
@@ -97,7 +97,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 handleException("setLogo", jexcep);
@@ -124,7 +124,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 handleException("pageModePrint", jexcep);
             }
@@ -160,7 +160,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 // Both references are freed before handleException so neither is left behind on
                 // the failure path.
@@ -204,7 +204,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 handleException("clearOutput", jexcep);
             }
@@ -227,7 +227,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 handleException("release", jexcep);
             }
@@ -254,7 +254,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 handleException("transactionPrint", jexcep);
             }
@@ -285,7 +285,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 handleException("printBitmap", jexcep);
@@ -324,7 +324,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 handleException("printBarCode", jexcep);
@@ -366,7 +366,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 handleException("printMemoryBitmap", jexcep);
@@ -400,7 +400,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 handleException("clearPrintArea", jexcep);
             }
@@ -427,7 +427,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 handleException("rotatePrint", jexcep);
             }
@@ -452,7 +452,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[0].l);
                 handleException("updateStatistics", jexcep);
@@ -498,7 +498,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 DeleteLocalReference(jargs[1].l);
                 DeleteLocalReference(jargs[2].l);
@@ -557,7 +557,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 handleException("claim", jexcep);
             }
@@ -580,7 +580,7 @@ namespace ibm.pos.serviceobjects
 
             CallVoidMethod(JNIObjectInstance, methodid, jargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 handleException("endRemoval", jexcep);
             }
@@ -619,7 +619,7 @@ namespace ibm.pos.serviceobjects
             methodid = GetMethodID(JNIObjectInstance, "directIO", "(I[ILjava/lang/Object;)V");
             CallVoidMethod(JNIObjectInstance, methodid, newargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 DeleteLocalReference(newargs[1].l);
                 DeleteLocalReference(newargs[2].l);
@@ -678,7 +678,7 @@ namespace ibm.pos.serviceobjects
             methodid = GetMethodID(JNIObjectInstance, "directIO", "(I[ILjava/lang/Object;)V");
             CallVoidMethod(JNIObjectInstance, methodid, newargs);
             UIntPtr jexcep = ExceptionOccurred();
-            if (jexcep.ToUInt32() != 0)
+            if (jexcep.ToUInt64() != 0)
             {
                 DeleteLocalReference(newargs[1].l);
                 DeleteLocalReference(newargs[2].l);

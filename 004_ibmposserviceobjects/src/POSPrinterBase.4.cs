@@ -76,7 +76,7 @@ namespace ibm.pos.serviceobjects
 
 			// On a Java exception, both local references are released before handleException,
 			// because handleException always throws and the code after it never runs.
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(parms[1].l);
 				DeleteLocalReference(parms[2].l);
@@ -149,7 +149,7 @@ namespace ibm.pos.serviceobjects
 			
 			// On failure, the int array and the StringBuffer are released before handleException
 			// throws, so they are not leaked in the current JNI frame.
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(args[1].l);
 				DeleteLocalReference(args[2].l);
@@ -200,7 +200,7 @@ namespace ibm.pos.serviceobjects
 			
 			UIntPtr throwable = ExceptionOccurred();
 			
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(args[1].l);
 				DeleteLocalReference(args[2].l);
@@ -220,7 +220,7 @@ namespace ibm.pos.serviceobjects
 
 			throwable = ExceptionOccurred();
 
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(args[1].l);
 				DeleteLocalReference(args[2].l);
@@ -291,7 +291,7 @@ namespace ibm.pos.serviceobjects
 			
 			UIntPtr throwable = ExceptionOccurred();
 			
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(args[1].l);
 				DeleteLocalReference(args[2].l);
@@ -305,7 +305,7 @@ namespace ibm.pos.serviceobjects
 
 			throwable = ExceptionOccurred();
 
-			if (throwable.ToUInt32() != 0)
+			if (throwable.ToUInt64() != 0)
 			{
 				DeleteLocalReference(args[1].l);
 				DeleteLocalReference(args[2].l);
@@ -509,7 +509,7 @@ namespace ibm.pos.serviceobjects
 				
 				// Getters do not call ClearException first, so a Java exception still pending from
 				// an earlier call is also reported here.
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("SlpBarCodeRotationList", exception);
 				}
@@ -530,7 +530,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("SlpCartridgeState", exception);
 				}
@@ -551,7 +551,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("FreezeEvents", exception);
 				}
@@ -574,7 +574,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					// Setter failures are reported under the "set" name, which keeps them apart
 					// from getter failures in the trace.
@@ -591,7 +591,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapSlpBothSidesPrint", exception);
 				}
@@ -612,7 +612,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapSlpDwideDhigh", exception);
 				}
@@ -633,7 +633,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("SlpEmpty", exception);
 				}
@@ -654,7 +654,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapSlpDwide", exception);
 				}
@@ -675,7 +675,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("RecLinesToPaperCut", exception);
 				}
@@ -696,7 +696,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapRecPresent", exception);
 				}
@@ -717,7 +717,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapJrnItalic", exception);
 				}
@@ -738,7 +738,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapRecPageMode", exception);
 				}
@@ -762,7 +762,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("DeviceServiceDescription", exception);
 				}
@@ -785,7 +785,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("PageModePrintArea", exception);
 				}
@@ -808,7 +808,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("setPageModePrintArea", exception);
 				}
@@ -824,7 +824,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapRecRuledLine", exception);
 				}
@@ -845,7 +845,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapJrnDhigh", exception);
 				}
@@ -866,7 +866,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapCompareFirmwareVersion", exception);
 				}
@@ -887,7 +887,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapJrnPresent", exception);
 				}
@@ -908,7 +908,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapSlpEmptySensor", exception);
 				}
@@ -929,7 +929,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("SlpMaxLines", exception);
 				}
@@ -950,7 +950,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapRecDwideDhigh", exception);
 				}
@@ -971,7 +971,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("SlpLineHeight", exception);
 				}
@@ -992,7 +992,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("setSlpLineHeight", exception);
 				}
@@ -1008,7 +1008,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapCharacterSet", exception);
 				}
@@ -1029,7 +1029,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapJrnDwide", exception);
 				}
@@ -1050,7 +1050,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapRecRight90", exception);
 				}
@@ -1071,7 +1071,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("State", exception);
 				}
@@ -1092,7 +1092,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("SlpLineWidth", exception);
 				}
@@ -1113,7 +1113,7 @@ namespace ibm.pos.serviceobjects
 
 				UIntPtr exception = ExceptionOccurred();
 				
-				if (exception.ToUInt32() != 0) 
+				if (exception.ToUInt64() != 0) 
 				{
 					handleException("CapSlpPresent", exception);
 				}

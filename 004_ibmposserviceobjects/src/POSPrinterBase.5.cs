@@ -20,7 +20,7 @@ namespace ibm.pos.serviceobjects
 				UIntPtr java_err_pointer = ExceptionOccurred();
 				// A non-zero pointer means the Java side left an exception pending after the read.
 				// Zero means the call returned normally.
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					// The property name passed here is the label the error is reported under.
 					// Getters pass the bare name, and setters pass it with a "set" prefix.
@@ -51,7 +51,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpPageMode");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpPageMode", java_err_pointer);
 				}
@@ -79,7 +79,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "PowerNotify");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("PowerNotify", java_err_pointer);
 				}
@@ -111,7 +111,7 @@ namespace ibm.pos.serviceobjects
 				UIntPtr java_err_pointer = ExceptionOccurred();
 				// Only exceptions raised by the write itself reach this check, because the state
 				// was cleared just above.
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					// The "set" prefix separates a failed write from a failed read of the same
 					// property in the error report.
@@ -135,7 +135,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CapRecColor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecColor", java_err_pointer);
 				}
@@ -158,7 +158,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecDwide");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecDwide", java_err_pointer);
 				}
@@ -185,7 +185,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "PageModeHorizontalPosition");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("PageModeHorizontalPosition", java_err_pointer);
 				}
@@ -213,7 +213,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "PageModeHorizontalPosition", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setPageModeHorizontalPosition", java_err_pointer);
 
@@ -230,7 +230,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CapJrnCartridgeSensor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapJrnCartridgeSensor", java_err_pointer);
 				}
@@ -256,7 +256,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "RotateSpecial");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RotateSpecial", java_err_pointer);
 				}
@@ -282,7 +282,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "RotateSpecial", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setRotateSpecial", java_err_pointer);
 
@@ -303,7 +303,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CartridgeNotify");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CartridgeNotify", java_err_pointer);
 				}
@@ -329,7 +329,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "CartridgeNotify", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setCartridgeNotify", java_err_pointer);
 
@@ -350,7 +350,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "MapCharacterSet");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("MapCharacterSet", java_err_pointer);
 				}
@@ -376,7 +376,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool(JNIObjectInstance, "MapCharacterSet", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setMapCharacterSet", java_err_pointer);
 
@@ -393,7 +393,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpDhigh");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpDhigh", java_err_pointer);
 				}
@@ -425,7 +425,7 @@ namespace ibm.pos.serviceobjects
 				UIntPtr java_err_pointer = ExceptionOccurred();
 				// The exception check runs before the text is converted. Whatever the buffer holds
 				// is still traced and returned when no exception is pending.
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("FontTypefaceList", java_err_pointer);
 				}
@@ -450,7 +450,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrnDwideDhigh");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapJrnDwideDhigh", java_err_pointer);
 				}
@@ -473,7 +473,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpNearEndSensor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpNearEndSensor", java_err_pointer);
 				}
@@ -496,7 +496,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "RecEmpty");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecEmpty", java_err_pointer);
 				}
@@ -519,7 +519,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "PowerState");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("PowerState", java_err_pointer);
 				}
@@ -542,7 +542,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CapSlpColor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpColor", java_err_pointer);
 				}
@@ -565,7 +565,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecBitmap");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecBitmap", java_err_pointer);
 				}
@@ -592,7 +592,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "FlagWhenIdle");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("FlagWhenIdle", java_err_pointer);
 				}
@@ -619,7 +619,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool(JNIObjectInstance, "FlagWhenIdle", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setFlagWhenIdle", java_err_pointer);
 
@@ -636,7 +636,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "SlpSidewaysMaxLines");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpSidewaysMaxLines", java_err_pointer);
 				}
@@ -659,7 +659,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapStatisticsReporting");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapStatisticsReporting", java_err_pointer);
 				}
@@ -687,7 +687,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "SlpBitmapRotationList", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpBitmapRotationList", java_err_pointer);
 				}
@@ -714,7 +714,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "OutputID");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("OutputID", java_err_pointer);
 				}
@@ -737,7 +737,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "ErrorStation");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("ErrorStation", java_err_pointer);
 				}
@@ -760,7 +760,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapConcurrentJrnSlp");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapConcurrentJrnSlp", java_err_pointer);
 				}
@@ -783,7 +783,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "SlpNearEnd");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpNearEnd", java_err_pointer);
 				}
@@ -806,7 +806,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CoverOpen");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CoverOpen", java_err_pointer);
 				}
@@ -832,7 +832,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "RecLineChars");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecLineChars", java_err_pointer);
 				}
@@ -859,7 +859,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "RecLineChars", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setRecLineChars", java_err_pointer);
 
@@ -877,7 +877,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecEmptySensor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecEmptySensor", java_err_pointer);
 				}
@@ -900,7 +900,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "JrnCartridgeState");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("JrnCartridgeState", java_err_pointer);
 				}
@@ -928,7 +928,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "DeviceControlDescription", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("DeviceControlDescription", java_err_pointer);
 				}
@@ -951,7 +951,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapConcurrentRecSlp");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapConcurrentRecSlp", java_err_pointer);
 				}
@@ -974,7 +974,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "JrnEmpty");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("JrnEmpty", java_err_pointer);
 				}
@@ -997,7 +997,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "PageModeDescriptor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("PageModeDescriptor", java_err_pointer);
 				}
@@ -1020,7 +1020,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRec2Color");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRec2Color", java_err_pointer);
 				}
@@ -1043,7 +1043,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecUnderline");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecUnderline", java_err_pointer);
 				}
@@ -1066,7 +1066,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapConcurrentPageMode");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapConcurrentPageMode", java_err_pointer);
 				}
@@ -1089,7 +1089,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "RecSidewaysMaxLines");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecSidewaysMaxLines", java_err_pointer);
 				}
@@ -1116,7 +1116,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "RecBarCodeRotationList", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecBarCodeRotationList", java_err_pointer);
 				}
@@ -1145,7 +1145,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "PageModeArea", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("PageModeArea", java_err_pointer);
 				}
@@ -1168,7 +1168,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapUpdateStatistics");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapUpdateStatistics", java_err_pointer);
 				}
@@ -1196,7 +1196,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "SlpLineCharsList", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpLineCharsList", java_err_pointer);
 				}
@@ -1222,7 +1222,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "JrnLineHeight");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("JrnLineHeight", java_err_pointer);
 				}
@@ -1250,7 +1250,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "JrnLineHeight", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setJrnLineHeight", java_err_pointer);
 
@@ -1270,7 +1270,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "JrnLineSpacing");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("JrnLineSpacing", java_err_pointer);
 				}
@@ -1296,7 +1296,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "JrnLineSpacing", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setJrnLineSpacing", java_err_pointer);
 
@@ -1317,7 +1317,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "AsyncMode");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("AsyncMode", java_err_pointer);
 				}
@@ -1345,7 +1345,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool(JNIObjectInstance, "AsyncMode", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setAsyncMode", java_err_pointer);
 
@@ -1365,7 +1365,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "SlpLineChars");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpLineChars", java_err_pointer);
 				}
@@ -1391,7 +1391,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "SlpLineChars", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setSlpLineChars", java_err_pointer);
 
@@ -1408,7 +1408,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CapRecMarkFeed");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecMarkFeed", java_err_pointer);
 				}
@@ -1435,7 +1435,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "JrnLineChars");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("JrnLineChars", java_err_pointer);
 				}
@@ -1463,7 +1463,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "JrnLineChars", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setJrnLineChars", java_err_pointer);
 
@@ -1480,7 +1480,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapCoverSensor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapCoverSensor", java_err_pointer);
 				}
@@ -1503,7 +1503,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrn2Color");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapJrn2Color", java_err_pointer);
 				}
@@ -1526,7 +1526,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrnBold");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapJrnBold", java_err_pointer);
 				}
@@ -1549,7 +1549,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CapJrnColor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapJrnColor", java_err_pointer);
 				}
@@ -1572,7 +1572,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrnEmptySensor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapJrnEmptySensor", java_err_pointer);
 				}
@@ -1595,7 +1595,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrnNearEndSensor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapJrnNearEndSensor", java_err_pointer);
 				}
@@ -1618,7 +1618,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapJrnUnderline");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapJrnUnderline", java_err_pointer);
 				}
@@ -1641,7 +1641,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapMapCharacterSet");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapMapCharacterSet", java_err_pointer);
 				}
@@ -1664,7 +1664,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CapPowerReporting");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapPowerReporting", java_err_pointer);
 				}
@@ -1687,7 +1687,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecBarCode");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecBarCode", java_err_pointer);
 				}
@@ -1710,7 +1710,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecBold");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecBold", java_err_pointer);
 				}
@@ -1733,7 +1733,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CapRecCartridgeSensor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecCartridgeSensor", java_err_pointer);
 				}
@@ -1756,7 +1756,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecDhigh");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecDhigh", java_err_pointer);
 				}
@@ -1779,7 +1779,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecItalic");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecItalic", java_err_pointer);
 				}
@@ -1802,7 +1802,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecLeft90");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecLeft90", java_err_pointer);
 				}
@@ -1825,7 +1825,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecNearEndSensor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecNearEndSensor", java_err_pointer);
 				}
@@ -1848,7 +1848,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecPapercut");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecPapercut", java_err_pointer);
 				}
@@ -1871,7 +1871,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecRotate180");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecRotate180", java_err_pointer);
 				}
@@ -1894,7 +1894,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapRecStamp");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapRecStamp", java_err_pointer);
 				}
@@ -1917,7 +1917,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlp2Color");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlp2Color", java_err_pointer);
 				}
@@ -1940,7 +1940,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpBarCode");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpBarCode", java_err_pointer);
 				}
@@ -1963,7 +1963,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpBitmap");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpBitmap", java_err_pointer);
 				}
@@ -1986,7 +1986,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpBold");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpBold", java_err_pointer);
 				}
@@ -2009,7 +2009,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CapSlpCartridgeSensor");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpCartridgeSensor", java_err_pointer);
 				}
@@ -2032,7 +2032,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpFullslip");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpFullslip", java_err_pointer);
 				}
@@ -2055,7 +2055,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpItalic");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpItalic", java_err_pointer);
 				}
@@ -2078,7 +2078,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpLeft90");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpLeft90", java_err_pointer);
 				}
@@ -2101,7 +2101,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpRight90");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpRight90", java_err_pointer);
 				}
@@ -2124,7 +2124,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpRotate180");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpRotate180", java_err_pointer);
 				}
@@ -2147,7 +2147,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CapSlpRuledLine");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpRuledLine", java_err_pointer);
 				}
@@ -2170,7 +2170,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapSlpUnderline");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapSlpUnderline", java_err_pointer);
 				}
@@ -2193,7 +2193,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapTransaction");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapTransaction", java_err_pointer);
 				}
@@ -2216,7 +2216,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "CapUpdateFirmware");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CapUpdateFirmware", java_err_pointer);
 				}
@@ -2239,7 +2239,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "CharacterSet");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CharacterSet", java_err_pointer);
 				}
@@ -2265,7 +2265,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "CharacterSet", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setCharacterSet", java_err_pointer);
 
@@ -2283,7 +2283,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "CharacterSetList", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CharacterSetList", java_err_pointer);
 				}
@@ -2307,7 +2307,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "CheckHealthText", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("CheckHealthText", java_err_pointer);
 				}
@@ -2330,7 +2330,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "Claimed");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("Claimed", java_err_pointer);
 				}
@@ -2353,7 +2353,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "DeviceEnabled");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("DeviceEnabled", java_err_pointer);
 				}
@@ -2379,7 +2379,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool(JNIObjectInstance, "DeviceEnabled", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setDeviceEnabled", java_err_pointer);
 
@@ -2396,7 +2396,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "DeviceServiceVersion");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("DeviceServiceVersion", java_err_pointer);
 				}
@@ -2419,7 +2419,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "ErrorLevel");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("ErrorLevel", java_err_pointer);
 				}
@@ -2443,7 +2443,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "ErrorString", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("ErrorString", java_err_pointer);
 				}
@@ -2466,7 +2466,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "JrnCurrentCartridge");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("JrnCurrentCartridge", java_err_pointer);
 				}
@@ -2492,7 +2492,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "JrnCurrentCartridge", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setJrnCurrentCartridge", java_err_pointer);
 
@@ -2509,7 +2509,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "JrnLetterQuality");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("JrnLetterQuality", java_err_pointer);
 				}
@@ -2535,7 +2535,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool(JNIObjectInstance, "JrnLetterQuality", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setJrnLetterQuality", java_err_pointer);
 
@@ -2553,7 +2553,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "JrnLineCharsList", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("JrnLineCharsList", java_err_pointer);
 				}
@@ -2576,7 +2576,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "JrnLineWidth");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("JrnLineWidth", java_err_pointer);
 				}
@@ -2599,7 +2599,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "JrnNearEnd");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("JrnNearEnd", java_err_pointer);
 				}
@@ -2622,7 +2622,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "MapMode");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("MapMode", java_err_pointer);
 				}
@@ -2648,7 +2648,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "MapMode", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setMapMode", java_err_pointer);
 
@@ -2665,7 +2665,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "PageModePrintDirection");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("PageModePrintDirection", java_err_pointer);
 				}
@@ -2691,7 +2691,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "PageModePrintDirection", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setPageModePrintDirection", java_err_pointer);
 
@@ -2708,7 +2708,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "PageModeStation");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("PageModeStation", java_err_pointer);
 				}
@@ -2734,7 +2734,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "PageModeStation", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setPageModeStation", java_err_pointer);
 
@@ -2751,7 +2751,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "PageModeVerticalPosition");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("PageModeVerticalPosition", java_err_pointer);
 				}
@@ -2777,7 +2777,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "PageModeVerticalPosition", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setPageModeVerticalPosition", java_err_pointer);
 
@@ -2795,7 +2795,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "PhysicalDeviceDescription", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("PhysicalDeviceDescription", java_err_pointer);
 				}
@@ -2819,7 +2819,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "PhysicalDeviceName", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("PhysicalDeviceName", java_err_pointer);
 				}
@@ -2843,7 +2843,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "RecBitmapRotationList", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecBitmapRotationList", java_err_pointer);
 				}
@@ -2866,7 +2866,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "RecCartridgeState");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecCartridgeState", java_err_pointer);
 				}
@@ -2889,7 +2889,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "RecCurrentCartridge");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecCurrentCartridge", java_err_pointer);
 				}
@@ -2915,7 +2915,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "RecCurrentCartridge", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setRecCurrentCartridge", java_err_pointer);
 
@@ -2932,7 +2932,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "RecLetterQuality");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecLetterQuality", java_err_pointer);
 				}
@@ -2958,7 +2958,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool(JNIObjectInstance, "RecLetterQuality", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setRecLetterQuality", java_err_pointer);
 
@@ -2976,7 +2976,7 @@ namespace ibm.pos.serviceobjects
 				GetPropertyString(JNIObjectInstance, "RecLineCharsList", value_, value_.Capacity);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecLineCharsList", java_err_pointer);
 				}
@@ -2999,7 +2999,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "RecLineHeight");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecLineHeight", java_err_pointer);
 				}
@@ -3025,7 +3025,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "RecLineHeight", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setRecLineHeight", java_err_pointer);
 
@@ -3042,7 +3042,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "RecLineSpacing");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecLineSpacing", java_err_pointer);
 				}
@@ -3068,7 +3068,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "RecLineSpacing", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setRecLineSpacing", java_err_pointer);
 
@@ -3085,7 +3085,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "RecLineWidth");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecLineWidth", java_err_pointer);
 				}
@@ -3108,7 +3108,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "RecNearEnd");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecNearEnd", java_err_pointer);
 				}
@@ -3131,7 +3131,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "RecSidewaysMaxChars");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("RecSidewaysMaxChars", java_err_pointer);
 				}
@@ -3154,7 +3154,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "SlpCurrentCartridge");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpCurrentCartridge", java_err_pointer);
 				}
@@ -3180,7 +3180,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "SlpCurrentCartridge", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setSlpCurrentCartridge", java_err_pointer);
 
@@ -3197,7 +3197,7 @@ namespace ibm.pos.serviceobjects
 				bool value_ = GetPropertyBool(JNIObjectInstance, "SlpLetterQuality");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpLetterQuality", java_err_pointer);
 				}
@@ -3223,7 +3223,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyBool(JNIObjectInstance, "SlpLetterQuality", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setSlpLetterQuality", java_err_pointer);
 
@@ -3240,7 +3240,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "SlpLineSpacing");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpLineSpacing", java_err_pointer);
 				}
@@ -3266,7 +3266,7 @@ namespace ibm.pos.serviceobjects
 				SetPropertyInt(JNIObjectInstance, "SlpLineSpacing", value);
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("setSlpLineSpacing", java_err_pointer);
 
@@ -3283,7 +3283,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "SlpLinesNearEndToEnd");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpLinesNearEndToEnd", java_err_pointer);
 				}
@@ -3306,7 +3306,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "SlpPrintSide");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpPrintSide", java_err_pointer);
 				}
@@ -3329,7 +3329,7 @@ namespace ibm.pos.serviceobjects
 				int value_ = GetPropertyInt(JNIObjectInstance, "SlpSidewaysMaxChars");
 				// Get native exception occurred if any
 				UIntPtr java_err_pointer = ExceptionOccurred();
-				if(java_err_pointer.ToUInt32() != 0)
+				if(java_err_pointer.ToUInt64() != 0)
 				{
 					handleException("SlpSidewaysMaxChars", java_err_pointer);
 				}

@@ -377,7 +377,7 @@ namespace ibm.pos.serviceobjects
 			if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling addStatusUpdateListener" ) ; 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jParams ); 
 			exceptionFlag = ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener" ) ;
 			} 
@@ -388,7 +388,7 @@ namespace ibm.pos.serviceobjects
 			if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "ThreadMethod" , "() - Calling addDataListener" ) ; 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jParams ); 
 			exceptionFlag = ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener" ) ; 
 			}
@@ -398,7 +398,7 @@ namespace ibm.pos.serviceobjects
 			if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "ThreadMethod" , "() - Calling addDirectIOListener" ) ; 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jParams ); 
 			exceptionFlag = ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener" ) ; 
 			}
@@ -409,7 +409,7 @@ namespace ibm.pos.serviceobjects
 			if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "ThreadMethod" , "() - Calling addErrorListener" ) ; 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jParams ); 
 			exceptionFlag = ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener" ) ; 
 			}
@@ -434,7 +434,7 @@ namespace ibm.pos.serviceobjects
 			if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling removeStatusUpdateListener" ) ; 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jParams );
 			exceptionFlag = ExceptionOccurred();
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener" ) ;
 			} 
@@ -443,7 +443,7 @@ namespace ibm.pos.serviceobjects
 			if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "ThreadMethod" , "() - Calling removeDataListener" ) ; 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jParams );
 			exceptionFlag = ExceptionOccurred();
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener" ) ;
 			} 
@@ -452,7 +452,7 @@ namespace ibm.pos.serviceobjects
 			if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling removeDirectIOListener" ) ; 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jParams );
 			exceptionFlag = ExceptionOccurred();
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener" ) ;
 			} 
@@ -461,7 +461,7 @@ namespace ibm.pos.serviceobjects
 			if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling removeErrorListener" ) ; 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jParams );
 			exceptionFlag = ExceptionOccurred();
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener" ) ;
 			} 
@@ -711,7 +711,7 @@ namespace ibm.pos.serviceobjects
 			// Unlike the other methods, a JavaPOS failure here does not escape. handleException
 			// always throws PointOfServiceException, which is caught so the method returns false
 			// with the codes in resultCode and extResultCode.
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				try
 				{
@@ -745,7 +745,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "clearInput", "()V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "clearInput", exceptionFlag ) ; 
 			}
@@ -781,7 +781,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "compareFirmwareVersion", "(Ljava/lang/String;[I)V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				// The references are deleted before the throw, because the copy-back and cleanup
 				// below are skipped on failure.
@@ -840,7 +840,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "readWeight", "([II)V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				DeleteLocalReference( jValues[0].l);
 				handleException( "readWeight", exceptionFlag ) ; 
@@ -874,7 +874,7 @@ namespace ibm.pos.serviceobjects
 			// exitThreadEvent before throwing.
 			CallVoidMethod ( JNIObjectInstance, pMethodID, jValues);
 			UIntPtr exceptionFlag = ExceptionOccurred();
-			if (exceptionFlag.ToUInt32() != (uint) 0) 
+			if (exceptionFlag.ToUInt64() != (uint) 0) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "close", "() - Exception Occurred !!! " ) ;
 				ClearException ();
@@ -952,7 +952,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "release", "()V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "release", exceptionFlag ) ; 
 			}
@@ -980,7 +980,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "displayText", "(Ljava/lang/String;)V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				// The string reference is freed here because handleException does not return.
 				DeleteLocalReference( jValues[0].l);
@@ -1015,7 +1015,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "resetStatistics", "(Ljava/lang/String;)V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				DeleteLocalReference( jValues[0].l);
 				handleException( "resetStatistics", exceptionFlag ) ; 
@@ -1049,7 +1049,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "updateFirmware", "(Ljava/lang/String;)V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				DeleteLocalReference( jValues[0].l);
 				handleException( "updateFirmware", exceptionFlag ) ; 
@@ -1076,7 +1076,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "zeroScale", "()V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "zeroScale", exceptionFlag ) ; 
 			}
@@ -1127,7 +1127,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "open", "(Ljava/lang/String;)V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				// The reference is freed before the throw. On success, the delete after this block
 				// does the same job.
@@ -1137,7 +1137,7 @@ namespace ibm.pos.serviceobjects
 			DeleteLocalReference( jValues[0].l);
 			// This check is always true when reached, because handleException throws on the
 			// failure path.
-			if ( exceptionFlag.ToUInt32() == ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() == ( uint ) 0 ) 
 			{
 				deviceIsClosed = false; 
 				// The id passed to open replaces any value set earlier through ProxyProcessId.
@@ -1183,7 +1183,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "updateStatistics", "(Ljava/lang/String;)V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				DeleteLocalReference( jValues[0].l);
 				handleException( "updateStatistics", exceptionFlag ) ; 
@@ -1217,7 +1217,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "checkHealth", "(I)V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "checkHealth", exceptionFlag ) ; 
 			}
@@ -1264,7 +1264,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "directIO", "(I[ILjava/lang/Object;)V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				DeleteLocalReference( jValues[1].l);
 				DeleteLocalReference( jValues[2].l);
@@ -1326,7 +1326,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "claim", "(I)V" ); 
 			CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "claim", exceptionFlag ) ; 
 			}
@@ -1494,7 +1494,7 @@ namespace ibm.pos.serviceobjects
 			// would surface here as a failure of this getter.
 			property = GetPropertyBool( JNIObjectInstance, "CapDisplayText" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapDisplayText", exceptionFlag ) ; 
 			}
@@ -1517,7 +1517,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "CapZeroScale" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapZeroScale", exceptionFlag ) ; 
 			}
@@ -1540,7 +1540,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "AutoDisable" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "AutoDisable", exceptionFlag ) ; 
 			}
@@ -1564,7 +1564,7 @@ namespace ibm.pos.serviceobjects
 
 			SetPropertyBool ( JNIObjectInstance, "AutoDisable" ,	property  ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				// The "set" prefix in the trace name separates setter failures from getter
 				// failures in the log.
@@ -1584,7 +1584,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "FreezeEvents" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "FreezeEvents", exceptionFlag ) ; 
 			}
@@ -1606,7 +1606,7 @@ namespace ibm.pos.serviceobjects
 
 			SetPropertyBool ( JNIObjectInstance, "FreezeEvents" ,	property  ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "setFreezeEvents", exceptionFlag ) ; 
 			}
@@ -1626,7 +1626,7 @@ namespace ibm.pos.serviceobjects
 			// These two getters write no trace.
 			property = GetPropertyLong( JNIObjectInstance, "SalesPrice" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "SalesPrice", exceptionFlag ) ; 
 			}
@@ -1645,7 +1645,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "CapStatusUpdate" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapStatusUpdate", exceptionFlag ) ; 
 			}
@@ -1668,7 +1668,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "Claimed" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "Claimed", exceptionFlag ) ; 
 			}
@@ -1691,7 +1691,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "StatusNotify" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "StatusNotify", exceptionFlag ) ; 
 			}
@@ -1713,7 +1713,7 @@ namespace ibm.pos.serviceobjects
 
 			SetPropertyInt ( JNIObjectInstance, "StatusNotify" ,	property  ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "setStatusNotify", exceptionFlag ) ; 
 			}
@@ -1733,7 +1733,7 @@ namespace ibm.pos.serviceobjects
 			StringBuilder property			= new StringBuilder(65536); 
 			GetPropertyString ( JNIObjectInstance, "DeviceServiceDescription", property, property.Capacity ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "DeviceServiceDescription", exceptionFlag ) ; 
 			}
@@ -1756,7 +1756,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "DeviceControlVersion" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "DeviceControlVersion", exceptionFlag ) ; 
 			}
@@ -1779,7 +1779,7 @@ namespace ibm.pos.serviceobjects
 			StringBuilder property			= new StringBuilder(65536); 
 			GetPropertyString ( JNIObjectInstance, "DeviceControlDescription", property, property.Capacity ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "DeviceControlDescription", exceptionFlag ) ; 
 			}
@@ -1802,7 +1802,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "DataCount" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "DataCount", exceptionFlag ) ; 
 			}
@@ -1825,7 +1825,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "DeviceEnabled" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "DeviceEnabled", exceptionFlag ) ; 
 			}
@@ -1849,7 +1849,7 @@ namespace ibm.pos.serviceobjects
 			// raised to the caller as a PointOfServiceException.
 			SetPropertyBool ( JNIObjectInstance, "DeviceEnabled" ,	property  ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "setDeviceEnabled", exceptionFlag ) ; 
 			}
@@ -1867,7 +1867,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "CapCompareFirmwareVersion" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapCompareFirmwareVersion", exceptionFlag ) ; 
 			}
@@ -1890,7 +1890,7 @@ namespace ibm.pos.serviceobjects
 			long property			= default(long); 
 			property = GetPropertyLong( JNIObjectInstance, "UnitPrice" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "UnitPrice", exceptionFlag ) ; 
 			}
@@ -1910,7 +1910,7 @@ namespace ibm.pos.serviceobjects
 			// caller as a PointOfServiceException.
 			SetPropertyLong ( JNIObjectInstance, "UnitPrice" ,	property  ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "setUnitPrice", exceptionFlag ) ; 
 			}
@@ -1928,7 +1928,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "ZeroValid" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "ZeroValid", exceptionFlag ) ; 
 			}
@@ -1950,7 +1950,7 @@ namespace ibm.pos.serviceobjects
 
 			SetPropertyBool ( JNIObjectInstance, "ZeroValid" ,	property  ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "setZeroValid", exceptionFlag ) ; 
 			}
@@ -1968,7 +1968,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "CapUpdateStatistics" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapUpdateStatistics", exceptionFlag ) ; 
 			}
@@ -1991,7 +1991,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "ScaleLiveWeight" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "ScaleLiveWeight", exceptionFlag ) ; 
 			}
@@ -2014,7 +2014,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "CapDisplay" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapDisplay", exceptionFlag ) ; 
 			}
@@ -2037,7 +2037,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "DataEventEnabled" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "DataEventEnabled", exceptionFlag ) ; 
 			}
@@ -2059,7 +2059,7 @@ namespace ibm.pos.serviceobjects
 
 			SetPropertyBool ( JNIObjectInstance, "DataEventEnabled" ,	property  ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "setDataEventEnabled", exceptionFlag ) ; 
 			}
@@ -2077,7 +2077,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "MaximumWeight" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "MaximumWeight", exceptionFlag ) ; 
 			}
@@ -2100,7 +2100,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "State" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "State", exceptionFlag ) ; 
 			}
@@ -2123,7 +2123,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "CapPriceCalculating" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapPriceCalculating", exceptionFlag ) ; 
 			}
@@ -2146,7 +2146,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "TareWeight" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "TareWeight", exceptionFlag ) ; 
 			}
@@ -2169,7 +2169,7 @@ namespace ibm.pos.serviceobjects
 			// TareWeight is passed as a Java int, in the same unit as WeightUnit.
 			SetPropertyInt ( JNIObjectInstance, "TareWeight" ,	property  ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "setTareWeight", exceptionFlag ) ; 
 			}
@@ -2187,7 +2187,7 @@ namespace ibm.pos.serviceobjects
 			StringBuilder property			= new StringBuilder(65536); 
 			GetPropertyString ( JNIObjectInstance, "CheckHealthText", property, property.Capacity ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CheckHealthText", exceptionFlag ) ; 
 			}
@@ -2210,7 +2210,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "DeviceServiceVersion" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "DeviceServiceVersion", exceptionFlag ) ; 
 			}
@@ -2233,7 +2233,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "PowerNotify" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "PowerNotify", exceptionFlag ) ; 
 			}
@@ -2255,7 +2255,7 @@ namespace ibm.pos.serviceobjects
 
 			SetPropertyInt ( JNIObjectInstance, "PowerNotify" ,	property  ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "setPowerNotify", exceptionFlag ) ; 
 			}
@@ -2273,7 +2273,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "AsyncMode" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "AsyncMode", exceptionFlag ) ; 
 			}
@@ -2295,7 +2295,7 @@ namespace ibm.pos.serviceobjects
 
 			SetPropertyBool ( JNIObjectInstance, "AsyncMode" ,	property  ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "setAsyncMode", exceptionFlag ) ; 
 			}
@@ -2313,7 +2313,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "WeightUnit" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "WeightUnit", exceptionFlag ) ; 
 			}
@@ -2336,7 +2336,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "CapUpdateFirmware" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapUpdateFirmware", exceptionFlag ) ; 
 			}
@@ -2359,7 +2359,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "CapTareWeight" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapTareWeight", exceptionFlag ) ; 
 			}
@@ -2382,7 +2382,7 @@ namespace ibm.pos.serviceobjects
 			StringBuilder property			= new StringBuilder(65536); 
 			GetPropertyString ( JNIObjectInstance, "PhysicalDeviceName", property, property.Capacity ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "PhysicalDeviceName", exceptionFlag ) ; 
 			}
@@ -2405,7 +2405,7 @@ namespace ibm.pos.serviceobjects
 			StringBuilder property			= new StringBuilder(65536); 
 			GetPropertyString ( JNIObjectInstance, "PhysicalDeviceDescription", property, property.Capacity ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "PhysicalDeviceDescription", exceptionFlag ) ; 
 			}
@@ -2428,7 +2428,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "CapPowerReporting" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapPowerReporting", exceptionFlag ) ; 
 			}
@@ -2451,7 +2451,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "PowerState" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "PowerState", exceptionFlag ) ; 
 			}
@@ -2474,7 +2474,7 @@ namespace ibm.pos.serviceobjects
 			bool property			= default(bool); 
 			property = GetPropertyBool( JNIObjectInstance, "CapStatisticsReporting" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "CapStatisticsReporting", exceptionFlag ) ; 
 			}
@@ -2497,7 +2497,7 @@ namespace ibm.pos.serviceobjects
 			int property			= default(int); 
 			property = GetPropertyInt( JNIObjectInstance, "MaxDisplayTextChars" ) ; 
 			UIntPtr exceptionFlag	= ExceptionOccurred(); 
-			if ( exceptionFlag.ToUInt32() != ( uint ) 0 ) 
+			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				handleException( "MaxDisplayTextChars", exceptionFlag ) ; 
 			}

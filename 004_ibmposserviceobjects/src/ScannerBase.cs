@@ -286,7 +286,7 @@ namespace ibm.pos.serviceobjects
 			// A failed registration is only traced. Construction continues, and that event type
 			// will simply never arrive.
 			ex = ExceptionOccurred();
-  			if(ex.ToUInt32() != 0 && traceLogger.isActive())
+  			if(ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
 			}
@@ -302,7 +302,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-  			if(ex.ToUInt32() != 0 && traceLogger.isActive())
+  			if(ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
 			}
@@ -318,7 +318,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-  			if(ex.ToUInt32() != 0 && traceLogger.isActive())
+  			if(ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
 			}
@@ -334,7 +334,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-  			if(ex.ToUInt32() != 0 &&  traceLogger.isActive())
+  			if(ex.ToUInt64() != 0 &&  traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
 			}
@@ -375,7 +375,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0 && traceLogger.isActive())
+			if(ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
 			}
@@ -387,7 +387,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0 && traceLogger.isActive())
+			if(ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
 			}
@@ -399,7 +399,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0 && traceLogger.isActive())
+			if(ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
 			}
@@ -411,7 +411,7 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0 && traceLogger.isActive())
+			if(ex.ToUInt64() != 0 && traceLogger.isActive())
 			{
 				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
 			}
@@ -684,7 +684,7 @@ namespace ibm.pos.serviceobjects
 			DeleteLocalReference ( q );
 			DeleteLocalReference ( args[0].l );
 			
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				try
 				{
@@ -722,7 +722,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				handleException("clearInput", ex);
 			}
@@ -759,7 +759,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				// Freed here because handleException throws on the next line and skips the cleanup
 				// below.
@@ -806,7 +806,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				if(traceLogger.isActive())
 				{
@@ -882,7 +882,7 @@ namespace ibm.pos.serviceobjects
 				}
 			}
 
-			if(ex.ToUInt32() == 0)
+			if(ex.ToUInt64() == 0)
 			{
 				deviceIsClosed		= true;
 			}
@@ -907,7 +907,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				handleException("release", ex);
 			}
@@ -934,7 +934,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				DeleteLocalReference ( args[0].l );
 				handleException("resetStatistics", ex);
@@ -963,7 +963,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				DeleteLocalReference ( args[0].l );
 				handleException("updateFirmware", ex);
@@ -1031,7 +1031,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				DeleteLocalReference ( args[0].l );
 				handleException("open", ex);
@@ -1039,7 +1039,7 @@ namespace ibm.pos.serviceobjects
 			DeleteLocalReference ( args[0].l );
 
 			// Runs only on success, because handleException throws on failure.
-			if(ex.ToUInt32() == 0)
+			if(ex.ToUInt64() == 0)
 			{
 				deviceIsClosed = false;
 
@@ -1079,7 +1079,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				DeleteLocalReference ( args[0].l );
 				handleException("updateStatistics", ex);
@@ -1108,7 +1108,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				handleException("checkHealth", ex);
 			}
@@ -1152,7 +1152,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				DeleteLocalReference ( args[1].l );
 				DeleteLocalReference ( args[2].l );
@@ -1217,7 +1217,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				handleException("claim", ex);
 			}
@@ -1242,7 +1242,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
-			if(ex.ToUInt32() != 0)
+			if(ex.ToUInt64() != 0)
 			{
 				handleException("clearInputProperties", ex);
 			}
@@ -1424,7 +1424,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool retVal = GetPropertyBool ( JNIObjectInstance, "AutoDisable" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "AutoDisable", ex );
 				}
@@ -1448,7 +1448,7 @@ namespace ibm.pos.serviceobjects
 
 				SetPropertyBool ( JNIObjectInstance, "AutoDisable", value );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "setAutoDisable", ex );
 				}
@@ -1461,7 +1461,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int retVal = GetPropertyInt ( JNIObjectInstance, "ScanDataType" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "ScanDataType", ex );
 				}
@@ -1481,7 +1481,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool retVal = GetPropertyBool ( JNIObjectInstance, "FreezeEvents" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "FreezeEvents", ex );
 				}
@@ -1505,7 +1505,7 @@ namespace ibm.pos.serviceobjects
 
 				SetPropertyBool ( JNIObjectInstance, "FreezeEvents", value );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "setFreezeEvents", ex );
 				}
@@ -1518,7 +1518,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool retVal = GetPropertyBool ( JNIObjectInstance, "Claimed" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "Claimed", ex );
 				}
@@ -1542,7 +1542,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int length = GetPropertyByteArrayLen ( JNIObjectInstance, "ScanData" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "ScanData", ex );
 				}
@@ -1550,7 +1550,7 @@ namespace ibm.pos.serviceobjects
                 byte[] retVal = new byte[length];
 				GetPropertyByteArray ( JNIObjectInstance, "ScanData", retVal, length );
 				ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "ScanData", ex );
 				}
@@ -1573,7 +1573,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder retVal = new StringBuilder(65536);
 				GetPropertyString ( JNIObjectInstance, "DeviceServiceDescription", retVal, retVal.Capacity );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "DeviceServiceDescription", ex );
 				}
@@ -1593,7 +1593,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool retVal = GetPropertyBool ( JNIObjectInstance, "DecodeData" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "DecodeData", ex );
 				}
@@ -1617,7 +1617,7 @@ namespace ibm.pos.serviceobjects
 
 				SetPropertyBool ( JNIObjectInstance, "DecodeData", value );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "setDecodeData", ex );
 				}
@@ -1631,7 +1631,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder retVal = new StringBuilder(65536);
 				GetPropertyString ( JNIObjectInstance, "DeviceControlDescription", retVal, retVal.Capacity );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "DeviceControlDescription", ex );
 				}
@@ -1651,7 +1651,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int retVal = GetPropertyInt ( JNIObjectInstance, "DeviceControlVersion" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "DeviceControlVersion", ex );
 				}
@@ -1671,7 +1671,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int retVal = GetPropertyInt ( JNIObjectInstance, "DataCount" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "DataCount", ex );
 				}
@@ -1691,7 +1691,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool retVal = GetPropertyBool ( JNIObjectInstance, "DeviceEnabled" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "DeviceEnabled", ex );
 				}
@@ -1715,7 +1715,7 @@ namespace ibm.pos.serviceobjects
 
 				SetPropertyBool ( JNIObjectInstance, "DeviceEnabled", value );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "setDeviceEnabled", ex );
 				}
@@ -1728,7 +1728,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool retVal = GetPropertyBool ( JNIObjectInstance, "CapCompareFirmwareVersion" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "CapCompareFirmwareVersion", ex );
 				}
@@ -1748,7 +1748,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool retVal = GetPropertyBool ( JNIObjectInstance, "CapUpdateStatistics" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "CapUpdateStatistics", ex );
 				}
@@ -1768,7 +1768,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool retVal = GetPropertyBool ( JNIObjectInstance, "DataEventEnabled" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "DataEventEnabled", ex );
 				}
@@ -1792,7 +1792,7 @@ namespace ibm.pos.serviceobjects
 
 				SetPropertyBool ( JNIObjectInstance, "DataEventEnabled", value );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "setDataEventEnabled", ex );
 				}
@@ -1805,7 +1805,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int retVal = GetPropertyInt ( JNIObjectInstance, "State" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "State", ex );
 				}
@@ -1826,7 +1826,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder retVal = new StringBuilder(65536);
 				GetPropertyString ( JNIObjectInstance, "CheckHealthText", retVal, retVal.Capacity );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "CheckHealthText", ex );
 				}
@@ -1846,7 +1846,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int retVal = GetPropertyInt ( JNIObjectInstance, "PowerNotify" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "PowerNotify", ex );
 				}
@@ -1870,7 +1870,7 @@ namespace ibm.pos.serviceobjects
 
 				SetPropertyInt ( JNIObjectInstance, "PowerNotify", value );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "setPowerNotify", ex );
 				}
@@ -1883,7 +1883,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int retVal = GetPropertyInt ( JNIObjectInstance, "DeviceServiceVersion" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "DeviceServiceVersion", ex );
 				}
@@ -1903,7 +1903,7 @@ namespace ibm.pos.serviceobjects
 			{
 				bool retVal = GetPropertyBool ( JNIObjectInstance, "CapUpdateFirmware" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "CapUpdateFirmware", ex );
 				}
@@ -1926,7 +1926,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int length = GetPropertyByteArrayLen ( JNIObjectInstance, "ScanDataLabel" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "ScanDataLabel", ex );
 				}
@@ -1934,7 +1934,7 @@ namespace ibm.pos.serviceobjects
                 byte[] retVal = new byte[length];
 				GetPropertyByteArray ( JNIObjectInstance, "ScanDataLabel", retVal, length );
 				ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "ScanDataLabel", ex );
 				}
@@ -1955,7 +1955,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder retVal = new StringBuilder(65536);
 				GetPropertyString ( JNIObjectInstance, "PhysicalDeviceDescription", retVal, retVal.Capacity );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "PhysicalDeviceDescription", ex );
 				}
@@ -1976,7 +1976,7 @@ namespace ibm.pos.serviceobjects
 				StringBuilder retVal = new StringBuilder(65536);
 				GetPropertyString ( JNIObjectInstance, "PhysicalDeviceName", retVal, retVal.Capacity );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "PhysicalDeviceName", ex );
 				}
@@ -1996,7 +1996,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int retVal = GetPropertyInt ( JNIObjectInstance, "CapPowerReporting" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "CapPowerReporting", ex );
 				}
@@ -2016,7 +2016,7 @@ namespace ibm.pos.serviceobjects
 			{
 				int retVal = GetPropertyInt ( JNIObjectInstance, "PowerState" );
 				UIntPtr ex = ExceptionOccurred();
-				if(ex.ToUInt32() != 0)
+				if(ex.ToUInt64() != 0)
 				{
 					handleException ( "PowerState", ex );
 				}
@@ -2036,7 +2036,7 @@ namespace ibm.pos.serviceobjects
             {
                 bool retVal = GetPropertyBool(JNIObjectInstance, "CapStatisticsReporting");
                 UIntPtr ex = ExceptionOccurred();
-                if (ex.ToUInt32() != 0)
+                if (ex.ToUInt64() != 0)
                 {
                     handleException("CapStatisticsReporting", ex);
                 }

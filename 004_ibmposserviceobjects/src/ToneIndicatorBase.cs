@@ -249,7 +249,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		// A failed listener registration is only traced. Construction still completes, and that
 		// event type is then not delivered.
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling addStatusUpdateListener");
@@ -267,7 +267,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			traceLogger.Write(TraceLevel.Verbose,"ThreadMethod","() - Calling addDirectIOListener");
 		CallVoidMethod(JNIObjectInstance, ciMID, addEventJavaParms);
 		exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling addDirectIOListener");
@@ -285,7 +285,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			traceLogger.Write(TraceLevel.Verbose,"ThreadMethod","() - Calling addErrorListener");
 		CallVoidMethod(JNIObjectInstance, ciMID, addEventJavaParms);
 		exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling addErrorListener");
@@ -303,7 +303,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			traceLogger.Write(TraceLevel.Verbose,"ThreadMethod","() - Calling addOutputCompleteListener");
 		CallVoidMethod(JNIObjectInstance, ciMID, addEventJavaParms);
 		exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling addOutputCompleteListener");
@@ -340,7 +340,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		// match the exact object.
 		CallVoidMethod(JNIObjectInstance, ciMID, addEventJavaParms);
 		exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling removeStatusUpdateListener");
@@ -355,7 +355,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			traceLogger.Write(TraceLevel.Verbose,"ThreadMethod","() - Calling removeDirectIOListener");
 		CallVoidMethod(JNIObjectInstance, ciMID, addEventJavaParms);
 		exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling removeDirectIOListener");
@@ -370,7 +370,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			traceLogger.Write(TraceLevel.Verbose,"ThreadMethod","() - Calling removeErrorListener");
 		CallVoidMethod(JNIObjectInstance, ciMID, addEventJavaParms);
 		exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling removeErrorListener");
@@ -385,7 +385,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			traceLogger.Write(TraceLevel.Verbose,"ThreadMethod","() - Calling removeOutputCompleteListener");
 		CallVoidMethod(JNIObjectInstance, ciMID, addEventJavaParms);
 		exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling removeOutputCompleteListener");
@@ -652,7 +652,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		DeleteLocalReference(arg1Value);
 		DeleteLocalReference(jValues[0].l);
 		
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			try
 			{
@@ -699,7 +699,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			"(Ljava/lang/String;[I)V");
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			// The references are freed here because handleException always throws and the frees
 			// below are skipped.
@@ -739,7 +739,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			"()V");
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			handleException("clearOutput", exception);
 		}
@@ -763,7 +763,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		
         System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Verbose,"close","() - Exception Occurred !!! ");
@@ -834,7 +834,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		
 		// A clean close marks the device closed here; a failed close does so above, because its
 		// handles are released. This stops the finalizer and the monitor from closing it again.
-		if (exception.ToUInt32() == 0)
+		if (exception.ToUInt64() == 0)
 			deviceIsClosed = true;
 
 		if (traceLogger.isActive())
@@ -854,7 +854,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		nuint jmID = GetMethodID(JNIObjectInstance,"release", "()V");
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			handleException("release", exception);
 		}
@@ -884,7 +884,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			"(II)V");
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			handleException("sound", exception);
 		}
@@ -907,7 +907,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			"(Ljava/lang/String;)V");
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			DeleteLocalReference(args[0].l);
 			
@@ -934,7 +934,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			"(Ljava/lang/String;)V");
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			DeleteLocalReference(args[0].l);
 			
@@ -995,7 +995,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			"(Ljava/lang/String;)V");
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			DeleteLocalReference(args[0].l);
 			
@@ -1005,7 +1005,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		}
 		DeleteLocalReference(args[0].l);
 
-		if (exception.ToUInt32() == 0)
+		if (exception.ToUInt64() == 0)
 		{
             deviceIsClosed = false;
 			_proxyprocessid = OPOSAppProcessId;
@@ -1039,7 +1039,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			"(Ljava/lang/String;)V");
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			DeleteLocalReference(args[0].l);
 			
@@ -1065,7 +1065,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			"()V");
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			handleException("soundImmediate", exception);
 		}
@@ -1088,7 +1088,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			"(I)V");
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			handleException("checkHealth", exception);
 		}
@@ -1132,7 +1132,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		System.UIntPtr exception = ExceptionOccurred();
 
 
-         if (exception.ToUInt32() != 0)
+         if (exception.ToUInt64() != 0)
          {
              DeleteLocalReference(jValues[1].l);
              DeleteLocalReference(jValues[2].l);
@@ -1197,7 +1197,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		// codes intact.
 		CallVoidMethod(JNIObjectInstance, jmID, args);
 		System.UIntPtr exception = ExceptionOccurred();
-		if (exception.ToUInt32() != 0)
+		if (exception.ToUInt64() != 0)
 		{
 			handleException("claim", exception);
 		}
@@ -1375,7 +1375,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"OutputID");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("OutputID", exception);
             }
@@ -1395,7 +1395,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			bool retValue=GetPropertyBool(JNIObjectInstance,"FreezeEvents");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("FreezeEvents", exception);
             }
@@ -1413,7 +1413,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyBool(JNIObjectInstance,"FreezeEvents",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setFreezeEvents", exception);
             }
@@ -1426,7 +1426,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"Tone2Pitch");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("Tone2Pitch", exception);
             }
@@ -1444,7 +1444,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyInt(JNIObjectInstance,"Tone2Pitch",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setTone2Pitch", exception);
             }
@@ -1457,7 +1457,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"CapMelody");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("CapMelody", exception);
             }
@@ -1475,7 +1475,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			bool retValue=GetPropertyBool(JNIObjectInstance,"Claimed");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("Claimed", exception);
             }
@@ -1493,7 +1493,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"MelodyType");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("MelodyType", exception);
             }
@@ -1511,7 +1511,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyInt(JNIObjectInstance,"MelodyType",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setMelodyType", exception);
             }
@@ -1524,7 +1524,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"MelodyVolume");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("MelodyVolume", exception);
             }
@@ -1542,7 +1542,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyInt(JNIObjectInstance,"MelodyVolume",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setMelodyVolume", exception);
             }
@@ -1558,7 +1558,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			GetPropertyString(JNIObjectInstance,"DeviceServiceDescription", value,value.Capacity);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("DeviceServiceDescription", exception);
             }
@@ -1576,7 +1576,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"InterToneWait");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("InterToneWait", exception);
             }
@@ -1594,7 +1594,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyInt(JNIObjectInstance,"InterToneWait", value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setInterToneWait", exception);
             }
@@ -1607,7 +1607,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"Tone1Duration");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("Tone1Duration", exception);
             }
@@ -1625,7 +1625,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyInt(JNIObjectInstance,"Tone1Duration",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setTone1Duration", exception);
             }
@@ -1639,7 +1639,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			GetPropertyString(JNIObjectInstance,"DeviceControlDescription", value,value.Capacity);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("DeviceControlDescription", exception);
             }
@@ -1657,7 +1657,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"DeviceControlVersion");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("DeviceControlVersion", exception);
             }
@@ -1675,7 +1675,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			bool retValue=GetPropertyBool(JNIObjectInstance,"DeviceEnabled");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("DeviceEnabled", exception);
             }
@@ -1693,7 +1693,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyBool(JNIObjectInstance,"DeviceEnabled",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setDeviceEnabled", exception);
             }
@@ -1706,7 +1706,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			bool retValue=GetPropertyBool(JNIObjectInstance,"CapCompareFirmwareVersion");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("CapCompareFirmwareVersion", exception);
             }
@@ -1724,7 +1724,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"Tone1Pitch");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("Tone1Pitch", exception);
             }
@@ -1742,7 +1742,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyInt(JNIObjectInstance,"Tone1Pitch",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setTone1Pitch", exception);
             }
@@ -1755,7 +1755,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			bool retValue=GetPropertyBool(JNIObjectInstance,"CapUpdateStatistics");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("CapUpdateStatistics", exception);
             }
@@ -1773,7 +1773,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"State");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("State", exception);
             }
@@ -1791,7 +1791,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			bool retValue=GetPropertyBool(JNIObjectInstance,"CapVolume");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("CapVolume", exception);
             }
@@ -1810,7 +1810,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			GetPropertyString(JNIObjectInstance,"CheckHealthText", value,value.Capacity);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("CheckHealthText", exception);
             }
@@ -1828,7 +1828,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"DeviceServiceVersion");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("DeviceServiceVersion", exception);
             }
@@ -1846,7 +1846,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"PowerNotify");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("PowerNotify", exception);
             }
@@ -1864,7 +1864,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyInt(JNIObjectInstance,"PowerNotify",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setPowerNotify", exception);
             }
@@ -1877,7 +1877,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			bool retValue=GetPropertyBool(JNIObjectInstance,"AsyncMode");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("AsyncMode", exception);
             }
@@ -1895,7 +1895,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyBool(JNIObjectInstance,"AsyncMode",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setAsyncMode", exception);
             }
@@ -1908,7 +1908,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			bool retValue=GetPropertyBool(JNIObjectInstance,"CapUpdateFirmware");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("CapUpdateFirmware", exception);
             }
@@ -1926,7 +1926,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"Tone1Volume");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("Tone1Volume", exception);
             }
@@ -1944,7 +1944,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyInt(JNIObjectInstance,"Tone1Volume",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setTone1Volume", exception);
             }
@@ -1957,7 +1957,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"Tone2Volume");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("Tone2Volume", exception);
             }
@@ -1975,7 +1975,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyInt(JNIObjectInstance,"Tone2Volume",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setTone2Volume", exception);
             }
@@ -1988,7 +1988,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"Tone2Duration");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("Tone2Duration", exception);
             }
@@ -2006,7 +2006,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			SetPropertyInt(JNIObjectInstance,"Tone2Duration",value);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("setTone2Duration", exception);
             }
@@ -2019,7 +2019,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			bool retValue=GetPropertyBool(JNIObjectInstance,"CapPitch");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("CapPitch", exception);
             }
@@ -2038,7 +2038,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			GetPropertyString(JNIObjectInstance,"PhysicalDeviceName", value,value.Capacity);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("PhysicalDeviceName", exception);
             }
@@ -2057,7 +2057,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			GetPropertyString(JNIObjectInstance,"PhysicalDeviceDescription", value,value.Capacity);
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("PhysicalDeviceDescription", exception);
             }
@@ -2075,7 +2075,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"CapPowerReporting");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("CapPowerReporting", exception);
             }
@@ -2093,7 +2093,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			int retValue=GetPropertyInt(JNIObjectInstance,"PowerState");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("PowerState", exception);
             }
@@ -2111,7 +2111,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			bool retValue=GetPropertyBool(JNIObjectInstance,"CapStatisticsReporting");
 
             nuint exception = ExceptionOccurred();
-            if (exception.ToUInt32() != 0)
+            if (exception.ToUInt64() != 0)
             {
                 handleException("CapStatisticsReporting", exception);
             }
