@@ -376,6 +376,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        resultCode = result;
       }
 
       arg2 = arg2Array[0];
@@ -411,6 +413,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "waitForDrawerClose(arg1, arg2, arg3, arg4)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        resultCode = result;
       }
 
       traceLogger.Write(TraceLevel.Verbose, "WaitForDrawerClose", "(" + arg1 + ", " + arg2 + ", " + arg3 + ", " + arg4 + ") - Returning " + result);
@@ -532,6 +536,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        resultCode = result;
       }
 
       traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1 + ") - Returning " + result);
@@ -565,6 +571,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        resultCode = result;
       }
 
       traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1 + ") - Returning " + result);
@@ -648,6 +656,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        resultCode = result;
       }
 
       traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1 + ") - Returning " + result);
@@ -680,6 +690,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        resultCode = result;
       }
 
       traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1 + ") - Returning " + result);
@@ -717,6 +729,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        resultCode = result;
       }
 
       if (decodedString == null)
@@ -766,6 +780,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "openDrawer()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        resultCode = result;
       }
 
       traceLogger.Write(TraceLevel.Verbose, "OpenDrawer", "() - Returning " + result);

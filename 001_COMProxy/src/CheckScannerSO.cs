@@ -492,6 +492,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "DefineCropArea",
@@ -544,6 +546,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "ClearInput",
@@ -592,6 +596,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "RetrieveImage",
@@ -642,6 +648,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
 
@@ -810,6 +818,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
 			arg2 = arg2Array[0];
@@ -904,6 +914,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "BeginRemoval",
@@ -954,6 +966,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "BeginInsertion",
@@ -1004,6 +1018,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "EndInsertion",
@@ -1054,6 +1070,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "ResetStatistics",
@@ -1106,6 +1124,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware",
@@ -1240,6 +1260,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "StoreImage",
@@ -1291,6 +1313,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics",
@@ -1341,6 +1365,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "RetrieveMemory",
@@ -1396,6 +1422,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             if (decodedString == null)
@@ -1468,6 +1496,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "CheckHealth",
@@ -1563,6 +1593,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "ClearInputProperties",
@@ -1611,6 +1643,8 @@ namespace COMProxy
                          + " e.StackTrace "
                          + e.StackTrace);
                 }
+                returnValue = ErrorCodeConstants.OPOS_E_FAILURE;
+                resultCode = returnValue;
             }
 
             traceLogger.Write(TraceLevel.Verbose, "EndRemoval",

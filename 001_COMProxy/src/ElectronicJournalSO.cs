@@ -418,6 +418,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "CheckHealth", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1 + ") - Returning " + result);
@@ -446,6 +448,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "ClearInput", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "ClearInput", "() - Returning " + result);
@@ -474,6 +478,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "ResetStatistics", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1 + ") - Returning " + result);
@@ -502,6 +508,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "UpdateStatistics", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1 + ") - Returning " + result);
@@ -530,6 +538,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "UpdateFirmware", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1 + ") - Returning " + result);
@@ -559,6 +569,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "CompareFirmwareVersion", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       arg2 = arg2Array[0];
       if (traceLogger.isActive())
@@ -590,6 +602,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "DirectIO", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (decodedString == null)
         String = null;
@@ -623,6 +637,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "ClearOutput", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "ClearOutput", "() - Returning " + result);
@@ -651,6 +667,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "AddMarker", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "AddMarker", "(" + arg1 + ") - Returning " + result);
@@ -683,6 +701,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "RetrieveCurrentMarker", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "RetrieveCurrentMarker", "(" + arg1 + ") - Returning " + result);
@@ -713,6 +733,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "RetrieveMarker", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "RetrieveMarker", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + result);
@@ -743,6 +765,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "RetrieveMarkerByDateTime", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "RetrieveMarkerByDateTime", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + result);
@@ -773,6 +797,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "RetrieveMarkersDateTime", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "RetrieveMarkersDateTime", "(" + arg1 + ") - Returning " + result);
@@ -801,6 +827,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "PrintContent", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "PrintContent", "(" + arg1 + ", " + arg2 + ") - Returning " + result);
@@ -829,6 +857,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "PrintContentFile", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "PrintContentFile", "(" + arg1 + ") - Returning " + result);
@@ -857,6 +887,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "SuspendPrintContent", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "SuspendPrintContent", "() - Returning " + result);
@@ -885,6 +917,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "ResumePrintContent", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "ResumePrintContent", "() - Returning " + result);
@@ -913,6 +947,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "CancelPrintContent", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "CancelPrintContent", "() - Returning " + result);
@@ -941,6 +977,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "QueryContent", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "QueryContent", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + result);
@@ -969,6 +1007,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "SuspendQueryContent", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "SuspendQueryContent", "() - Returning " + result);
@@ -997,6 +1037,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "ResumeQueryContent", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "ResumeQueryContent", "() - Returning " + result);
@@ -1025,6 +1067,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "CancelQueryContent", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "CancelQueryContent", "() - Returning " + result);
@@ -1053,6 +1097,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "InitializeMedium", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "InitializeMedium", "(" + arg1 + ") - Returning " + result);
@@ -1081,6 +1127,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "EraseMedium", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "EraseMedium", "() - Returning " + result);

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using ibm.pos.serviceobjects;
 using ibm.pos.serviceobjects.events;
 using ibm.pos.serviceobjects.exceptions;
+using ibm.pos.serviceobjects.constants;
 using System.Runtime.Remoting.Lifetime;
  using System.Text;
 
@@ -49,9 +50,10 @@ namespace COMProxy
 					"POSException calling remotableService.directIO(Command, ref dataArray, ref decodedString), resultCode = " + 
 					this.resultCode + " extended = " + resultCodeExtended);
 			} catch (Exception e) {
-				// Any other exception is only logged, so the method still returns 0.
+				// Any other exception is logged and the method returns OPOS_E_FAILURE.
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error,"directIO(Command, ref dataArray, ref decodedString)",
 					"COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+				resultCode = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			
 			
@@ -95,8 +97,8 @@ namespace COMProxy
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose,"endItemList()",
 					"Calling remotableService.endItemList()");
 				// Once the service has been closed, remoteableService is null and this call
-				// throws. That exception is not a PointOfServiceException, so it is only logged
-				// and the method returns 0.
+				// throws. That exception is not a PointOfServiceException, so it is logged
+				// and the method returns OPOS_E_FAILURE.
 				remoteableService.endItemList();
 			} 
 			catch (PointOfServiceException e) 
@@ -111,6 +113,7 @@ namespace COMProxy
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error,"endItemList()",
 					"COM Exception e.Message " + e.Message + 
 					" e.StackTrace " + e.StackTrace);
+				resultCode = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			traceLogger.Write(TraceLevel.Verbose,"EndItemList", "() - Returning " + resultCode);
 			return resultCode;
@@ -144,6 +147,7 @@ namespace COMProxy
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error,"printReport(arg1, binaryConverter.DecodeToString(arg2), binaryConverter.DecodeToString(arg3))",
 					"COM Exception e.Message " + e.Message + 
 					" e.StackTrace " + e.StackTrace);
+				resultCode = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			traceLogger.Write(TraceLevel.Verbose,"PrintReport", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + resultCode);
 			return resultCode;
@@ -185,6 +189,7 @@ namespace COMProxy
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error,"printRecItemVoid(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3, arg4, (long)(arg5*10000), binaryConverter.DecodeToString(arg6))",
 					"COM Exception e.Message " + e.Message + 
 					" e.StackTrace " + e.StackTrace);
+				resultCode = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			traceLogger.Write(TraceLevel.Verbose,"PrintRecItemVoid", "(" + arg1 + ", " + arg2 + ", " + arg3 + ", " + arg4 + ", " + arg5 + ", " + arg6 + ") - Returning " + resultCode);
 			return resultCode;
@@ -214,6 +219,7 @@ namespace COMProxy
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error,"endRemoval()",
 					"COM Exception e.Message " + e.Message + 
 					" e.StackTrace " + e.StackTrace);
+				resultCode = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			traceLogger.Write(TraceLevel.Verbose,"EndRemoval", "() - Returning " + resultCode);
 			return resultCode;
@@ -250,6 +256,7 @@ namespace COMProxy
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error,"printRecItemRefundVoid(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3, arg4, (long)(arg5*10000), binaryConverter.DecodeToString(arg6))",
 					"COM Exception e.Message " + e.Message + 
 					" e.StackTrace " + e.StackTrace);
+				resultCode = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			traceLogger.Write(TraceLevel.Verbose,"PrintRecItemRefundVoid", "(" + arg1 + ", " + arg2 + ", " + arg3 + ", " + arg4 + ", " + arg5 + ", " + arg6 + ") - Returning " + resultCode);
 			return resultCode;
@@ -279,6 +286,7 @@ namespace COMProxy
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error,"clearError()",
 					"COM Exception e.Message " + e.Message + 
 					" e.StackTrace " + e.StackTrace);
+				resultCode = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			traceLogger.Write(TraceLevel.Verbose,"ClearError", "() - Returning " + resultCode);
 			return resultCode;
@@ -311,6 +319,7 @@ namespace COMProxy
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error,"printPeriodicTotalsReport(binaryConverter.DecodeToString(arg1), binaryConverter.DecodeToString(arg2))",
 					"COM Exception e.Message " + e.Message + 
 					" e.StackTrace " + e.StackTrace);
+				resultCode = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			traceLogger.Write(TraceLevel.Verbose,"PrintPeriodicTotalsReport", "(" + arg1 + ", " + arg2 + ") - Returning " + resultCode);
 			return resultCode;
@@ -438,6 +447,7 @@ namespace COMProxy
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error,"beginRemoval(arg1)",
 					"COM Exception e.Message " + e.Message + 
 					" e.StackTrace " + e.StackTrace);
+				resultCode = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			traceLogger.Write(TraceLevel.Verbose,"BeginRemoval", "(" + arg1 + ") - Returning " + resultCode);
 			return resultCode;
@@ -468,6 +478,7 @@ namespace COMProxy
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error,"printNormal(arg1, binaryConverter.DecodeToString(arg2))",
 					"COM Exception e.Message " + e.Message + 
 					" e.StackTrace " + e.StackTrace);
+				resultCode = OPOS_Constants.OPOS_E_FAILURE;
 			}
 			traceLogger.Write(TraceLevel.Verbose,"PrintNormal", "(" + arg1 + ", " + arg2 + ") - Returning " + resultCode);
 			return resultCode;

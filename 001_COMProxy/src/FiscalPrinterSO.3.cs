@@ -1,5 +1,6 @@
 using System;
 using ibm.pos.serviceobjects.exceptions;
+using ibm.pos.serviceobjects.constants;
 
 namespace COMProxy
 {
@@ -7,8 +8,8 @@ namespace COMProxy
     {
         /// <summary>
         /// Every method in this file follows one contract. It clears the stored error codes,
-        /// forwards the call to remoteableService and returns 0 when no PointOfServiceException was
-        /// raised. Otherwise it returns that exception's ErrorCode and keeps ErrorCode and
+        /// forwards the call to remoteableService and returns 0 when no exception was raised, and
+        /// OPOS_E_FAILURE for an exception other than PointOfServiceException. Otherwise it returns that exception's ErrorCode and keeps ErrorCode and
         /// ErrorCodeExtended in resultCode and resultCodeExtended for the client to read. Errors
         /// never reach the COM caller as exceptions through the PointOfServiceException path.
         /// </summary>
@@ -49,6 +50,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "beginInsertion(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             // The exit trace records the same value that is returned. This includes a nonzero
@@ -92,6 +95,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "endInsertion()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "EndInsertion", "() - Returning " + returnValueToClient);
@@ -218,6 +223,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "endFixedOutput()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "EndFixedOutput", "() - Returning " + returnValueToClient);
@@ -264,6 +271,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "setStoreFiscalID(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "SetStoreFiscalID", "(" + arg1 + ") - Returning " + returnValueToClient);
@@ -308,6 +317,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "setHeaderLine(arg1, binaryConverter.DecodeToString(arg2), arg3)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "SetHeaderLine", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + returnValueToClient);
@@ -357,6 +368,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printRecSubtotal((long)(arg1*10000))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintRecSubtotal", "(" + arg1 + ") - Returning " + returnValueToClient);
@@ -400,6 +413,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "endTraining()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "EndTraining", "() - Returning " + returnValueToClient);
@@ -443,6 +458,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printFixedOutput(arg1, arg2, binaryConverter.DecodeToString(arg3))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintFixedOutput", "(" + arg1 + ", " + arg2 + ", " + arg3 + ") - Returning " + returnValueToClient);
@@ -488,6 +505,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printRecItemAdjustment(arg1, binaryConverter.DecodeToString(arg2), (long)(arg3*10000), arg4)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintRecItemAdjustment", "(" + arg1 + ", " + arg2 + ", " + arg3 + ", " + arg4 + ") - Returning " + returnValueToClient);
@@ -531,6 +550,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "verifyItem(binaryConverter.DecodeToString(arg1), arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "VerifyItem", "(" + arg1 + ", " + arg2 + ") - Returning " + returnValueToClient);
@@ -580,6 +601,8 @@ namespace COMProxy
                 {
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "printRecItemFuel(binaryConverter.DecodeToString(arg1), (long)(arg2*10000), arg3, arg4, (long)(arg5*10000), binaryConverter.DecodeToString(arg6), (long)(arg7*10000), binaryConverter.DecodeToString(arg8))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
                 }
+                returnValueToClient = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = returnValueToClient;
             }
 
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PrintRecItemFuel", "(" + arg1 + ", " + arg2 + ", " + arg3 + ", " + arg4 + ", " + arg5 + ", " + arg6 + ", " + arg7 + ", " + arg8 + ") - Returning " + returnValueToClient);

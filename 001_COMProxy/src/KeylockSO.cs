@@ -655,6 +655,8 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
+            w = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = w;
          }
 
 
@@ -748,6 +750,8 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
+            w = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = w;
          }
 
 
@@ -799,6 +803,8 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
+            w = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = w;
          }
 
 
@@ -872,6 +878,8 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
+            w = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = w;
          }
 
 
@@ -963,6 +971,8 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
+            w = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = w;
          }
 
 
@@ -1009,6 +1019,8 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "waitForKeylockChange(arg1, arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
+            w = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = w;
          }
 
 
@@ -1055,6 +1067,8 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
+            w = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = w;
          }
 
 

@@ -399,6 +399,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "CheckHealth", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1 + ") - Returning " + result);
@@ -427,6 +429,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "ClearInput", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "ClearInput", "() - Returning " + result);
@@ -455,6 +459,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "ResetStatistics", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1 + ") - Returning " + result);
@@ -483,6 +489,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "UpdateStatistics", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1 + ") - Returning " + result);
@@ -511,6 +519,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "UpdateFirmware", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1 + ") - Returning " + result);
@@ -540,6 +550,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "CompareFirmwareVersion", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       arg2 = arg2Array[0];
       if (traceLogger.isActive())
@@ -571,6 +583,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "DirectIO", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (decodedString == null)
         String = null;
@@ -604,6 +618,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "ClearInputProperties", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "ClearInputProperties", "() - Returning " + result);
@@ -632,6 +648,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "BeginInsertion", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "BeginInsertion", "(" + arg1 + ") - Returning " + result);
@@ -660,6 +678,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "EndInsertion", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "EndInsertion", "() - Returning " + result);
@@ -688,6 +708,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "BeginRemoval", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "BeginRemoval", "(" + arg1 + ") - Returning " + result);
@@ -716,6 +738,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "EndRemoval", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+        result = (int)OPOS_Results.OPOS_E_FAILURE;
+        resultCode = result;
       }
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "EndRemoval", "() - Returning " + result);

@@ -460,6 +460,8 @@ namespace COMProxy
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message +
                         " e.StackTrace " + e.StackTrace);
+                methodResultCode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = methodResultCode;
             }
             arg2 = arg2Array[0];
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,
@@ -526,6 +528,8 @@ namespace COMProxy
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message +
                         " e.StackTrace " + e.StackTrace);
+                methodResultCode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = methodResultCode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,
                 "UpdateStatistics", "(" + arg1.ToString() + ") - Returning " +
@@ -567,6 +571,8 @@ namespace COMProxy
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message +
                         " e.StackTrace " + e.StackTrace);
+                methodResultCode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = methodResultCode;
             }
 
             if (decodedString == null)
@@ -618,6 +624,8 @@ namespace COMProxy
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message +
                         " e.StackTrace " + e.StackTrace);
+                methodResultCode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = methodResultCode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,
                 "CheckHealth", "(" + arg1.ToString() + ") - Returning " +
@@ -684,6 +692,8 @@ namespace COMProxy
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "waitForMotion(arg1)", "COM Exception e.Message " + e.Message +
                         " e.StackTrace " + e.StackTrace);
+                methodResultCode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = methodResultCode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,
                 "WaitForMotion", "(" + arg1.ToString() + ") - Returning " +
@@ -718,6 +728,8 @@ namespace COMProxy
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message +
                         " e.StackTrace " + e.StackTrace);
+                methodResultCode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = methodResultCode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ResetStatistics",
                 "(" + arg1.ToString() + ") - Returning " + methodResultCode);
@@ -751,6 +763,8 @@ namespace COMProxy
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message +
                         " e.StackTrace " + e.StackTrace);
+                methodResultCode = OPOS_Constants.OPOS_E_FAILURE;
+                resultCode = methodResultCode;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose,
                 "UpdateFirmware", "(" + arg1.ToString() + ") - Returning " +

@@ -434,6 +434,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "clearInput()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                tmpRC = (int)OposResultCode.E_FAILURE;
+                resultCode = tmpRC;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ClearInput", "() - Returning " + tmpRC.ToString());
             return tmpRC;
@@ -530,6 +532,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                tmpRC = (int)OposResultCode.E_FAILURE;
+                resultCode = tmpRC;
             }
             arg2 = (int)arg2Array[0];
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CompareFirmwareVersion", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + tmpRC.ToString());
@@ -591,6 +595,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                tmpRC = (int)OposResultCode.E_FAILURE;
+                resultCode = tmpRC;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "UpdateStatistics", "(" + arg1.ToString() + ") - Returning " + tmpRC.ToString());
             return tmpRC;
@@ -625,6 +631,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                tmpRC = (int)OposResultCode.E_FAILURE;
+                resultCode = tmpRC;
             }
             if (decodedString == null)
                 directIOString = null;
@@ -672,6 +680,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                tmpRC = (int)OposResultCode.E_FAILURE;
+                resultCode = tmpRC;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CheckHealth", "(" + arg1.ToString() + ") - Returning " + tmpRC.ToString());
             return tmpRC;
@@ -731,6 +741,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                tmpRC = (int)OposResultCode.E_FAILURE;
+                resultCode = tmpRC;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ResetStatistics", "(" + arg1.ToString() + ") - Returning " + tmpRC.ToString());
             return tmpRC;
@@ -762,6 +774,8 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                tmpRC = (int)OposResultCode.E_FAILURE;
+                resultCode = tmpRC;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "UpdateFirmware", "(" + arg1.ToString() + ") - Returning " + tmpRC.ToString());
             return tmpRC;

@@ -337,6 +337,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "ClearInput", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "ClearInput", "() - Returning " + rc);
             return rc;
@@ -361,6 +363,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "ReadWeight", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             arg1 = weight[0];
             traceLogger.Write(TraceLevel.Verbose, "ReadWeight", "(" + arg1 + ", " + arg2 + ") - Returning " + rc);
@@ -385,6 +389,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "DisplayText", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "DisplayText", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -408,6 +414,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "ZeroScale", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "ZeroScale", "() - Returning " + rc);
             return rc;
@@ -432,6 +440,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "CompareFirmwareVersion", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             arg2 = arg2Array[0];
             traceLogger.Write(TraceLevel.Verbose, "CompareFirmwareVersion", "(" + arg1 + ", " + arg2 + ") - Returning " + rc);
@@ -456,6 +466,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "ResetStatistics", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -479,6 +491,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "UpdateStatistics", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -502,6 +516,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "UpdateFirmware", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -525,6 +541,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "CheckHealth", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -550,6 +568,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "DirectIO", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             if (decodedString == null)
                 String = null;

@@ -337,6 +337,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "ClearInput", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "ClearInput", "() - Returning " + rc);
             return rc;
@@ -360,6 +362,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "ClearInputProperties", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "ClearInputProperties", "() - Returning " + rc);
             return rc;
@@ -384,6 +388,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "CompareFirmwareVersion", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             arg2 = arg2Array[0];
             traceLogger.Write(TraceLevel.Verbose, "CompareFirmwareVersion", "(" + arg1 + ", " + arg2 + ") - Returning " + rc);
@@ -408,6 +414,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "ResetStatistics", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -431,6 +439,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "UpdateStatistics", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -454,6 +464,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "UpdateFirmware", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -477,6 +489,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "CheckHealth", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -502,6 +516,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "DirectIO", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             if (decodedString == null)
                 String = null;

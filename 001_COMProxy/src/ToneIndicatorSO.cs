@@ -340,6 +340,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "ClearOutput", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "ClearOutput", "() - Returning " + rc);
             return rc;
@@ -363,6 +365,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "Sound", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "Sound", "(" + arg1 + ", " + arg2 + ") - Returning " + rc);
             return rc;
@@ -386,6 +390,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "SoundImmediate", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "SoundImmediate", "() - Returning " + rc);
             return rc;
@@ -410,6 +416,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "CompareFirmwareVersion", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             arg2 = arg2Array[0];
             traceLogger.Write(TraceLevel.Verbose, "CompareFirmwareVersion", "(" + arg1 + ", " + arg2 + ") - Returning " + rc);
@@ -434,6 +442,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "ResetStatistics", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -457,6 +467,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "UpdateStatistics", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -480,6 +492,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "UpdateFirmware", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -503,6 +517,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "CheckHealth", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1 + ") - Returning " + rc);
             return rc;
@@ -528,6 +544,8 @@ namespace COMProxy
             catch (Exception e)
             {
                 traceLogger.Write(TraceLevel.Error, "DirectIO", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
+                rc = (int)OPOS_Results.OPOS_E_FAILURE;
+                resultCode = rc;
             }
             if (decodedString == null)
                 String = null;
