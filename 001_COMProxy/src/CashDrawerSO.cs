@@ -875,6 +875,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "CapStatus", "POSException calling remotableService.CapStatus(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_DrawerOpened:
@@ -894,6 +896,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "DrawerOpened", "POSException calling remotableService.DrawerOpened(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_Claimed:
@@ -913,6 +917,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "Claimed", "POSException calling remotableService.Claimed(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_DeviceEnabled:
@@ -932,6 +938,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "DeviceEnabled", "POSException calling remotableService.DeviceEnabled(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_DeviceServiceVersion:
@@ -944,6 +952,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "DeviceServiceVersion", "POSException calling remotableService.DeviceServiceVersion(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_FreezeEvents:
@@ -963,6 +973,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "FreezeEvents", "POSException calling remotableService.FreezeEvents(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_PowerNotify:
@@ -975,6 +987,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "PowerNotify", "POSException calling remotableService.PowerNotify(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_PowerState:
@@ -987,6 +1001,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "PowerState", "POSException calling remotableService.PowerState(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_ResultCode:
@@ -1003,6 +1019,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "State", "POSException calling remotableService.State(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
 
@@ -1028,6 +1046,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "CapUpdateFirmware", "POSException calling remotableService.CapUpdateFirmware(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_CapCompareFirmwareVersion:
@@ -1047,6 +1067,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "CapCompareFirmwareVersion", "POSException calling remotableService.CapCompareFirmwareVersion(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
 
@@ -1069,6 +1091,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "CapStatisticsReporting", "POSException calling remotableService.CapStatisticsReporting(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_CapUpdateStatistics:
@@ -1088,6 +1112,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "CapUpdateStatistics", "POSException calling remotableService.CapUpdateStatistics(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
 
@@ -1110,6 +1136,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "CapStatusMultiDrawerDetect", "POSException calling remotableService.CapStatusMultiDrawerDetect(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
         case (int)OPOS_CashDrawer.PIDX_CapPowerReporting:
@@ -1122,6 +1150,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "CapPowerReporting", "POSException calling remotableService.CapPowerReporting(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return 0;
           }
 
@@ -1251,6 +1281,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "CheckHealthText", "POSException calling remotableService.CheckHealthText(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return "[Error]";
           }
         case (int)OPOS_CashDrawer.PIDX_DeviceServiceDescription:
@@ -1269,6 +1301,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "DeviceServiceDescription", "POSException calling remotableService.DeviceServiceDescription(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return "[Error]";
           }
         case (int)OPOS_CashDrawer.PIDX_PhysicalDeviceName:
@@ -1287,6 +1321,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "PhysicalDeviceName", "POSException calling remotableService.PhysicalDeviceName(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return "[Error]";
           }
         case (int)OPOS_CashDrawer.PIDX_PhysicalDeviceDescription:
@@ -1305,6 +1341,8 @@ namespace COMProxy
             if (traceLogger.isActive())
               traceLogger.Write(TraceLevel.Error, "PhysicalDeviceDescription", "POSException calling remotableService.PhysicalDeviceDescription(), ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
 
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
             return "[Error]";
           }
 

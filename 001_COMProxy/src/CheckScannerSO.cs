@@ -1729,6 +1729,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1748,6 +1750,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1767,6 +1771,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1786,6 +1792,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1805,6 +1813,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1824,6 +1834,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1843,6 +1855,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1862,6 +1876,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1881,6 +1897,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1900,6 +1918,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1919,6 +1939,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1938,6 +1960,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1957,6 +1981,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1976,6 +2002,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -1995,6 +2023,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2014,6 +2044,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2033,6 +2065,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2052,6 +2086,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2071,6 +2107,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2090,6 +2128,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2109,6 +2149,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2128,6 +2170,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2147,6 +2191,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2166,6 +2212,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2185,6 +2233,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2204,6 +2254,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2223,6 +2275,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2242,6 +2296,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2261,6 +2317,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2280,6 +2338,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2299,6 +2359,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2318,6 +2380,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2337,6 +2401,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2356,6 +2422,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2375,6 +2443,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2394,6 +2464,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2413,6 +2485,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2432,6 +2506,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2451,6 +2527,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2470,6 +2548,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2489,6 +2569,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return 0;
 					}
 				}
@@ -2899,6 +2981,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return "[Error]";
 					}
     			}
@@ -2927,6 +3011,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return "[Error]";
 					}
                 }
@@ -2955,6 +3041,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return "[Error]";
 					}
     			}
@@ -2983,6 +3071,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return "[Error]";
 					}
     			}
@@ -3004,6 +3094,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return "[Error]";
 					}
     			}
@@ -3031,6 +3123,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return "[Error]";
 					}
     			}
@@ -3058,6 +3152,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return "[Error]";
 					}
     			}
@@ -3085,6 +3181,8 @@ namespace COMProxy
 								+ e.ErrorCode
 								+ " ErrorCodeExtended = " + e.ErrorCodeExtended);
 						}
+						resultCode = e.ErrorCode;
+						resultCodeExtended = e.ErrorCodeExtended;
 						return "[Error]";
 					}
     			}

@@ -1218,6 +1218,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "GetPropertyNumber", "POSException reading " + (OPOS_ElectronicJournal)PropIndex + ", ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
+        resultCode = ex.ErrorCode;
+        resultCodeExtended = ex.ErrorCodeExtended;
         return 0;
       }
       this.resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;
@@ -1308,6 +1310,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "GetPropertyString", "POSException reading " + (OPOS_ElectronicJournal)PropIndex + ", ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
+        resultCode = ex.ErrorCode;
+        resultCodeExtended = ex.ErrorCodeExtended;
         return "[Error]";
       }
       this.resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;

@@ -1156,6 +1156,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "FreezeEvents", "POSException calling remotableService.FreezeEvents(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_State:
@@ -1167,6 +1169,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "State", "POSException calling remotableService.State(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_CapKeylockType:
@@ -1178,6 +1182,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "CapKeylockType", "POSException calling remotableService.CapKeylockType(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_Claimed:
@@ -1192,6 +1198,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "Claimed", "POSException calling remotableService.Claimed(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_DeviceServiceVersion:
@@ -1203,6 +1211,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "DeviceServiceVersion", "POSException calling remotableService.DeviceServiceVersion(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_PowerNotify:
@@ -1214,6 +1224,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "PowerNotify", "POSException calling remotableService.PowerNotify(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_CapUpdateFirmware:
@@ -1228,6 +1240,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "CapUpdateFirmware", "POSException calling remotableService.CapUpdateFirmware(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_KeyPosition:
@@ -1239,6 +1253,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "KeyPosition", "POSException calling remotableService.KeyPosition(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_DeviceEnabled:
@@ -1253,6 +1269,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "DeviceEnabled", "POSException calling remotableService.DeviceEnabled(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_CapPowerReporting:
@@ -1264,6 +1282,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "CapPowerReporting", "POSException calling remotableService.CapPowerReporting(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_PowerState:
@@ -1275,6 +1295,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "PowerState", "POSException calling remotableService.PowerState(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_CapCompareFirmwareVersion:
@@ -1289,6 +1311,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "CapCompareFirmwareVersion", "POSException calling remotableService.CapCompareFirmwareVersion(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_PositionCount:
@@ -1300,6 +1324,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "PositionCount", "POSException calling remotableService.PositionCount(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_CapStatisticsReporting:
@@ -1314,6 +1340,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "CapStatisticsReporting", "POSException calling remotableService.CapStatisticsReporting(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             case OPOS_Keylock.PIDX_CapUpdateStatistics:
@@ -1328,6 +1356,8 @@ namespace COMProxy
                    traceLogger.Write(TraceLevel.Error, "CapUpdateStatistics", "POSException calling remotableService.CapUpdateStatistics(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                }
                #endregion
+               resultCode = pose.ErrorCode;
+               resultCodeExtended = pose.ErrorCodeExtended;
                return 0;
             }
             default:
@@ -1472,6 +1502,8 @@ namespace COMProxy
                       traceLogger.Write(TraceLevel.Error, "CheckHealthText", "POSException calling remotableService.CheckHealthText(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                   }
                   #endregion
+                  resultCode = pose.ErrorCode;
+                  resultCodeExtended = pose.ErrorCodeExtended;
                   return "[Error]";
                }
             case OPOS_Keylock.PIDXGen_DeviceServiceDescription:
@@ -1490,6 +1522,8 @@ namespace COMProxy
                       traceLogger.Write(TraceLevel.Error, "DeviceServiceDescription", "POSException calling remotableService.DeviceServiceDescription(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                   }
                   #endregion
+                  resultCode = pose.ErrorCode;
+                  resultCodeExtended = pose.ErrorCodeExtended;
                   return "[Error]";
                }
             case OPOS_Keylock.PIDXKeylock_ElectronicKeyValue:
@@ -1508,6 +1542,8 @@ namespace COMProxy
                       traceLogger.Write(TraceLevel.Error, "ElectronicKeyValue", "POSException calling remotableService.ElectronicKeyValue(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                   }
                   #endregion
+                  resultCode = pose.ErrorCode;
+                  resultCodeExtended = pose.ErrorCodeExtended;
                   return "[Error]";
                }
             case OPOS_Keylock.PIDXGen_PhysicalDeviceName:
@@ -1526,6 +1562,8 @@ namespace COMProxy
                       traceLogger.Write(TraceLevel.Error, "PhysicalDeviceName", "POSException calling remotableService.PhysicalDeviceName(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                   }
                   #endregion
+                  resultCode = pose.ErrorCode;
+                  resultCodeExtended = pose.ErrorCodeExtended;
                   return "[Error]";
                }
             case OPOS_Keylock.PIDX_PhysicalDeviceDescription:
@@ -1544,6 +1582,8 @@ namespace COMProxy
                       traceLogger.Write(TraceLevel.Error, "PhysicalDeviceDescription", "POSException calling remotableService.PhysicalDeviceDescription(), ErrorCode = " + pose.ErrorCode + " ErrorCodeExtended = " + pose.ErrorCodeExtended);
                   }
                   #endregion
+                  resultCode = pose.ErrorCode;
+                  resultCodeExtended = pose.ErrorCodeExtended;
                   return "[Error]";
                }
             default :

@@ -809,6 +809,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "GetPropertyNumber", "POSException reading " + (OPOS_MICR)PropIndex + ", ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
+        resultCode = ex.ErrorCode;
+        resultCodeExtended = ex.ErrorCodeExtended;
         return 0;
       }
       this.resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;
@@ -900,6 +902,8 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "GetPropertyString", "POSException reading " + (OPOS_MICR)PropIndex + ", ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
+        resultCode = ex.ErrorCode;
+        resultCodeExtended = ex.ErrorCodeExtended;
         return "[Error]";
       }
       this.resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;

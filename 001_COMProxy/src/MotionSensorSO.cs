@@ -837,6 +837,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "Timeout", "POSException calling remotableService.Timeout(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         Timeout = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return Timeout;
@@ -861,6 +863,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "FreezeEvents", "POSException calling remotableService.FreezeEvents(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         FreezeEvents = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return FreezeEvents;
@@ -878,6 +882,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "State", "POSException calling remotableService.State(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         State = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return State;
@@ -902,6 +908,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "Claimed", "POSException calling remotableService.Claimed(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         Claimed = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return Claimed;
@@ -919,6 +927,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "DeviceServiceVersion", "POSException calling remotableService.DeviceServiceVersion(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         deviceServiceVersion = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return deviceServiceVersion;
@@ -936,6 +946,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PowerNotify", "POSException calling remotableService.PowerNotify(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         power_notify = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return power_notify;
@@ -960,6 +972,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CapUpdateFirmware", "POSException calling remotableService.CapUpdateFirmware(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         capUpdateFirmware = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return capUpdateFirmware;
@@ -985,6 +999,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "Motion", "POSException calling remotableService.Motion(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         motion = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return motion;
@@ -1009,6 +1025,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "DeviceEnabled", "POSException calling remotableService.DeviceEnabled(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         deviceEnabled = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return deviceEnabled;
@@ -1026,6 +1044,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CapPowerReporting", "POSException calling remotableService.CapPowerReporting(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         capPowerReporting = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return capPowerReporting;
@@ -1043,6 +1063,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PowerState", "POSException calling remotableService.PowerState(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         powerState = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return powerState;
@@ -1067,6 +1089,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CapCompareFirmwareVersion", "POSException calling remotableService.CapCompareFirmwareVersion(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         capCompFW = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return capCompFW;
@@ -1091,6 +1115,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CapStatisticsReporting", "POSException calling remotableService.CapStatisticsReporting(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         capStatRep = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return capStatRep;
@@ -1115,6 +1141,8 @@ namespace COMProxy
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CapUpdateStatistics", "POSException calling remotableService.CapUpdateStatistics(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
                         capUpdateStat = 0;
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                     }
 
                     return capUpdateStat;
@@ -1266,6 +1294,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CheckHealthText", "POSException calling remotableService.CheckHealthText(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                         return "[Error]";
                     }
                 case (int)OPOS_MotionSensor.OPOS_SPTR_PROP_SERVICE_DESCRIPTION:
@@ -1282,6 +1312,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "DeviceServiceDescription", "POSException calling remotableService.DeviceServiceDescription(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                         return "[Error]";
                     }
                 case (int)OPOS_MotionSensor.OPOS_SPTR_PROP_PHYSICAL_DEVICE_NAME:
@@ -1298,6 +1330,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PhysicalDeviceName", "POSException calling remotableService.PhysicalDeviceName(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                         return "[Error]";
                     }
                 case (int)OPOS_MotionSensor.OPOS_SPTR_PROP_PHYSICAL_DEVICE_DESCRIPTION:
@@ -1314,6 +1348,8 @@ namespace COMProxy
                         if (traceLogger.isActive())
                             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "PhysicalDeviceDescription", "POSException calling remotableService.PhysicalDeviceDescription(), ErrorCode = " +
                                 e.ErrorCode + " ErrorCodeExtended = " + e.ErrorCodeExtended);
+                        resultCode = e.ErrorCode;
+                        resultCodeExtended = e.ErrorCodeExtended;
                         return "[Error]";
                     }
 

@@ -640,6 +640,8 @@ namespace COMProxy
             catch (PointOfServiceException ex)
             {
                 traceLogger.Write(TraceLevel.Error, "GetPropertyNumber", "POSException reading " + (OPOS_Scale)PropIndex + ", ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
+                resultCode = ex.ErrorCode;
+                resultCodeExtended = ex.ErrorCodeExtended;
                 return OposFalse;
             }
             resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;
@@ -705,6 +707,8 @@ namespace COMProxy
             catch (PointOfServiceException ex)
             {
                 traceLogger.Write(TraceLevel.Error, "GetPropertyString", "POSException reading " + (OPOS_Scale)PropIndex + ", ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
+                resultCode = ex.ErrorCode;
+                resultCodeExtended = ex.ErrorCodeExtended;
                 return "[Error]";
             }
             resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;

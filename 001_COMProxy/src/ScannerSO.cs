@@ -576,6 +576,8 @@ namespace COMProxy
             catch (PointOfServiceException ex)
             {
                 traceLogger.Write(TraceLevel.Error, "GetPropertyNumber", "POSException reading " + (OPOS_Scanner)PropIndex + ", ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
+                resultCode = ex.ErrorCode;
+                resultCodeExtended = ex.ErrorCodeExtended;
                 return OposFalse;
             }
             resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;
@@ -640,6 +642,8 @@ namespace COMProxy
             catch (PointOfServiceException ex)
             {
                 traceLogger.Write(TraceLevel.Error, "GetPropertyString", "POSException reading " + (OPOS_Scanner)PropIndex + ", ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
+                resultCode = ex.ErrorCode;
+                resultCodeExtended = ex.ErrorCodeExtended;
                 return "[Error]";
             }
             resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;

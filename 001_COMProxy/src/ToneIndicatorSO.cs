@@ -613,6 +613,8 @@ namespace COMProxy
             catch (PointOfServiceException ex)
             {
                 traceLogger.Write(TraceLevel.Error, "GetPropertyNumber", "POSException reading " + (OPOS_ToneIndicator)PropIndex + ", ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
+                resultCode = ex.ErrorCode;
+                resultCodeExtended = ex.ErrorCodeExtended;
                 return OposFalse;
             }
             resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;
@@ -682,6 +684,8 @@ namespace COMProxy
             catch (PointOfServiceException ex)
             {
                 traceLogger.Write(TraceLevel.Error, "GetPropertyString", "POSException reading " + (OPOS_ToneIndicator)PropIndex + ", ErrorCode = " + ex.ErrorCode + " ErrorCodeExtended = " + ex.ErrorCodeExtended);
+                resultCode = ex.ErrorCode;
+                resultCodeExtended = ex.ErrorCodeExtended;
                 return "[Error]";
             }
             resultCode = (int)OPOS_Results.OPOS_E_ILLEGAL;
