@@ -147,6 +147,7 @@ namespace COMProxy
       if (foundIpc == false)
       {
         properties["port"] = 0x0;
+        properties["rejectRemoteRequests"] = true;
         string randomPortname = Guid.NewGuid().ToString();
         properties["name"] = randomPortname;
         properties["typeFilterLevel"] = TypeFilterLevel.Full;

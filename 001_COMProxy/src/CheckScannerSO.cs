@@ -160,6 +160,7 @@ namespace COMProxy
             {
                     uri[0] =new UrlAttribute("tcp://127.0.0.1:8051/IBMPOSServices");
                     propIpc["port"] = 0;
+                    propIpc["rejectRemoteRequests"] = true;
                     string name = Guid.NewGuid().ToString();
                     propIpc["name"] = name;
                     propIpc["typeFilterLevel"] = TypeFilterLevel.Full; 

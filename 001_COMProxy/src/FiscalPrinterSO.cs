@@ -163,6 +163,7 @@ namespace COMProxy
             {
                 //Fall back to Tcp Channel if IpcChannel is not available
                 channelData["port"] = 0;
+                channelData["rejectRemoteRequests"] = true;
                 channelData["name"] = System.Guid.NewGuid().ToString();
                 channelData["typeFilterLevel"] = TypeFilterLevel.Full;
 

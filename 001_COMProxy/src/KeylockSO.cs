@@ -193,6 +193,7 @@ namespace COMProxy
             Guid       channelName =  System.Guid.NewGuid();
             channelParameters["name"]                   =  channelName.ToString();
             channelParameters["typeFilterLevel"]        =  TypeFilterLevel.Full;
+            channelParameters["rejectRemoteRequests"]   =  true;
 
             // Construct a TcpChannel
             theChannel = new TcpChannel(channelParameters, clientFormatterSinkProvider, serverFormatterSinkProvider);

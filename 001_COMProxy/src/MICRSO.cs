@@ -103,6 +103,7 @@ namespace COMProxy
       if (foundIpc == false)
       {
         properties["port"] = 0x0;
+        properties["rejectRemoteRequests"] = true;
         properties["name"] = Guid.NewGuid().ToString();
         properties["typeFilterLevel"] = TypeFilterLevel.Full;
         theChannel = new TcpChannel(properties, cp, sp);

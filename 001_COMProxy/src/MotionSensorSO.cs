@@ -123,6 +123,7 @@ namespace COMProxy
             {
                 // create a TCP channel and register it
                 prop["port"] = 0;                // auto assign
+                prop["rejectRemoteRequests"] = true;
                 Guid g = Guid.NewGuid();
                 string sConnName = g.ToString(); // any ole name will do
                 prop["name"] = sConnName;        // no conflicts allowed

@@ -90,6 +90,7 @@ namespace COMProxy
             if (!ipcFound)
             {
                 props["port"] = 0;
+                props["rejectRemoteRequests"] = true;
                 props["name"] = Guid.NewGuid().ToString();
                 props["typeFilterLevel"] = TypeFilterLevel.Full;
                 theChannel = new TcpChannel(props, clientSinkProv, serverSinkProv);

@@ -36,6 +36,7 @@ namespace POSDeviceService
             ipcProperties["authorizedGroup"] = SID.getRegionalEveryoneFromSID();
             IDictionary tcpProperties = new Hashtable();
             tcpProperties["port"] = 8051;
+            tcpProperties["rejectRemoteRequests"] = true;
             channels = new IChannel[] {
                 new IpcChannel(ipcProperties, new BinaryClientFormatterSinkProvider(), new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full }),
                 new TcpChannel(tcpProperties, new BinaryClientFormatterSinkProvider(), new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full }) };
