@@ -232,7 +232,15 @@ namespace COMProxy
     ~CashDrawerSO()
     {
       if (opened)
-        this.CloseService();
+      {
+        try
+        {
+          this.CloseService();
+        }
+        catch (Exception)
+        {
+        }
+      }
     }
 
     //**********************  Event Processing Methods ************************//

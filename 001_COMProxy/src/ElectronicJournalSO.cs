@@ -159,7 +159,15 @@ namespace COMProxy
     ~ElectronicJournalSO()
     {
       if (opened)
-        this.CloseService();
+      {
+        try
+        {
+          this.CloseService();
+        }
+        catch (Exception)
+        {
+        }
+      }
     }
 
     //**********************  Event Processing Methods ************************//

@@ -221,7 +221,13 @@ namespace COMProxy
         {
             if (opened)
             {
-                CloseService();
+                try
+                {
+                    CloseService();
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 

@@ -175,7 +175,13 @@ namespace COMProxy
         {
             if (this.opened)
             {
-                CloseService();
+                try
+                {
+                    CloseService();
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 

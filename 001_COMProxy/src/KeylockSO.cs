@@ -286,7 +286,15 @@ namespace COMProxy
       ~KeylockSO()
       {
          if (opened)
-            CloseService();
+         {
+            try
+            {
+               CloseService();
+            }
+            catch (Exception)
+            {
+            }
+         }
       }
 
       private void onStatusUpdate(object o, StatusUpdateEventArgs arg)

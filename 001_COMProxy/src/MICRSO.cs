@@ -154,7 +154,15 @@ namespace COMProxy
     ~MICRSO()
     {
       if (opened)
-        this.CloseService();
+      {
+        try
+        {
+          this.CloseService();
+        }
+        catch (Exception)
+        {
+        }
+      }
     }
 
     //**********************  Event Processing Methods ************************//

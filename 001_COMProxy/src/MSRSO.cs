@@ -232,7 +232,13 @@ namespace COMProxy
 		{
 			if (opened)
 			{
-				CloseService();
+				try
+				{
+					CloseService();
+				}
+				catch (Exception)
+				{
+				}
 			}
 		}
         #region Event forwarding stuff

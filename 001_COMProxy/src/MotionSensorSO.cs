@@ -209,7 +209,15 @@ namespace COMProxy
         ~MotionSensorSO()
         {
             if (opened)
-                CloseService();
+            {
+                try
+                {
+                    CloseService();
+                }
+                catch (Exception)
+                {
+                }
+            }
         }
 
 		private void onStatusUpdate(object o, StatusUpdateEventArgs arg) 

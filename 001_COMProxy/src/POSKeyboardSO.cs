@@ -205,7 +205,15 @@ namespace COMProxy
         ~POSKeyboardSO()
         {
             if (opened)
-                CloseService();
+            {
+                try
+                {
+                    CloseService();
+                }
+                catch (Exception)
+                {
+                }
+            }
         }
 
         private void onStatusUpdate(Object o, StatusUpdateEventArgs arg)

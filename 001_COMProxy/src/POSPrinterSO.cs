@@ -273,7 +273,13 @@ namespace COMProxy
 		{
 			if (opened)
 			{
-				CloseService();
+				try
+				{
+					CloseService();
+				}
+				catch (Exception)
+				{
+				}
 			}
 		}
 

@@ -132,7 +132,15 @@ namespace COMProxy
         ~ScaleSO()
         {
             if (opened)
-                CloseService();
+            {
+                try
+                {
+                    CloseService();
+                }
+                catch (Exception)
+                {
+                }
+            }
         }
 
         private void onStatusUpdate(object o, StatusUpdateEventArgs arg)

@@ -132,7 +132,15 @@ namespace COMProxy
         ~ToneIndicatorSO()
         {
             if (opened)
-                CloseService();
+            {
+                try
+                {
+                    CloseService();
+                }
+                catch (Exception)
+                {
+                }
+            }
         }
 
         private void onStatusUpdate(object o, StatusUpdateEventArgs arg)
