@@ -227,6 +227,7 @@ namespace ibm.pos.serviceobjects
                 {
                     this.traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
                 }
+                ClearException();
             }
             //-----------------StatusUpdateEvent-------------------------
 
@@ -248,6 +249,7 @@ namespace ibm.pos.serviceobjects
                 {
                     this.traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
                 }
+                ClearException();
             }
             //-----------------DirectIOEvent-------------------------
 
@@ -285,6 +287,7 @@ namespace ibm.pos.serviceobjects
                 {
                     this.traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
                 }
+                ClearException();
             }
             //-----------------StatusUpdateEvent-------------------------
 
@@ -302,6 +305,7 @@ namespace ibm.pos.serviceobjects
                 {
                     this.traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
                 }
+                ClearException();
             }
             //-----------------DirectIOEvent-------------------------
             
@@ -756,6 +760,7 @@ namespace ibm.pos.serviceobjects
                     PointOfServiceException nPOSException = new PointOfServiceException(errorCode, errorCodeExtended);
                     DeleteLocalReference(pThrowablePropertyClassName);
                     
+                    this.deviceIsClosed = true;
                     exitThreadEvent.Set();
                     throw nPOSException;
                 }
@@ -770,6 +775,7 @@ namespace ibm.pos.serviceobjects
                     // Every other Java exception becomes the error pair (111, 0), the same pair
                     // handleException uses.
                     DeleteLocalReference(pThrowablePropertyClassName);
+                    this.deviceIsClosed = true;
                     exitThreadEvent.Set();
                     throw nPOSException;
                 }
@@ -792,9 +798,8 @@ namespace ibm.pos.serviceobjects
             }
 
 
-            // deviceIsClosed becomes true only after a close without an exception. After a failed
-            // close, the finalizer and the watcher thread still see the device as open and will
-            // try again.
+            // A clean close marks the device closed here; a failed close does so above, so the
+            // finalizer and the watcher thread do not close it again.
             if (throwable.ToUInt64() == 0)
             {
                 this.deviceIsClosed = true;

@@ -235,13 +235,17 @@ namespace ibm.pos.serviceobjects
 				traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ThreadMethod", "() - Calling addStatusUpdateListener");
 			}
 			// Each add call is followed by ExceptionOccurred so that a pending Java exception is
-			// seen before the next JNI call. The pending exception is not cleared here.
+			// seen before the next JNI call. The pending exception is traced and cleared.
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt64() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				}
+				ClearException();
 			}
 
 			dataEventJNIDelegate = new DataEventJNIDelegate(DataEventJNIDelegate);
@@ -255,9 +259,13 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt64() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+				}
+				ClearException();
 			}
 
 			directIOEventJNIDelegate = new DirectIOEventJNIDelegate(DirectIOEventJNIDelegate);
@@ -270,9 +278,13 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt64() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				}
+				ClearException();
 			}
 
 			errorEventJNIDelegate = new ErrorEventJNIDelegate(ErrorEventJNIDelegate);
@@ -286,9 +298,13 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt64() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+				}
+				ClearException();
 			}
 
 			// The trace listener is released before the thread parks, so the file is not held open
@@ -325,9 +341,13 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt64() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				}
+				ClearException();
 			}
 
 			method = GetMethodID(JNIObjectInstance, "removeDataListener", "(Ljpos/events/DataListener;)V");
@@ -338,9 +358,13 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt64() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+				}
+				ClearException();
 			}
 
 			method = GetMethodID(JNIObjectInstance, "removeDirectIOListener", "(Ljpos/events/DirectIOListener;)V");
@@ -351,9 +375,13 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt64() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				}
+				ClearException();
 			}
 
 			method = GetMethodID(JNIObjectInstance, "removeErrorListener", "(Ljpos/events/ErrorListener;)V");
@@ -364,9 +392,13 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, method, args1);
 
 			ex = ExceptionOccurred();
-			if (ex.ToUInt64() != 0 && traceLogger.isActive())
+			if (ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+				}
+				ClearException();
 			}
 
 			// The listener is deleted before the device object. After this point JNIObjectInstance
@@ -392,6 +424,7 @@ namespace ibm.pos.serviceobjects
 
 			// Setup and execute the thread to launch JVM, etc...
 			jniHolderThread = new Thread(new ThreadStart(ThreadMethod));
+			jniHolderThread.IsBackground = true;
 			// The constructor does not return until ThreadMethod signals threadReadyEvent. If
 			// ThreadMethod never reaches the Set, construction blocks forever.
 			jniHolderThread.Start();
@@ -941,8 +974,9 @@ namespace ibm.pos.serviceobjects
 					PointOfServiceException p = new PointOfServiceException(errorCode, errorCodeExtended);
 					DeleteLocalReference(obj1);
 					// exitThreadEvent is set before throwing, so a failed close still releases
-					// jniHolderThread. deviceIsClosed stays false, so the auto-close thread or the
-					// finalizer may try close again.
+					// jniHolderThread. deviceIsClosed is set too, so the auto-close thread and the
+					// finalizer do not try close again.
+					deviceIsClosed = true;
 					exitThreadEvent.Set();
 
 					throw p;
@@ -956,6 +990,7 @@ namespace ibm.pos.serviceobjects
 
 					PointOfServiceException p = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE, 0);
 					DeleteLocalReference(obj1);
+					deviceIsClosed = true;
 					exitThreadEvent.Set();
 
 					throw p;
@@ -1418,24 +1453,24 @@ namespace ibm.pos.serviceobjects
 				this.handleException("directIO", exceptionObject);
 			}
 
-			// When arg3 was null, the Java int[] contents are not copied back into arg2, and the
-			// int array reference is not deleted on this path.
+			// The Java int[] contents are always copied back into arg2, and the int array
+			// reference is deleted, before arg3 is handled.
+			mustRelease = 1;
+			IntPtr raw = new System.IntPtr();
+			raw = GetIntArrayElements(args1[1].l, ref mustRelease);
+			System.Runtime.InteropServices.Marshal.Copy(raw, arg2, 0, arg2.Length);
+			if (1 == mustRelease)
+			{
+				ReleaseIntArrayElements(args1[1].l, raw, 0);
+			}
+			DeleteLocalReference(args1[1].l);
+
 			if (args1[2].l == UIntPtr.Zero)
 			{
 				arg3 = null;
 			}
 			else
 			{
-				mustRelease = 1;
-				IntPtr raw = new System.IntPtr();
-				raw = GetIntArrayElements(args1[1].l, ref mustRelease);
-				System.Runtime.InteropServices.Marshal.Copy(raw, arg2, 0, arg2.Length);
-				if (1 == mustRelease)
-				{
-					ReleaseIntArrayElements(args1[1].l, raw, 0);
-				}
-				DeleteLocalReference(args1[1].l);
-
 				String builder = "";
 
 				// The Java string object passed in is read back unchanged. Java strings are

@@ -74,10 +74,9 @@ namespace ibm.pos.serviceobjects
         protected static extern Int32 GetPropertyInt([InAttribute()] [MarshalAsAttribute(UnmanagedType.SysUInt)] UIntPtr pObject, [InAttribute()] [MarshalAsAttribute(UnmanagedType.LPStr)] string szProperty);
 
         /// <summary>
-        /// SizeParamIndex 7 refers to a parameter position beyond the six declared here, so the
-        /// marshaller does not take strArg's length from intSize.
+        /// SizeParamIndex 5 points at intSize, so the marshaller takes strArg's length from it.
         /// </summary>
         [DllImportAttribute("JNIBridge.dll", EntryPoint = "CallVoidMethodStringArray")]
-        protected static extern void CallVoidMethodStringArray([InAttribute()] [MarshalAsAttribute(UnmanagedType.SysUInt)] UIntPtr pObject, [InAttribute()] [MarshalAsAttribute(UnmanagedType.SysUInt)] UIntPtr mid, [InAttribute()] [MarshalAsAttribute(UnmanagedType.LPArray)] jvalue[] jValues, [InAttribute()] [MarshalAs(UnmanagedType.LPArray,ArraySubType= UnmanagedType.LPStr,SizeParamIndex=7)] string[] strArg, [In][MarshalAs(UnmanagedType.LPArray)]Int32[] intPos, [In]Int32 intSize );
+        protected static extern void CallVoidMethodStringArray([InAttribute()] [MarshalAsAttribute(UnmanagedType.SysUInt)] UIntPtr pObject, [InAttribute()] [MarshalAsAttribute(UnmanagedType.SysUInt)] UIntPtr mid, [InAttribute()] [MarshalAsAttribute(UnmanagedType.LPArray)] jvalue[] jValues, [InAttribute()] [MarshalAs(UnmanagedType.LPArray,ArraySubType= UnmanagedType.LPStr,SizeParamIndex=5)] string[] strArg, [In][MarshalAs(UnmanagedType.LPArray)]Int32[] intPos, [In]Int32 intSize );
     }
 }

@@ -180,6 +180,7 @@ namespace ibm.pos.serviceobjects
             traceLogger = new SOTraceLogger();
 			// Creates a thread, and send this thread to execute the methods that registess the implemented delegates on the JavaPOS Serviceobject
 			jniHolderThread = new Thread(new ThreadStart(ThreadMethod));
+			jniHolderThread.IsBackground = true;
 			jniHolderThread.Start();
 			threadReadyEvent.WaitOne();
 		}
@@ -435,13 +436,17 @@ namespace ibm.pos.serviceobjects
 			{
 				traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addStatusUpdateListener");
 			}
-			// Each registration only logs a pending Java exception and then carries on. A failed
+			// Each registration logs and clears a pending Java exception and carries on. A failed
 			// registration does not stop the constructor, so that event type simply never arrives.
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64())
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				}
+				ClearException();
 			}
 			
 			// Install the Data Event Handler
@@ -455,9 +460,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64())
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+				}
+				ClearException();
 			}
 			
 			// Install the DirectIO Event Handler
@@ -471,9 +480,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64())
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				}
+				ClearException();
 			}
 			
 			// Install the Error Event Handler	
@@ -487,9 +500,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64())
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+				}
+				ClearException();
 			}
 			
 			// Install the OutputComplete Event Handler	
@@ -503,9 +520,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64())
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addOutputCompleteListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addOutputCompleteListener");
+				}
+				ClearException();
 			}
 			((Logger)traceLogger).ReleaseListener();
 			// release the constructor wait handle
@@ -534,9 +555,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64())
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				}
+				ClearException();
 			}
 			
 			// Removal of the Data Event Handler
@@ -547,9 +572,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64())
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+				}
+				ClearException();
 			}
 			
 			// Removal of the DirectIO Event Handler
@@ -560,9 +589,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64())
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				}
+				ClearException();
 			}
 			
 			// Removal of the Error Event Handler	
@@ -573,9 +606,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64())
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+				}
+				ClearException();
 			}
 			
 			// Removal of the OutputComplete Event Handler	
@@ -586,9 +623,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance,javaMethodID,jargs);
 			JNIExceptionPtr = ExceptionOccurred();
-			if (0 != JNIExceptionPtr.ToUInt64() && traceLogger.isActive())
+			if (0 != JNIExceptionPtr.ToUInt64())
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeOutputCompleteListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeOutputCompleteListener");
+				}
+				ClearException();
 			}
 			// The listener is deleted before the device object, after both have been detached from
 			// each other. Nothing in this class uses either handle after this point.
@@ -1788,6 +1829,7 @@ namespace ibm.pos.serviceobjects
 					}
 					ibm.pos.serviceobjects.exceptions.PointOfServiceException exc1 = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(errorCode, errorCodeExtended);
 					DeleteLocalReference(exceptionClass);
+					deviceIsClosed = true;
 					exitThreadEvent.Set();
 					throw exc1;
 				}
@@ -1799,6 +1841,7 @@ namespace ibm.pos.serviceobjects
 					}
 					ibm.pos.serviceobjects.exceptions.PointOfServiceException exc1 = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(111, 0);
 					DeleteLocalReference(exceptionClass);
+					deviceIsClosed = true;
 					exitThreadEvent.Set();
 					throw exc1;
 				}
@@ -1821,9 +1864,8 @@ namespace ibm.pos.serviceobjects
 					}
 				}
 			}
-			// deviceIsClosed stays false after a failed close. The finalizer and the
-			// automatic-close thread will therefore try again, and each attempt sets
-			// exitThreadEvent again.
+			// A failed close sets deviceIsClosed above, so the finalizer and the
+			// automatic-close thread do not try again.
 			if (0 == JNIExceptionPtr.ToUInt64())
 			{
 				deviceIsClosed = true;
@@ -2510,12 +2552,11 @@ namespace ibm.pos.serviceobjects
 			ClearException();
 			jvalue[] jargs = new jvalue[0x3];
 			jargs[0].i=arg1;
-			// The Java int array holds one element, while the copy-in uses arg2.Length, so arg2 is
-			// expected to hold a single int.
-			jargs[1].l=NewIntArray(1);
+			// The Java int array holds arg2.Length elements, as the copy-in and copy-back use.
+			jargs[1].l=NewIntArray(arg2.Length);
 			SetIntArrayRegion(jargs[1].l, 0, arg2.Length, arg2);
-			// A null arg3 is passed as a null Java reference. It comes back as null, and in that
-			// case arg2 is not copied back either.
+			// A null arg3 is passed as a null Java reference. It comes back as null; arg2 is
+			// copied back either way.
 			if (arg3 == null)
 			{
 				jargs[2].l = new UIntPtr();
@@ -2538,22 +2579,22 @@ namespace ibm.pos.serviceobjects
 				DeleteLocalReference(jargs[2].l);
 				handleException("directIO", JNIExceptionPtr);
 			}
+			int mustRelease = 1;
+			// The int array is read back before its reference is deleted. After that, the
+			// string result replaces arg3.
+			IntPtr chars = GetIntArrayElements(jargs[1].l, ref mustRelease);
+			System.Runtime.InteropServices.Marshal.Copy(chars, arg2, 0, arg2.Length);
+			if (1 == mustRelease)
+			{
+				ReleaseIntArrayElements(jargs[1].l, chars, 0);
+			}
+			DeleteLocalReference(jargs[1].l);
 			if (jargs[2].l == new UIntPtr())
 			{
 				arg3=null;
 			}
 			else
 			{
-				int mustRelease = 1;
-				// The int array is read back before its reference is deleted. After that, the
-				// string result replaces arg3.
-				IntPtr chars = GetIntArrayElements(jargs[1].l, ref mustRelease);
-				System.Runtime.InteropServices.Marshal.Copy(chars, arg2, 0, arg2.Length);
-				if (1 == mustRelease)
-				{
-					ReleaseIntArrayElements(jargs[1].l, chars, 0);
-				}
-				DeleteLocalReference(jargs[1].l);
 				String str1 = "";
 				chars = GetStringUTFChars(jargs[2].l, ref mustRelease);
 				str1 = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(chars);

@@ -675,30 +675,30 @@ namespace ibm.pos.serviceobjects
                 DeleteLocalReference(jValues[2].l);
                 this.handleException("directIO", jException);
             }
+            // mustRelease receives JNI's isCopy flag. When it comes back as 1, the elements
+            // are a copy that must be released.
+            int mustRelease = 1;
+            IntPtr arrayPtr = GetIntArrayElements(jValues[1].l, ref mustRelease);
+            // The length comes from arg2, so exactly as many ints are copied back as were
+            // sent.
+            Marshal.Copy(arrayPtr, arg2, 0, arg2.Length);
+            if (1 == mustRelease)
+            {
+                // Release mode 0 writes the buffer back to the Java array and frees it.
+                ReleaseIntArrayElements(jValues[1].l, arrayPtr, 0);
+            }
+            // The int array's local reference is released here, after its contents have been
+            // copied into arg2.
+            DeleteLocalReference(jValues[1].l);
+
             // The out value is decided by the reference that was passed in. The driver cannot make
-            // a null arg3 come back non-null, and arg2 is read back only in the non-null branch.
+            // a null arg3 come back non-null; arg2 is read back above in both cases.
             if (jValues[2].l == UIntPtr.Zero)
             {
                 arg3 = null;
             }
             else
             {
-                // mustRelease receives JNI's isCopy flag. When it comes back as 1, the elements
-                // are a copy that must be released.
-                int mustRelease = 1;
-                IntPtr arrayPtr = GetIntArrayElements(jValues[1].l, ref mustRelease);
-                // The length comes from arg2, so exactly as many ints are copied back as were
-                // sent.
-                Marshal.Copy(arrayPtr, arg2, 0, arg2.Length);
-                if (1 == mustRelease)
-                {
-                    // Release mode 0 writes the buffer back to the Java array and frees it.
-                    ReleaseIntArrayElements(jValues[1].l, arrayPtr, 0);
-                }
-                // The int array's local reference is released here, after its contents have been
-                // copied into arg2.
-                DeleteLocalReference(jValues[1].l);
-
                 // The default empty string is replaced only by the converted result below.
                 string convertedString = "";
                 //mustRelease should be unchanged if this succeeds

@@ -69,6 +69,7 @@ namespace ibm.pos.serviceobjects
                     DeleteLocalReference(exClass);
                     // exitThreadEvent is signalled on the failure path too, so anything waiting on
                     // it is released even when close throws.
+                    this.deviceIsClosed = true;
                     exitThreadEvent.Set();
                     throw pex;
                 }
@@ -84,6 +85,7 @@ namespace ibm.pos.serviceobjects
                     // since no error codes can be read from an unknown class.
                     PointOfServiceException pex = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE, 0);
                     DeleteLocalReference(exClass);
+                    this.deviceIsClosed = true;
                     exitThreadEvent.Set();
                     throw pex;
                 }
@@ -105,7 +107,7 @@ namespace ibm.pos.serviceobjects
                     traceLogger.Write(TraceLevel.Error, "close", " - Exception Occurred - " + e.Message + "\n" + e.StackTrace);
                 }
             }
-            // deviceIsClosed is set only when the Java close call raised no exception.
+            // A clean close sets deviceIsClosed here; a failed close sets it before throwing.
             if (jex.ToUInt64() == 0)
             {
                 this.deviceIsClosed = true;

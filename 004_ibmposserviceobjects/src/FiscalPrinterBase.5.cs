@@ -567,9 +567,8 @@ namespace ibm.pos.serviceobjects
             UIntPtr jobject_arg = new System.UIntPtr(0);
             jvalue[] jargs = new jvalue[3];
             jargs[0].i = command;
-            jargs[1].l = NewIntArray(1);
-            // NewIntArray makes one element, but data.Length elements are written, so data must
-            // hold exactly one int or the region write goes out of bounds.
+            jargs[1].l = NewIntArray(data.Length);
+            // NewIntArray makes data.Length elements, matching the region write.
             SetIntArrayRegion(jargs[1].l, 0, data.Length, data);
             /* convert object to Integer - needed for robot's use*/
             
@@ -632,9 +631,8 @@ namespace ibm.pos.serviceobjects
             UIntPtr jbyte_arg = new System.UIntPtr(0);
             jvalue[] jargs = new jvalue[3];
             jargs[0].i = command;
-            jargs[1].l = NewIntArray(1);
-            // As in directIOWriteIntegerObj, the int array has one element, so data must hold
-            // exactly one int.
+            jargs[1].l = NewIntArray(data.Length);
+            // As in directIOWriteIntegerObj, the int array has data.Length elements.
             SetIntArrayRegion(jargs[1].l, 0, data.Length, data);
             /* convert object to map byte - needed for robot's use*/
             jbyte_arg = NewByteArray(robotData.Length);

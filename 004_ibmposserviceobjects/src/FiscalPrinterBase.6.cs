@@ -171,9 +171,8 @@ namespace ibm.pos.serviceobjects
 			var jniCallParameters = new jvalue[3];
 			
 			jniCallParameters [0].i = command;
-			jniCallParameters [1].l = NewIntArray(1);
-			// Same single-element Java int array as in directIOReadBytes; data should hold one
-			// value.
+			jniCallParameters [1].l = NewIntArray(data.Length);
+			// Same data.Length-element Java int array as in directIOReadBytes.
 			SetIntArrayRegion(jniCallParameters [1].l, 0, data.Length, data);
 
 			// Create a String buffer
@@ -253,7 +252,7 @@ namespace ibm.pos.serviceobjects
 			var jniCallParameters = new jvalue[3];
 
 			jniCallParameters [0].i = command;
-			jniCallParameters [1].l = NewIntArray(1);
+			jniCallParameters [1].l = NewIntArray(data.Length);
 			SetIntArrayRegion(jniCallParameters [1].l, 0, data.Length, data);
 
 			// Create a String buffer
@@ -367,7 +366,7 @@ namespace ibm.pos.serviceobjects
 			var jniCallParameters = new jvalue[3];
 			
 			jniCallParameters [0].i = command;
-			jniCallParameters [1].l = NewIntArray(1);
+			jniCallParameters [1].l = NewIntArray(data.Length);
 			SetIntArrayRegion(jniCallParameters [1].l, 0, data.Length, data);
 
 			// Create a String buffer

@@ -474,6 +474,7 @@ namespace ibm.pos.serviceobjects {
         // At construction, a thread that will be handling the JNI calls is 
         // created.
         jniHolderThread       = new Thread(new ThreadStart(ThreadMethod));
+        jniHolderThread.IsBackground = true;
         jniHolderThread.Start();
 
 		    // Wait to the thread each time it's sent out to create the native object

@@ -155,9 +155,13 @@ namespace ibm.pos.serviceobjects
 				ThreadMethodLocalResult = ExceptionOccurred ();
 				// A failed registration is only traced, never thrown, so the constructor still
 				// completes and the device simply delivers no status events.
-				if( ThreadMethodLocalResult.ToUInt64() != (0) && traceLogger.isActive() )
+				if( ThreadMethodLocalResult.ToUInt64() != (0) )
 				{
-					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+					if( traceLogger.isActive() )
+					{
+						traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+					}
+					ClearException();
 				}
 
 				//Initialize delegates
@@ -185,9 +189,13 @@ namespace ibm.pos.serviceobjects
 				ThreadMethodLocalResult = ExceptionOccurred ();
 				// As with the status listener, a failure here is only logged and construction
 				// carries on.
-				if( ThreadMethodLocalResult.ToUInt64() != (0) && traceLogger.isActive() )
+				if( ThreadMethodLocalResult.ToUInt64() != (0) )
 				{
-					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+					if( traceLogger.isActive() )
+					{
+						traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+					}
+					ClearException();
 				}
 
 				//Release our hold on the FileIO Mutex File
@@ -229,9 +237,13 @@ namespace ibm.pos.serviceobjects
 				ThreadMethodLocalResult = ExceptionOccurred ();
 				// Removal failures are logged only; teardown continues so that the references are
 				// still released.
-				if( ThreadMethodLocalResult.ToUInt64() != (0) && traceLogger.isActive() )
+				if( ThreadMethodLocalResult.ToUInt64() != (0) )
 				{
-					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+					if( traceLogger.isActive() )
+					{
+						traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+					}
+					ClearException();
 				}
 				
 				//removeDirectIOListener
@@ -248,9 +260,13 @@ namespace ibm.pos.serviceobjects
 				//Check For Exception
 				ThreadMethodLocalResult = ExceptionOccurred ();
 				// This failure is logged only, so the reference cleanup after it still runs.
-				if( ThreadMethodLocalResult.ToUInt64() != (0) && traceLogger.isActive() )
+				if( ThreadMethodLocalResult.ToUInt64() != (0) )
 				{
-					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+					if( traceLogger.isActive() )
+					{
+						traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+					}
+					ClearException();
 				}
 
 				//==============================
@@ -724,6 +740,7 @@ namespace ibm.pos.serviceobjects
 					}
 					ThreadMethodLocalnPosException = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(ThreadMethodLocaljavaErrorCode,ThreadMethodLocaljavaErrorCodeExtended);
 					DeleteLocalReference(ThreadMethodLocalClass);
+					deviceIsClosed = true;
 					//=====================
 					// Unlock Monitoring Thread
 					exitThreadEvent.Set();
@@ -740,6 +757,7 @@ namespace ibm.pos.serviceobjects
 				ThreadMethodLocalnPosException = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(111,0);
 				DeleteLocalReference(ThreadMethodLocalClass);
 
+				deviceIsClosed = true;
 				//=====================
 				// Unlock Monitoring Thread
 				exitThreadEvent.Set();
@@ -768,8 +786,8 @@ namespace ibm.pos.serviceobjects
 				}
 			}
 
-			// This is always true here, since the error paths above have already thrown. The
-			// instance is marked closed only after a clean close.
+			// This is always true here, since the error paths above have already thrown, after
+			// marking the instance closed themselves.
 			if( ThreadMethodLocalException.ToUInt64() == 0 )
 			{
 				deviceIsClosed = true;

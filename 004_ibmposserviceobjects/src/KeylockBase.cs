@@ -627,6 +627,7 @@ namespace ibm.pos.serviceobjects
 			this.traceLogger = new SOTraceLogger();
 
 			this.jniHolderThread = new Thread(new ThreadStart(ThreadMethod));
+			this.jniHolderThread.IsBackground = true;
 			this.jniHolderThread.Start();
 			this.threadReadyEvent.WaitOne();
 		}
@@ -699,6 +700,7 @@ namespace ibm.pos.serviceobjects
 			{
 				if( this.traceLogger.isActive() ) 
 					this.traceLogger.Write( TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				ClearException();
 			}
 
 			directIOEventJNIDelegate = new DirectIOEventJNIDelegate( this.DirectIOEventJNIDelegate );
@@ -714,6 +716,7 @@ namespace ibm.pos.serviceobjects
 			{
 				if( this.traceLogger.isActive() ) 
 					this.traceLogger.Write( TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				ClearException();
 			}
 			this.traceLogger.ReleaseListener();
 
@@ -741,6 +744,7 @@ namespace ibm.pos.serviceobjects
 			{
 				if( this.traceLogger.isActive() ) 
 					this.traceLogger.Write( TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				ClearException();
 			}
 
 			UIntPtr removeDirectIOEventListenerMID = GetMethodID( this.JNIObjectInstance, "removeDirectIOListener", "(Ljpos/events/DirectIOListener;)V" );
@@ -752,6 +756,7 @@ namespace ibm.pos.serviceobjects
 			{
 				if( this.traceLogger.isActive() ) 
 					this.traceLogger.Write( TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				ClearException();
 			}
 
 			// The Java references are freed only after both listeners are removed. After this
@@ -1161,8 +1166,8 @@ namespace ibm.pos.serviceobjects
 		}
 		/// <summary>
 		/// Sends a direct-IO command. arg2 goes out as a Java int array and arg3 as a Java String,
-		/// or as null when arg3 is null. Results come back only when arg3 was not null. arg3 must
-		/// hold a string, because of the cast.
+		/// or as null when arg3 is null. arg2 is always copied back; arg3 only when it was not null.
+		/// arg3 must hold a string, because of the cast.
 		/// </summary>
 		public virtual void directIO( int arg1, ref int[] arg2, ref object arg3)
 		{
@@ -1170,9 +1175,8 @@ namespace ibm.pos.serviceobjects
 			ClearException();
 			JNI.jvalue[] jargs = new JNI.jvalue[3];
 			jargs[0].i = arg1;
-			// The Java array always has length 1 while arg2.Length elements are written into it,
-			// so arg2 is expected to hold exactly one element.
-			jargs[1].l = NewIntArray( 1 );
+			// The Java array has arg2.Length elements, matching the copy-in and copy-back.
+			jargs[1].l = NewIntArray( arg2.Length );
 			SetIntArrayRegion( jargs[1].l, 0, arg2.Length, arg2 );
 
 			//if arg3 was null, then put a null pointer into the call function.
@@ -1200,23 +1204,22 @@ namespace ibm.pos.serviceobjects
 				handleException("directIO", throwable);
 			}
 			
-			//if arg3 == null, do not attempt to copy the results back
+			//copy back the int array first, whether or not arg3 is null
+			int copy = 1;
+			IntPtr buffPtr = GetIntArrayElements( jargs[1].l, ref copy );
+			Marshal.Copy(buffPtr, arg2, 0, arg2.Length);
+
+			if ( copy == 1 )
+				ReleaseIntArrayElements( jargs[1].l, buffPtr, 0);
+			DeleteLocalReference( jargs[1].l );
+
+			//if arg3 == null, do not attempt to copy the string back
 			if( jargs[2].l == (UIntPtr)0)
 			{
 				arg3 = null;
 			}
 			else
 			{
-				//copy back the int array first
-				int copy = 1;
-				IntPtr buffPtr = GetIntArrayElements( jargs[1].l, ref copy );
-				Marshal.Copy(buffPtr, arg2, 0, arg2.Length);
-
-				if ( copy == 1 )
-					ReleaseIntArrayElements( jargs[1].l, buffPtr, 0);
-				DeleteLocalReference( jargs[1].l );
-
-
 				string strValue;
 				strValue = "";
 				IntPtr cArr;

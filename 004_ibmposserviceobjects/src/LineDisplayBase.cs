@@ -227,6 +227,7 @@ namespace ibm.pos.serviceobjects
                 {
                     this.traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
                 }
+                ClearException();
             }
             //-----------------StatusUpdateEvent-------------------------
 
@@ -248,6 +249,7 @@ namespace ibm.pos.serviceobjects
                 {
                     this.traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
                 }
+                ClearException();
             }
             //-----------------DirectIOEvent-------------------------
 
@@ -285,6 +287,7 @@ namespace ibm.pos.serviceobjects
                 {
                     this.traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
                 }
+                ClearException();
             }
             //-----------------StatusUpdateEvent-------------------------
 
@@ -302,6 +305,7 @@ namespace ibm.pos.serviceobjects
                 {
                     this.traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
                 }
+                ClearException();
             }
             //-----------------DirectIOEvent-------------------------
             
@@ -339,6 +343,7 @@ namespace ibm.pos.serviceobjects
         {
             this.traceLogger = new SOTraceLogger();
             this.jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
+            this.jniHolderThread.IsBackground = true;
             this.jniHolderThread.Start();
             threadReadyEvent.WaitOne();
         }
@@ -714,6 +719,7 @@ namespace ibm.pos.serviceobjects
                     PointOfServiceException nPOSException = new PointOfServiceException(errorCode, errorCodeExtended);
                     DeleteLocalReference(pThrowablePropertyClassName);
                     
+                    this.deviceIsClosed = true;
                     exitThreadEvent.Set();
                     throw nPOSException;
                 }
@@ -728,6 +734,7 @@ namespace ibm.pos.serviceobjects
                     // Every other Java exception becomes the error pair (111, 0), the same pair
                     // handleException uses.
                     DeleteLocalReference(pThrowablePropertyClassName);
+                    this.deviceIsClosed = true;
                     exitThreadEvent.Set();
                     throw nPOSException;
                 }
@@ -750,9 +757,8 @@ namespace ibm.pos.serviceobjects
             }
 
 
-            // deviceIsClosed becomes true only after a close without an exception. After a failed
-            // close, the finalizer and the watcher thread still see the device as open and will
-            // try again.
+            // A clean close marks the device closed here; a failed close does so above, so the
+            // finalizer and the watcher thread do not close it again.
             if (throwable.ToUInt64() == 0)
             {
                 this.deviceIsClosed = true;
@@ -1069,9 +1075,9 @@ namespace ibm.pos.serviceobjects
             ClearException();
             ibm.pos.serviceobjects.JNI.jvalue[] jValues = new ibm.pos.serviceobjects.JNI.jvalue[3];
             jValues[0].i = arg1;
-            // The Java array is created with length 1, while SetIntArrayRegion and the copy-back
-            // both use arg2.Length.
-            jValues[1].l = NewIntArray(1);
+            // The Java array is created with arg2.Length, the same length SetIntArrayRegion and the
+            // copy-back use.
+            jValues[1].l = NewIntArray(arg2.Length);
             SetIntArrayRegion(jValues[1].l, 0, arg2.Length, arg2);
             if (arg3 == null)
             {
@@ -1103,7 +1109,15 @@ namespace ibm.pos.serviceobjects
                 //convert JNI exception to .NET exception
                 handleException("directIO", szException);
             }
-            // With a null arg3, arg2 is left as it was passed in.
+            int release = 1;
+            IntPtr intPtr = GetIntArrayElements(jValues[1].l, ref release);
+            Marshal.Copy(intPtr, arg2, 0, arg2.Length);
+            if (1 == release)
+            {
+                ReleaseIntArrayElements(jValues[1].l, intPtr, 0);
+            }
+            DeleteLocalReference(jValues[1].l);
+            // With a null arg3, arg3 stays null.
             if (jValues[2].l == System.UIntPtr.Zero)
             {
                 arg3 = null;
@@ -1112,15 +1126,6 @@ namespace ibm.pos.serviceobjects
             {
                 // release is reused for GetStringUTFChars below, so it holds the bridge's answer
                 // for the string rather than for the array.
-                int release = 1;
-                IntPtr intPtr = GetIntArrayElements(jValues[1].l, ref release);
-                Marshal.Copy(intPtr, arg2, 0, arg2.Length);
-                if (1 == release)
-                {
-                    ReleaseIntArrayElements(jValues[1].l, intPtr, 0);
-                }
-                DeleteLocalReference(jValues[1].l);
-
                 string utf_string_arg3 = "";
                 IntPtr intPtrstring = GetStringUTFChars(jValues[2].l, ref release);
                 utf_string_arg3 = Marshal.PtrToStringAnsi(intPtrstring);

@@ -291,8 +291,12 @@ namespace ibm.pos.serviceobjects
 			// never delivered.
 			UIntPtr exception = ExceptionOccurred();
 
-			if ( exception.ToUInt64() != 0 && traceLogger.isActive())
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+			if ( exception.ToUInt64() != 0)
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				ClearException ();
+			}
 
 			this.dataEventJNIDelegate = new DataEventJNIDelegate(DataEventJNIDelegate);
 			SetDataEventJNIDelegate(JNIEventInterface, dataEventJNIDelegate);
@@ -307,8 +311,12 @@ namespace ibm.pos.serviceobjects
 
 			exception = ExceptionOccurred ();
 
-			if (exception.ToUInt64() != 0 && traceLogger.isActive())
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+			if (exception.ToUInt64() != 0)
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+				ClearException ();
+			}
 
 			this.directIOEventJNIDelegate = new DirectIOEventJNIDelegate(DirectIOEventJNIDelegate);
 			SetDirectIOEventJNIDelegate(JNIEventInterface, directIOEventJNIDelegate);
@@ -323,8 +331,12 @@ namespace ibm.pos.serviceobjects
 
 			exception = ExceptionOccurred ();
 
-			if (exception.ToUInt64() != 0 && traceLogger.isActive())
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+			if (exception.ToUInt64() != 0)
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				ClearException ();
+			}
 
 			this.errorEventJNIDelegate = new ErrorEventJNIDelegate(ErrorEventJNIDelegate);
 			SetErrorEventJNIDelegate(JNIEventInterface, errorEventJNIDelegate);
@@ -338,8 +350,12 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid_1, jValues);
 
 			exception = ExceptionOccurred ();
-			if (exception.ToUInt64() != 0 && traceLogger.isActive())
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+			if (exception.ToUInt64() != 0)
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+				ClearException ();
+			}
 
 			// Called after all registrations are traced and before threadReadyEvent is set, so the
 			// constructor returns only once it has run.
@@ -371,8 +387,12 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid_1, jValues);
 
 			exception = ExceptionOccurred ();
-			if (exception.ToUInt64() != 0 && traceLogger.isActive())
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+			if (exception.ToUInt64() != 0)
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				ClearException ();
+			}
 
 			mid_1 = GetMethodID(JNIObjectInstance, "removeDataListener",
 				"(Ljpos/events/DataListener;)V");
@@ -383,8 +403,12 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid_1, jValues);
 			
 			exception = ExceptionOccurred ();
-			if (exception.ToUInt64() != 0 && traceLogger.isActive())
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+			if (exception.ToUInt64() != 0)
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+				ClearException ();
+			}
 
 			mid_1 = GetMethodID(JNIObjectInstance, "removeDirectIOListener", 
 				"(Ljpos/events/DirectIOListener;)V");
@@ -395,8 +419,12 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid_1, jValues);
 
 			exception = ExceptionOccurred ();
-			if (exception.ToUInt64() != 0 && traceLogger.isActive())
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+			if (exception.ToUInt64() != 0)
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				ClearException ();
+			}
 			
 			mid_1 = GetMethodID(JNIObjectInstance, "removeErrorListener",
 				"(Ljpos/events/ErrorListener;)V");
@@ -407,8 +435,12 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid_1, jValues);
 
 			exception = ExceptionOccurred ();
-			if (exception.ToUInt64() != 0 && traceLogger.isActive())
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+			if (exception.ToUInt64() != 0)
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+				ClearException ();
+			}
 
 			// After these two deletions, every other member that dereferences JNIObjectInstance is
 			// invalid.
@@ -431,6 +463,7 @@ namespace ibm.pos.serviceobjects
 			this.traceLogger = new SOTraceLogger();
 
 			this.jniHolderThread = new System.Threading.Thread(new ThreadStart(ThreadMethod));
+			this.jniHolderThread.IsBackground = true;
 			this.jniHolderThread.Start();
 			
 			// Wait until the jvm hook all the events.	
@@ -1070,7 +1103,7 @@ namespace ibm.pos.serviceobjects
 
 		/// <summary>
 		/// arg3 must be null or a String, because the cast throws for anything else. When arg3 is
-		/// null, arg3 stays null and arg2 is not copied back.
+		/// null, arg3 stays null; arg2 is always copied back.
 		/// </summary>
 		public virtual void directIO(int arg1, ref int[] arg2, ref System.Object arg3)
 		{
@@ -1102,21 +1135,21 @@ namespace ibm.pos.serviceobjects
 				this.handleException("directIO", exception);
 			}
 
+			int mustRelease = 1;
+
+			IntPtr retValue_1 = GetIntArrayElements (jValues[1].l, ref mustRelease);
+			Marshal.Copy (retValue_1, arg2, 0, arg2.Length);
+			if ( 1 == mustRelease )
+				ReleaseIntArrayElements ( jValues[1].l, retValue_1, 0 );
+
+			DeleteLocalReference ( jValues[1].l );
+
 			// The Java call receives the same string reference that was passed in, so the value
 			// read back is whatever that reference holds.
 			if ( jValues[2].l == UIntPtr.Zero )
 				arg3 = null;
 			else
 			{
-				int mustRelease = 1;
-
-				IntPtr retValue_1 = GetIntArrayElements (jValues[1].l, ref mustRelease);
-				Marshal.Copy (retValue_1, arg2, 0, arg2.Length);
-				if ( 1 == mustRelease )
-					ReleaseIntArrayElements ( jValues[1].l, retValue_1, 0 );
-
-				DeleteLocalReference ( jValues[1].l );
-
 				String returnValue_1 = "";
 				retValue_1 = GetStringUTFChars (jValues[2].l, ref mustRelease);
 				returnValue_1 = Marshal.PtrToStringAnsi (retValue_1);

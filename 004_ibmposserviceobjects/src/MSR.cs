@@ -157,7 +157,7 @@ namespace ibm.pos.serviceobjects
         private static extern void GetStackTrace([In] UIntPtr pThrowable, [Out][MarshalAs(UnmanagedType.LPStr)] StringBuilder szValue, [In] int nSize);
 
         [DllImport("JNIBridge.dll", EntryPoint = "CallVoidMethodStringArray")]
-        protected static extern void CallVoidMethodStringArray([In] UIntPtr pObject, [In] UIntPtr mid, [In][MarshalAs(UnmanagedType.LPArray)] jvalue[] jValues, [In][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPStr, SizeParamIndex = 7)] string[] strArg, [In] int[] intPos, [In] int intSize);
+        protected static extern void CallVoidMethodStringArray([In] UIntPtr pObject, [In] UIntPtr mid, [In][MarshalAs(UnmanagedType.LPArray)] jvalue[] jValues, [In][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPStr, SizeParamIndex = 5)] string[] strArg, [In] int[] intPos, [In] int intSize);
 
         [DllImport("JNIBridge.dll", EntryPoint = "CallVoidMethodObject")]
         private static extern void CallVoidMethodObject([In] UIntPtr pObject, [In] UIntPtr mid, [In] UIntPtr objEventInterface);

@@ -129,7 +129,7 @@ namespace ibm.pos.serviceobjects
 		/// SizeParamIndex points at the parameter that carries the string array's element count.
 		/// </summary>
 		[DllImport("JNIBridge.dll")]
-		protected static extern void CallVoidMethodStringArray([In] UIntPtr pObject, [In] UIntPtr mid, [In, MarshalAs(UnmanagedType.LPArray)] jvalue[] jValues, [In, MarshalAs(UnmanagedType.LPArray, ArraySubType=UnmanagedType.LPStr, SizeParamIndex=7 )]string[] strArg, [In]int[] intPos, [In]int intSize);
+		protected static extern void CallVoidMethodStringArray([In] UIntPtr pObject, [In] UIntPtr mid, [In, MarshalAs(UnmanagedType.LPArray)] jvalue[] jValues, [In, MarshalAs(UnmanagedType.LPArray, ArraySubType=UnmanagedType.LPStr, SizeParamIndex=5 )]string[] strArg, [In]int[] intPos, [In]int intSize);
 
 
 		[DllImport("JNIBridge.dll")]
@@ -350,9 +350,13 @@ namespace ibm.pos.serviceobjects
 			// A failed listener registration is only traced. Construction still completes, and
 			// that event kind simply never arrives.
 			check = ExceptionOccurred();
-			if(check.ToUInt64() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				if(traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				}
+				ClearException();
 			}
 			//Register DataEvent Callback
 			dataEventJNIDelegate = new DataEventJNIDelegate (this.DataEventJNIDelegate);
@@ -365,9 +369,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, mid, args);
 			check = ExceptionOccurred();
-			if(check.ToUInt64() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+				if(traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+				}
+				ClearException();
 			}
 			//Register DirectIOEvent Callback
 
@@ -381,9 +389,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, mid, args);
 			check = ExceptionOccurred();
-			if(check.ToUInt64() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				if(traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				}
+				ClearException();
 			}
 
 			//Register ErrorEvent Callback
@@ -398,9 +410,13 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid, args);
 
 			check = ExceptionOccurred();
-			if(check.ToUInt64() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+				if(traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+				}
+				ClearException();
 			}
 
 			// The trace listener is released after registration. Later calls to isActive and Write
@@ -440,9 +456,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, mid, args);
 			check = ExceptionOccurred();
-			if(check.ToUInt64() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				if(traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				}
+				ClearException();
 			}
 
 
@@ -454,9 +474,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, mid, args);
 			check = ExceptionOccurred();
-			if(check.ToUInt64() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+				if(traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+				}
+				ClearException();
 			}
 
 			//Hold to unassign from global reference here
@@ -468,9 +492,13 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid, args);
 
 			check = ExceptionOccurred();
-			if(check.ToUInt64() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				if(traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				}
+				ClearException();
 			}
 			//Hold to unassign from global reference here
 			mid = GetMethodID(JNIObjectInstance, "removeErrorListener", "(Ljpos/events/ErrorListener;)V");
@@ -480,9 +508,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, mid, args);
 			check = ExceptionOccurred();
-			if(check.ToUInt64() != 0 && traceLogger.isActive())
+			if(check.ToUInt64() != 0)
 			{
-				traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+				if(traceLogger.isActive())
+				{
+					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+				}
+				ClearException();
 			}
 			
 
@@ -865,7 +897,8 @@ namespace ibm.pos.serviceobjects
 					exceptions.PointOfServiceException JPOSException = new ibm.pos.serviceobjects.exceptions.PointOfServiceException (erroCode, extError);
 					DeleteLocalReference(exceptionClass);
 					// The holder thread is released even when the Java close fails. The listeners
-					// are removed either way, and deviceIsClosed stays false.
+					// are removed either way, and deviceIsClosed is set.
+					deviceIsClosed = true;
 					exitThreadEvent.Set();
 					throw JPOSException;  
 				}
@@ -878,6 +911,7 @@ namespace ibm.pos.serviceobjects
 
 					exceptions.PointOfServiceException JPOSException = new exceptions.PointOfServiceException(111, 0);
 					DeleteLocalReference(exceptionClass);
+					deviceIsClosed = true;
 					exitThreadEvent.Set();
 					throw JPOSException;  
 				}
@@ -900,8 +934,8 @@ namespace ibm.pos.serviceobjects
 					traceLogger.Write(System.Diagnostics.TraceLevel.Error, "close", " - Exception Occurred - " + e.Message + "\n" + e.StackTrace);
 				}
 			}
-			// The device is marked closed only when the Java close raised nothing. Because of this
-			// flag, neither the finalizer nor the automatic-close thread repeats the close.
+			// A clean close marks the device closed here; a failed close did so above. Because of
+			// this flag, neither the finalizer nor the automatic-close thread repeats the close.
 			if (check.ToUInt64() == 0)
 			{
 				deviceIsClosed = true;
@@ -1389,8 +1423,8 @@ namespace ibm.pos.serviceobjects
 		}// updateStatistics(String arg1) 
 
 		/// <summary>
-		/// directIO passes a command number, an int array and an optional string to Java. When arg3
-		/// is non-null, the array and the string are read back into arg2 and arg3 afterward.
+		/// directIO passes a command number, an int array and an optional string to Java. Afterward
+		/// the array is always read back into arg2, and the string into arg3 when arg3 is non-null.
 		/// </summary>
 		public virtual void directIO( int arg1, ref int[] arg2, ref object arg3 ) 
 		{
@@ -1401,7 +1435,7 @@ namespace ibm.pos.serviceobjects
 
 			// The signature is (int, int[], Object). The int command goes first, the int array
 			// second and the Object third.
-			args[1].l = NewIntArray(1);
+			args[1].l = NewIntArray(arg2.Length);
 
 			SetIntArrayRegion(args[1].l, 0, arg2.Length, arg2); 
 
@@ -1433,25 +1467,25 @@ namespace ibm.pos.serviceobjects
 				handleException("directIO", check);
 			}
 
-			// When arg3 was null, nothing is read back. arg3 stays null and arg2 keeps its input
-			// values.
+			// The int array is always read back into arg2.
+			int release = 1;
+			IntPtr temporary;
+			temporary = GetIntArrayElements(args[1].l,ref release );
+			System.Runtime.InteropServices.Marshal.Copy(temporary, arg2, 0, arg2.Length );
+
+			if ( 1 == release)
+			{
+				ReleaseIntArrayElements(args[1].l, temporary, 0);
+			}
+			DeleteLocalReference(args[1].l);
+
+			// When arg3 was null, the string is not read back and arg3 stays null.
 			if(args[2].l == UIntPtr.Zero)
 				arg3 = null;
 			else
 			{
 				// The Java string is read back after the call. The value Java leaves in the object
 				// passed in is what replaces arg3.
-				int release = 1;
-				IntPtr temporary;
-				temporary = GetIntArrayElements(args[1].l,ref release );
-				System.Runtime.InteropServices.Marshal.Copy(temporary, arg2, 0, arg2.Length );
-
-				if ( 1 == release)
-				{
-					ReleaseIntArrayElements(args[1].l, temporary, 0);
-				}
-				DeleteLocalReference(args[1].l);
-
 				string s = "";
 				IntPtr utfString;
 				utfString = GetStringUTFChars(args[2].l, ref release );

@@ -186,6 +186,7 @@ namespace ibm.pos.serviceobjects
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+                ClearException();
             }
             
             // This is kept in a field for the same reason as the status delegate: the native side
@@ -204,6 +205,7 @@ namespace ibm.pos.serviceobjects
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+                ClearException();
             }
             
 
@@ -238,6 +240,7 @@ namespace ibm.pos.serviceobjects
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+                ClearException();
             }
 
             pMethodID = GetMethodID(JNIObjectInstance, "removeDirectIOListener", "(Ljpos/events/DirectIOListener;)V");
@@ -250,6 +253,7 @@ namespace ibm.pos.serviceobjects
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+                ClearException();
             }
             
 
@@ -359,7 +363,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethodStringArray([System.Runtime.InteropServices.In] UIntPtr pObject,
             [System.Runtime.InteropServices.In] UIntPtr mid,
             [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray)] jvalue[] jValues,
-            [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray, ArraySubType = System.Runtime.InteropServices.UnmanagedType.LPStr, SizeParamIndex = 7)] string[] strArg,
+            [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray, ArraySubType = System.Runtime.InteropServices.UnmanagedType.LPStr, SizeParamIndex = 5)] string[] strArg,
             [System.Runtime.InteropServices.In] Int32[] intPos,
             [System.Runtime.InteropServices.In] Int32 intSize);
 
@@ -636,9 +640,9 @@ namespace ibm.pos.serviceobjects
 
         /// <summary>
         /// Unlike the other calls, close() does not clear a pending Java exception before calling.
-        /// On a Java exception it frees the class reference, signals the holder thread and then
-        /// throws, so deviceIsClosed stays false on that path. On success the holder thread is
-        /// signalled, and deviceIsClosed is then set.
+        /// On a Java exception it frees the class reference, sets deviceIsClosed, signals the
+        /// holder thread and then throws. On success the holder thread is signalled, and
+        /// deviceIsClosed is then set.
         /// </summary>
         public virtual void close()
         {
@@ -680,6 +684,7 @@ namespace ibm.pos.serviceobjects
                     // The holder thread is signalled even though close failed. Its listeners are
                     // therefore removed, and its references released, on every path out of
                     // close().
+                    this.deviceIsClosed = true;
                     this.exitThreadEvent.Set();
                     throw pose;
                 }
@@ -690,6 +695,7 @@ namespace ibm.pos.serviceobjects
                         traceLogger.Write(TraceLevel.Error, "close", " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + stackTrace);
                     PointOfServiceException pose = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE, 0);
                     DeleteLocalReference(exceptionClass);
+                    this.deviceIsClosed = true;
                     this.exitThreadEvent.Set();
                     throw pose;
                 }

@@ -313,8 +313,12 @@ namespace ibm.pos.serviceobjects
 			exception = ExceptionOccurred();
 			// A failed registration is only logged. Construction continues, and the device then
 			// gets no events of that kind.
-			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+			if( exception.ToUInt64() != 0 )
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				ClearException();
+			}
 
 			// instantiate the DataEventJNIDelegate
 			dataEventJNIDelegate = new DataEventJNIDelegate(this.DataEventJNIDelegate);
@@ -323,8 +327,12 @@ namespace ibm.pos.serviceobjects
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addDataListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+			if( exception.ToUInt64() != 0 )
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+				ClearException();
+			}
 
 			// instantiate the DirectIOEventJNIDelegate
 			directIOEventJNIDelegate = new DirectIOEventJNIDelegate(this.DirectIOEventJNIDelegate);
@@ -333,8 +341,12 @@ namespace ibm.pos.serviceobjects
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addDirectIOListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+			if( exception.ToUInt64() != 0 )
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				ClearException();
+			}
 
 			// instantiate the ErrorEventJNIDelegate
 			errorEventJNIDelegate = new ErrorEventJNIDelegate(this.ErrorEventJNIDelegate);
@@ -343,8 +355,12 @@ namespace ibm.pos.serviceobjects
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling addErrorListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+			if( exception.ToUInt64() != 0 )
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+				ClearException();
+			}
 
 			// release the logger
 			traceLogger.ReleaseListener();
@@ -367,27 +383,43 @@ namespace ibm.pos.serviceobjects
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeStatusUpdateListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+			if( exception.ToUInt64() != 0 )
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				ClearException();
+			}
 			methodId = GetMethodID(JNIObjectInstance,"removeDataListener","(Ljpos/events/DataListener;)V"); 
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeDataListener")
 				;
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+			if( exception.ToUInt64() != 0 )
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+				ClearException();
+			}
 			methodId = GetMethodID(JNIObjectInstance,"removeDirectIOListener","(Ljpos/events/DirectIOListener;)V"); 
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeDirectIOListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+			if( exception.ToUInt64() != 0 )
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				ClearException();
+			}
 			methodId = GetMethodID(JNIObjectInstance,"removeErrorListener","(Ljpos/events/ErrorListener;)V"); 
 			if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Verbose, "ThreadMethod", "() - Calling removeErrorListener");
 			CallVoidMethod(JNIObjectInstance, methodId, addListenerArgs);
 			exception = ExceptionOccurred();
-			if( exception.ToUInt64() != 0 && traceLogger.isActive() )
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+			if( exception.ToUInt64() != 0 )
+			{
+				if (traceLogger.isActive())
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+				ClearException();
+			}
 			// These handles were created on this thread in ThreadMethod and are deleted on this
 			// same thread.
 			DeleteLocalReference(JNIEventInterface);
@@ -661,8 +693,8 @@ namespace ibm.pos.serviceobjects
                 GetPropertyString(throwableClass, "Name", throwableClassName, throwableClassName.Capacity);
 
                 // This mirrors handleException, but exitThreadEvent is set before throwing so the
-                // worker thread still removes the listeners. deviceIsClosed stays true only on the
-                // success path, so a failed close leaves the device marked open.
+                // worker thread still removes the listeners. deviceIsClosed is set on this path
+                // too, so a failed close is not repeated later.
                 if (throwableClassName.ToString().CompareTo("jpos.JposException") == 0)
                 {
                     int jposErrorCode = GetPropertyInt(exception, "ErrorCode");
@@ -674,6 +706,7 @@ namespace ibm.pos.serviceobjects
 
                     DeleteLocalReference(throwableClass);
 
+                    deviceIsClosed = true;
                     exitThreadEvent.Set();
 
                     throw posEx;
@@ -685,6 +718,7 @@ namespace ibm.pos.serviceobjects
                     PointOfServiceException posEx = new PointOfServiceException(111, 0);
                     DeleteLocalReference(throwableClass);
 
+                    deviceIsClosed = true;
                     exitThreadEvent.Set();
 
                     throw posEx;

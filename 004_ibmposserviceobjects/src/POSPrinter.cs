@@ -654,10 +654,8 @@ namespace ibm.pos.serviceobjects
 
 			arg[0].i = command;
 			// Create int array and deal with it
-			arg[1].l = NewIntArray(1);
-			// The Java array is created with length 1 but data.Length elements are copied into it,
-			// so callers must pass exactly one element; PRINT_QUERY_FONTINFO always arrives here
-			// with a single value because directIO replaces the data array.
+			arg[1].l = NewIntArray(data.Length);
+			// The Java array is created with data.Length elements, all copied into it.
 			SetIntArrayRegion(arg[1].l, 0, data.Length, data);
 
 			CDirectIOXMLConverter converter = new CDirectIOXMLConverter();
@@ -754,9 +752,8 @@ namespace ibm.pos.serviceobjects
 
 			arg[0].i = command;
 			// Create int array and deal with it
-			arg[1].l = NewIntArray(1);
-			// The Java array is created with length 1 but data.Length elements are copied into it,
-			// so this path expects a data array holding exactly one value.
+			arg[1].l = NewIntArray(data.Length);
+			// The Java array is created with data.Length elements, all copied into it.
 			SetIntArrayRegion(arg[1].l, 0, data.Length, data);
 
 			CDirectIOXMLConverter converter = new CDirectIOXMLConverter();
@@ -838,10 +835,8 @@ namespace ibm.pos.serviceobjects
 
 			arg[0].i = command;
 			// Create int array and deal with it
-			arg[1].l = NewIntArray(1);
-			// The Java array has length 1 and data.Length elements are copied into it; directIO
-			// always passes a one-element array here, so callers other than directIO must do the
-			// same.
+			arg[1].l = NewIntArray(data.Length);
+			// The Java array has data.Length elements, and all of data is copied into it.
 			SetIntArrayRegion(arg[1].l, 0, data.Length, data);
 			// The Java service fills this empty result object during the directIO call, and its
 			// properties are read back afterwards.

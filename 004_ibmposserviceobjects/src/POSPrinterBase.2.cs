@@ -382,6 +382,7 @@ namespace ibm.pos.serviceobjects
 					DeleteLocalReference(exceptionClass); 
 					// This is signalled before throwing so the watcher thread stops even though
 					// the device may still be open.
+					deviceIsClosed = true;
 					exitThreadEvent.Set();
 					throw pe;
 				}
@@ -396,6 +397,7 @@ namespace ibm.pos.serviceobjects
 					#endregion
 					PointOfServiceException pe  = new PointOfServiceException((int)constants.OPOS_Results.OPOS_E_FAILURE,0);
 					DeleteLocalReference(exceptionClass); 
+					deviceIsClosed = true;
 					exitThreadEvent.Set();
 					throw pe;
 				}			
@@ -421,7 +423,7 @@ namespace ibm.pos.serviceobjects
 				#endregion
 			}											
 
-			// The device is marked closed only when the driver's close raised no exception.
+			// A clean close marks the device closed here; a failed close did so above.
 			if (exceptionPtr.ToUInt64() == 0)
 			{
 				deviceIsClosed = true;

@@ -504,24 +504,23 @@ namespace ibm.pos.serviceobjects
                 DeleteLocalReference(jargs[2].l);
                 handleException("directIO", jexcep);
             }
-            // When arg3 went in as null, the call returns null in arg3 and arg2 is not refreshed.
-            // Results come back only when a string was passed.
+            int isCopy = 1;
+            // Copies any values the Java side wrote into the int array back into arg2.
+            IntPtr jarray = GetIntArrayElements(jargs[1].l, ref isCopy);
+            Marshal.Copy(jarray, arg2, 0, arg2.Length);
+            if (1 == isCopy)
+            {
+                ReleaseIntArrayElements(jargs[1].l, jarray, 0);
+            }
+            DeleteLocalReference(jargs[1].l);
+            // When arg3 went in as null, the call returns null in arg3. The string comes back
+            // only when a string was passed.
             if (jargs[2].l == System.UIntPtr.Zero)
             {
                 arg3 = null;
             }
             else
             {
-                int isCopy = 1;
-                // Copies any values the Java side wrote into the int array back into arg2.
-                IntPtr jarray = GetIntArrayElements(jargs[1].l, ref isCopy);
-                Marshal.Copy(jarray, arg2, 0, arg2.Length);
-                if (1 == isCopy)
-                {
-                    ReleaseIntArrayElements(jargs[1].l, jarray, 0);
-                }
-                DeleteLocalReference(jargs[1].l);
-                
                 string _lvar1 = "";
                 // Reads the Java string as modified UTF-8 bytes. PtrToStringAnsi decodes them with
                 // the ANSI code page, so plain ASCII text comes back unchanged.

@@ -54,7 +54,7 @@ namespace ibm.pos.serviceobjects
 			jvalue[] parms = new jvalue[3];
 
 			parms[0].i = command;
-			parms[1].l = NewIntArray(1);
+			parms[1].l = NewIntArray(data.Length);
 			SetIntArrayRegion(parms[1].l, 0, data.Length, data);
 
 			// Java receives a new array of the same length as dir_lpBuf. The copy back below
@@ -124,7 +124,7 @@ namespace ibm.pos.serviceobjects
 
 			jvalue [] args = new jvalue[3];
 			args[0].i = command;
-			args[1].l = NewIntArray(1);
+			args[1].l = NewIntArray(data.Length);
 			SetIntArrayRegion(args[1].l, 0, data.Length, data);
 
 			jvalue[] cargs = new jvalue[1];
@@ -182,7 +182,7 @@ namespace ibm.pos.serviceobjects
 
 			jvalue [] args = new jvalue[3];
 			args[0].i = command;
-			args[1].l = NewIntArray(1);
+			args[1].l = NewIntArray(data.Length);
 			SetIntArrayRegion(args[1].l, 0, data.Length, data);
 
 			// Unlike the write variants, this builds the StringBuffer with its no-argument
@@ -272,7 +272,7 @@ namespace ibm.pos.serviceobjects
 
 			jvalue [] args = new jvalue[3];
 			args[0].i = command;
-			args[1].l = NewIntArray(1);
+			args[1].l = NewIntArray(data.Length);
 			SetIntArrayRegion(args[1].l, 0, data.Length, data);
 
 			jvalue[] cargs = new jvalue[1];

@@ -369,6 +369,7 @@ namespace ibm.pos.serviceobjects
         {
             traceLogger = new SOTraceLogger();
             jniHolderThread = new Thread(this.ThreadMethod);
+            jniHolderThread.IsBackground = true;
             jniHolderThread.Start();
             threadReadyEvent.WaitOne();
 

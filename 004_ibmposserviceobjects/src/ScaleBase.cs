@@ -380,6 +380,7 @@ namespace ibm.pos.serviceobjects
 			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener" ) ;
+				ClearException ();
 			} 
 
 			dataEventJNIDelegate			= new DataEventJNIDelegate( DataEventJNIDelegate); 
@@ -391,6 +392,7 @@ namespace ibm.pos.serviceobjects
 			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener" ) ; 
+				ClearException ();
 			}
 			directIOEventJNIDelegate		= new DirectIOEventJNIDelegate( DirectIOEventJNIDelegate); 
 			SetDirectIOEventJNIDelegate(JNIEventInterface, directIOEventJNIDelegate);
@@ -401,6 +403,7 @@ namespace ibm.pos.serviceobjects
 			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener" ) ; 
+				ClearException ();
 			}
 			
 			errorEventJNIDelegate			= new ErrorEventJNIDelegate( ErrorEventJNIDelegate); 
@@ -412,6 +415,7 @@ namespace ibm.pos.serviceobjects
 			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener" ) ; 
+				ClearException ();
 			}
 
 			// Trace setup for this thread ends here; open calls InitializeTrace again later with
@@ -437,6 +441,7 @@ namespace ibm.pos.serviceobjects
 			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener" ) ;
+				ClearException ();
 			} 
 
 			pMethodID = GetMethodID ( JNIObjectInstance, "removeDataListener", "(Ljpos/events/DataListener;)V" );
@@ -446,6 +451,7 @@ namespace ibm.pos.serviceobjects
 			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener" ) ;
+				ClearException ();
 			} 
 
 			pMethodID = GetMethodID ( JNIObjectInstance, "removeDirectIOListener", "(Ljpos/events/DirectIOListener;)V" );
@@ -455,6 +461,7 @@ namespace ibm.pos.serviceobjects
 			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener" ) ;
+				ClearException ();
 			} 
 
 			pMethodID = GetMethodID ( JNIObjectInstance, "removeErrorListener", "(Ljpos/events/ErrorListener;)V" );
@@ -464,6 +471,7 @@ namespace ibm.pos.serviceobjects
 			if ( exceptionFlag.ToUInt64() != ( uint ) 0 ) 
 			{
 				if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener" ) ;
+				ClearException ();
 			} 
 
 			// The local references are deleted here, on the thread that created them, only after
@@ -899,6 +907,7 @@ namespace ibm.pos.serviceobjects
 
 					DeleteLocalReference ( pClass ) ; 
 
+					deviceIsClosed = true;
 					// Signal Thread to unregister events and exit. 
 					exitThreadEvent.Set () ; 
 
@@ -911,6 +920,7 @@ namespace ibm.pos.serviceobjects
 
 					DeleteLocalReference ( pClass ) ; 
 
+					deviceIsClosed = true;
 					// Signal Thread to unregister events and exit. 
 					exitThreadEvent.Set () ; 
 
@@ -919,8 +929,8 @@ namespace ibm.pos.serviceobjects
 			}
 			else
 			{
-				// deviceIsClosed becomes true only after a successful Java close. The finalizer
-				// and ProxyProcessAutomaticClose both rely on this flag.
+				// deviceIsClosed becomes true here after a successful Java close, and above after a
+				// failed one. The finalizer and ProxyProcessAutomaticClose both rely on this flag.
 				deviceIsClosed = true; 
 			}
 			try

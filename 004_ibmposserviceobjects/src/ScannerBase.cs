@@ -229,7 +229,7 @@ namespace ibm.pos.serviceobjects
 		[DllImport( "JNIBridge.dll", EntryPoint="CallVoidMethodStringArray" ) ]
 		protected static extern void CallVoidMethodStringArray( [In] UIntPtr pObject, [In] UIntPtr mid,
 														[MarshalAs(UnmanagedType.LPArray), In]jvalue[] jValues,
-														[MarshalAs(UnmanagedType.LPArray, ArraySubType=UnmanagedType.LPStr, SizeParamIndex=7), In]string[] strArg,
+														[MarshalAs(UnmanagedType.LPArray, ArraySubType=UnmanagedType.LPStr, SizeParamIndex=5), In]string[] strArg,
 														[In]int[] intPos, [In]int intSize);
 
 		[DllImport( "JNIBridge.dll", EntryPoint="CallVoidMethodObject" ) ]
@@ -286,9 +286,13 @@ namespace ibm.pos.serviceobjects
 			// A failed registration is only traced. Construction continues, and that event type
 			// will simply never arrive.
 			ex = ExceptionOccurred();
-  			if(ex.ToUInt64() != 0 && traceLogger.isActive())
+  			if(ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addStatusUpdateListener");
+				}
+				ClearException();
 			}
 
 			//Register Data Event with the Device's JVM
@@ -302,9 +306,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-  			if(ex.ToUInt64() != 0 && traceLogger.isActive())
+  			if(ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDataListener");
+				}
+				ClearException();
 			}
 
 			//Register DirectIO Event with the Device's JVM
@@ -318,9 +326,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-  			if(ex.ToUInt64() != 0 && traceLogger.isActive())
+  			if(ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addDirectIOListener");
+				}
+				ClearException();
 			}
 
 			//Register Error Event with the Device's JVM
@@ -334,9 +346,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-  			if(ex.ToUInt64() != 0 &&  traceLogger.isActive())
+  			if(ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling addErrorListener");
+				}
+				ClearException();
 			}
 
 			// Listener registration is done. The logger listener is released before the
@@ -375,9 +391,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-			if(ex.ToUInt64() != 0 && traceLogger.isActive())
+			if(ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeStatusUpdateListener");
+				}
+				ClearException();
 			}
 
 			methodId = GetMethodID(JNIObjectInstance, "removeDataListener", "(Ljpos/events/DataListener;)V");
@@ -387,9 +407,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-			if(ex.ToUInt64() != 0 && traceLogger.isActive())
+			if(ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDataListener");
+				}
+				ClearException();
 			}
 
 			methodId = GetMethodID(JNIObjectInstance, "removeDirectIOListener", "(Ljpos/events/DirectIOListener;)V");
@@ -399,9 +423,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-			if(ex.ToUInt64() != 0 && traceLogger.isActive())
+			if(ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeDirectIOListener");
+				}
+				ClearException();
 			}
 
 			methodId = GetMethodID(JNIObjectInstance, "removeErrorListener", "(Ljpos/events/ErrorListener;)V");
@@ -411,9 +439,13 @@ namespace ibm.pos.serviceobjects
 			}
 			CallVoidMethod(JNIObjectInstance, methodId, args);
 			ex = ExceptionOccurred();
-			if(ex.ToUInt64() != 0 && traceLogger.isActive())
+			if(ex.ToUInt64() != 0)
 			{
-				traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+				if (traceLogger.isActive())
+				{
+					traceLogger.Write(TraceLevel.Error, "ThreadMethod", " - Exception Occurred calling removeErrorListener");
+				}
+				ClearException();
 			}
 
 			// Deleted only after all four removes, because each remove call still passes
@@ -436,6 +468,7 @@ namespace ibm.pos.serviceobjects
 		{
 			traceLogger						= new SOTraceLogger();
 			jniHolderThread					= new Thread(new ThreadStart(ThreadMethod));
+			jniHolderThread.IsBackground = true;
 			jniHolderThread.Start();
 			threadReadyEvent.WaitOne();
 		}
@@ -1120,9 +1153,8 @@ namespace ibm.pos.serviceobjects
 		}
 
 		/// <summary>
-		/// arg2 is sent as an int array, and arg3 as a Java String or as null. Output values are
-		/// copied back only when arg3 was non-null. When arg3 is null, arg2 is left as passed in
-		/// and arg3 stays null.
+		/// arg2 is sent as an int array, and arg3 as a Java String or as null. arg2 is always
+		/// copied back; arg3 only when it was non-null. When arg3 is null, arg3 stays null.
 		/// </summary>
 		public virtual void directIO(int arg1, ref int[] arg2, ref object arg3)
 		{
@@ -1159,24 +1191,23 @@ namespace ibm.pos.serviceobjects
 				handleException("directIO", ex);
 			}
 
-			// A null arg3 was sent as a null Java reference. Nothing comes back in it, so the int
-			// array is not read back on this branch either.
+			int mustRelease = 1;
+			IntPtr pTempIntArray = GetIntArrayElements(args[1].l, ref mustRelease);
+			System.Runtime.InteropServices.Marshal.Copy(pTempIntArray, arg2, 0, arg2.Length);
+
+			if (1 == mustRelease)
+			{
+				ReleaseIntArrayElements (args[1].l, pTempIntArray, 0);		
+			}
+			DeleteLocalReference ( args[1].l );
+
+			// A null arg3 was sent as a null Java reference. Nothing comes back in it.
 			if(args[2].l == UIntPtr.Zero)
 			{
 				arg3			= null;
 			}
 			else
 			{
-				int mustRelease = 1;
-				IntPtr pTempIntArray = GetIntArrayElements(args[1].l, ref mustRelease);
-				System.Runtime.InteropServices.Marshal.Copy(pTempIntArray, arg2, 0, arg2.Length);
-
-				if (1 == mustRelease)
-				{
-					ReleaseIntArrayElements (args[1].l, pTempIntArray, 0);		
-				}
-				DeleteLocalReference ( args[1].l );
-
 				string returnValue	= "";
 				// mustRelease is reused here. GetStringUTFChars overwrites it, so the earlier
 				// array release does not affect this check.

@@ -253,6 +253,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling addStatusUpdateListener");
+			ClearException();
 		}
 
         //
@@ -271,6 +272,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling addDirectIOListener");
+			ClearException();
 		}
 
 		//
@@ -289,6 +291,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling addErrorListener");
+			ClearException();
 		}
 
 		//
@@ -307,6 +310,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling addOutputCompleteListener");
+			ClearException();
 		}
 
 		// Released before signalling readiness, so the trace file is not held while the object
@@ -344,6 +348,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling removeStatusUpdateListener");
+			ClearException();
 		}
 
 		//
@@ -359,6 +364,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling removeDirectIOListener");
+			ClearException();
 		}
 
 		//
@@ -374,6 +380,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling removeErrorListener");
+			ClearException();
 		}
 
 		//
@@ -389,6 +396,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		{
 			if (traceLogger.isActive())
 				traceLogger.Write(TraceLevel.Error,"ThreadMethod"," - Exception Occurred calling removeOutputCompleteListener");
+			ClearException();
 		}
 
     	// The listener is deleted before the device object, the reverse of creation order, and
@@ -1099,8 +1107,8 @@ public class ToneIndicatorBase : MarshalByRefObject
 	}
 	/// <summary>
 	/// arg1 is passed as an int, arg2 through a Java int array, and arg3 as a Java String or null.
-	/// When arg3 is non-null, the service's changes to the int array and the string are copied
-	/// back.
+	/// The service's changes to the int array are always copied back, and to the string when arg3
+	/// is non-null.
 	/// </summary>
 	public virtual void directIO(int arg1,ref int[] arg2,ref object arg3)
 	{      
@@ -1114,7 +1122,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		SetIntArrayRegion(jValues[1].l,0,arg2.Length,arg2);
 
 		// A null arg3 is sent as a null Java reference, and arg3 comes back null without reading
-		// any result.
+		// a string result.
 		if (arg3 == null)
 			jValues[2].l = System.UIntPtr.Zero;
 		else
@@ -1140,23 +1148,22 @@ public class ToneIndicatorBase : MarshalByRefObject
              handleException("directIO", exception);
          }
 
-         // The int array is copied back only on this branch, so with a null arg3, arg2 keeps its
-         // input values.
+         // The int array is copied back whether or not arg3 is null.
+         int Release = 1;
+         IntPtr ptr;
+         ptr = GetIntArrayElements(jValues[1].l, ref Release);
+         Marshal.Copy(ptr, arg2, 0, arg2.Length);
+         if (1 == Release)
+             ReleaseIntArrayElements(jValues[1].l, ptr, 0);
+
+         DeleteLocalReference(jValues[1].l);
+
          if (jValues[2].l == System.UIntPtr.Zero)
          {
              arg3 = null;
          }
          else
          {
-             int Release = 1;
-             IntPtr ptr;
-             ptr = GetIntArrayElements(jValues[1].l, ref Release);
-             Marshal.Copy(ptr, arg2, 0, arg2.Length);
-             if (1 == Release)
-                 ReleaseIntArrayElements(jValues[1].l, ptr, 0);
-
-             DeleteLocalReference(jValues[1].l);
-
              nint temp;
              temp = default(nint);
              string strValue = "";
