@@ -31,6 +31,9 @@ namespace tests
             Assert.Contains(service.Log("Display1"), l => l.Contains("displayText") && l.Contains("\"HELLO\"") && !l.Contains("!"));
             so.SetPropertyNumber((int)OPOS_LineDisplay.OPOS_PIDX_CURSOR_ROW, 1);
             Assert.Equal(1, so.GetPropertyNumber((int)OPOS_LineDisplay.OPOS_PIDX_CURSOR_ROW));
+            // The standard index of MarqueeFormat (PIDXDisp_MarqueeFormat, 5013) sets MarqueeFormat.
+            so.SetPropertyNumber(5013, 1);
+            Assert.Contains(service.Log("Display1"), l => l.Contains("\tMarqueeFormat\t"));
 
             // An index the display does not have is refused with OPOS_E_ILLEGAL.
             so.SetPropertyNumber((int)OPOS_CashDrawer.PIDX_DrawerOpened, 1);

@@ -56,6 +56,11 @@ namespace tests
             Assert.Equal(0, so.DirectIO((int)CommandConstants.PRINT_DOWNLOAD_FONT, ref data, ref font));
             Assert.Contains("jpos.POSPrinter\tPrinter1\tdirectIO\t201, [0], com.ibm.jpos.services.sdiibmprinter.DirectIOFontInfo(\"2,5,font.bin\")", service.Log("Printer1"));
 
+            // XML the converter cannot read is a failure, not a download.
+            string broken = "<DirectIOFontInfo>";
+            Assert.Equal((int)OPOS_Results.OPOS_E_FAILURE, so.DirectIO((int)CommandConstants.PRINT_DOWNLOAD_FONT, ref data, ref broken));
+            Assert.Equal((int)OPOS_Results.OPOS_E_FAILURE, so.GetPropertyNumber((int)OPOS_POSPrinter.PIDX_ResultCode));
+
             string info = "";
             Assert.Equal(0, so.DirectIO(OPOS_DirectIO.OPOSLEGACY_GET_FONT_INFO_ID, ref data, ref info));
             Assert.Equal(OPOS_DirectIO.JAVAPOS_GET_FONT_INFO_ID, data);
