@@ -550,6 +550,7 @@ namespace ibm.pos.serviceobjects
             // The array is created with the empty string as its fill value, and element 0 is then
             // overwritten with arg1.
             jValues[0].l = NewObjectArray(1, stringArrayClass, tempString);
+            DeleteLocalReference(tempString);
             UIntPtr vstring0 = NewStringUTF(arg1);
             SetObjectArrayElement(jValues[0].l, 0, vstring0);
 

@@ -746,6 +746,7 @@ namespace ibm.pos.serviceobjects
 			// Java takes a String[] so it can replace element 0. The one-element array simulates a
 			// by-ref string across JNI.
 			invokeArgs1[0].l = NewObjectArray(1, newStrClass, initialString);
+			DeleteLocalReference ( initialString );
 			UIntPtr tempObject = NewStringUTF(arg1);
 			SetObjectArrayElement(invokeArgs1[0].l, 0, tempObject);
 

@@ -1713,6 +1713,7 @@ namespace ibm.pos.serviceobjects
 			// The array is created with the empty string in every slot and then overwritten with
 			// arg1, so Java never sees a null element.
 			jargs[0].l=NewObjectArray(1, stringClass, str);
+			DeleteLocalReference(str);
 			UIntPtr strarg1 = NewStringUTF(arg1);
 			SetObjectArrayElement(jargs[0].l, 0, strarg1);
 

@@ -500,6 +500,7 @@ namespace ibm.pos.serviceobjects
 			// This array is both the argument and the place where the Java side writes its result
 			// into element 0.
 			ThreadMethodLocalArgs[0].l = NewObjectArray(1, ThreadMethodLocalStringClass, ThreadMethodLocalInitialElement);
+			DeleteLocalReference(ThreadMethodLocalInitialElement);
 			System.UIntPtr	ThreadMethodLocalargs1 = NewStringUTF(arg1);
 			// Element 0 is overwritten with the caller's query. The empty initial string stays as
 			// its own local reference and is not deleted below.

@@ -704,6 +704,7 @@ namespace ibm.pos.serviceobjects
 
 			//Java String Array declaration
 			args[0].l = NewObjectArray(1, type, inter);
+			DeleteLocalReference(inter);
 
 			UIntPtr jString = NewStringUTF(arg1);
 			// The statistics request goes in as element 0 of a one-element String array. The Java

@@ -535,6 +535,7 @@ namespace ibm.pos.serviceobjects
             // A String[1], seeded with an empty string, is created first. arg1 then replaces
             // element 0, so the Java method receives the caller's text in a mutable slot.
             argArray[0].l = NewObjectArray(1, string_class, init_str);
+            DeleteLocalReference(init_str);
             UIntPtr temp = NewStringUTF(arg1);
             SetObjectArrayElement(argArray[0].l, 0, temp);
             pMethodID = GetMethodID(JNIObjectInstance, "retrieveStatistics", "([Ljava/lang/String;)V");

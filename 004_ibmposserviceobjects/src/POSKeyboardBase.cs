@@ -541,6 +541,7 @@ namespace ibm.pos.serviceobjects
 			// array is pre-filled with an empty string, then element 0 is replaced with the
 			// caller's value, and the service writes its result back into element 0.
 			args[0].l = NewObjectArray(1, jstringClass, emptyJString );
+			DeleteLocalReference( emptyJString );
 			UIntPtr jArg1 = NewStringUTF(arg1);
 			SetObjectArrayElement(args[0].l, 0, jArg1);
 

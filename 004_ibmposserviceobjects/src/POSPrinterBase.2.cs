@@ -180,6 +180,7 @@ namespace ibm.pos.serviceobjects
             // immutable. The driver returns the statistics by replacing element 0, so the array
             // doubles as an in/out parameter.
             jArgsList[0].l = NewObjectArray(1,cStringClass,cString_Default_0);
+            DeleteLocalReference(cString_Default_0);
 			UIntPtr cString_0_CallProp = NewStringUTF(arg1);
             SetObjectArrayElement(jArgsList[0].l,0,cString_0_CallProp); 
 			#endregion

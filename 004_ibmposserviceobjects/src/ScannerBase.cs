@@ -689,6 +689,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr defaultString = NewStringUTF ("");
 			int mustRelease = 0;
 			args[0].l = NewObjectArray(1, stringClass, defaultString);
+			DeleteLocalReference ( defaultString );
 			UIntPtr	q = NewStringUTF ( arg1 );
 			SetObjectArrayElement(args[0].l, 0, q);
 			UIntPtr methodId = GetMethodID(JNIObjectInstance, "retrieveStatistics", "([Ljava/lang/String;)V");

@@ -632,6 +632,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		// The array is created with the empty string as its fill value, then element 0 is
 		// overwritten with arg1.
 		jValues[0].l = NewObjectArray(1,tempObject,emptyValue);        
+		DeleteLocalReference(emptyValue);
 		nuint arg1Value = NewStringUTF(arg1);       
 		SetObjectArrayElement(jValues[0].l,0, arg1Value);
 		
