@@ -268,7 +268,7 @@ namespace COMProxy
     [DispId(100671495)]
     int CloseService();
     [DispId(100671496)]
-    int RetrieveCardProperty([MarshalAs(UnmanagedType.BStr)] string arg1, string[] arg2);
+    int RetrieveCardProperty([MarshalAs(UnmanagedType.BStr)] string arg1, [In, Out] string[] arg2);
     [DispId(100671497)]
     int CompareFirmwareVersion([MarshalAs(UnmanagedType.BStr)] string arg1, ref int arg2);
     [DispId(100671498)]
