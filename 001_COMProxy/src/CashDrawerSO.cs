@@ -25,7 +25,7 @@ namespace COMProxy
 
     private object coInterface;
     private CashDrawer remoteableService;
-    private int resultCode = (int)OPOS_Constants.OPOS_SUCCESS;
+    private int resultCode = OPOS_Constants.OPOS_SUCCESS;
     private int resultCodeExtended = 0;
     private int openResult;
     private BinaryConverter binaryConverter;
@@ -329,7 +329,7 @@ namespace COMProxy
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "RetrieveStatistics", "(arg1) - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -362,7 +362,7 @@ namespace COMProxy
 
       traceLogger.Write(TraceLevel.Verbose, "CompareFirmwareVersion", "(" + arg1 + ", " + arg2 + ") - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -385,7 +385,7 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        result = OPOS_Constants.OPOS_E_FAILURE;
         resultCode = result;
       }
 
@@ -399,7 +399,7 @@ namespace COMProxy
     {
       traceLogger.Write(TraceLevel.Verbose, "WaitForDrawerClose", "(" + arg1 + ", " + arg2 + ", " + arg3 + ", " + arg4 + ") - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -422,7 +422,7 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "waitForDrawerClose(arg1, arg2, arg3, arg4)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        result = OPOS_Constants.OPOS_E_FAILURE;
         resultCode = result;
       }
 
@@ -435,7 +435,7 @@ namespace COMProxy
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "CloseService", "() - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -493,7 +493,7 @@ namespace COMProxy
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "ReleaseDevice", "() - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -522,7 +522,7 @@ namespace COMProxy
     {
       traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1 + ") - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -545,7 +545,7 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        result = OPOS_Constants.OPOS_E_FAILURE;
         resultCode = result;
       }
 
@@ -557,7 +557,7 @@ namespace COMProxy
     {
       traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1 + ") - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -580,7 +580,7 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        result = OPOS_Constants.OPOS_E_FAILURE;
         resultCode = result;
       }
 
@@ -597,7 +597,7 @@ namespace COMProxy
         traceLogger.Write(TraceLevel.Verbose, "OpenService", "(" + DeviceClass + ", " + DeviceName + ", " + COInterface.ToString() + ") - Entry");
 
       coInterface = COInterface;
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -619,12 +619,12 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "OpenService", "Exception Type: " + e.GetType().ToString() + " calling remotableService.open(), msg  = " + e.Message);
-        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        result = OPOS_Constants.OPOS_E_FAILURE;
       }
 
-      if (result == (int)OPOS_Constants.OPOS_SUCCESS)
+      if (result == OPOS_Constants.OPOS_SUCCESS)
       {
-        openResult = (int)OPOS_Constants.OPOS_SUCCESS;
+        openResult = OPOS_Constants.OPOS_SUCCESS;
         opened = true;
       }
       else
@@ -642,7 +642,7 @@ namespace COMProxy
     {
       traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1 + ") - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -665,7 +665,7 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        result = OPOS_Constants.OPOS_E_FAILURE;
         resultCode = result;
       }
 
@@ -676,7 +676,7 @@ namespace COMProxy
     {
       traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1 + ") - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -699,7 +699,7 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        result = OPOS_Constants.OPOS_E_FAILURE;
         resultCode = result;
       }
 
@@ -715,7 +715,7 @@ namespace COMProxy
       int[] dataArray = { Data };
       object decodedString = binaryConverter.DecodeToString(directIOString);
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -738,7 +738,7 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        result = OPOS_Constants.OPOS_E_FAILURE;
         resultCode = result;
       }
 
@@ -766,7 +766,7 @@ namespace COMProxy
     {
       traceLogger.Write(TraceLevel.Verbose, "OpenDrawer", "() - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -789,7 +789,7 @@ namespace COMProxy
       {
         if (traceLogger.isActive())
           traceLogger.Write(TraceLevel.Error, "openDrawer()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-        result = (int)OPOS_Constants.OPOS_E_FAILURE;
+        result = OPOS_Constants.OPOS_E_FAILURE;
         resultCode = result;
       }
 
@@ -801,7 +801,7 @@ namespace COMProxy
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "ClaimDevice", "(" + timeout + ") - Entry");
 
-      int result = (int)OPOS_Constants.OPOS_SUCCESS;
+      int result = OPOS_Constants.OPOS_SUCCESS;
       this.clearErrorCodes();
       try
       {
@@ -837,7 +837,7 @@ namespace COMProxy
       if (traceLogger.isActive())
         traceLogger.Write(TraceLevel.Verbose, "COFreezeEvents", String.Format("opened = {0}", opened));
 
-      return (int)OPOS_Constants.OPOS_SUCCESS;
+      return OPOS_Constants.OPOS_SUCCESS;
     }
     public int GetOpenResult()
     {
@@ -848,7 +848,7 @@ namespace COMProxy
     }
     private void clearErrorCodes()
     {
-      resultCode = (int)OPOS_Constants.OPOS_SUCCESS;
+      resultCode = OPOS_Constants.OPOS_SUCCESS;
       resultCodeExtended = 0;
     }
     public int GetPropertyNumber(int PropIndex)
@@ -1188,10 +1188,10 @@ namespace COMProxy
             int retCode = this.CheckHealth(1);
             switch (retCode)
             {
-              case (int)OPOS_Constants.OPOS_SUCCESS:
+              case OPOS_Constants.OPOS_SUCCESS:
               case 103:
               case 105:
-                this.resultCode = (int)OPOS_Constants.OPOS_SUCCESS;
+                this.resultCode = OPOS_Constants.OPOS_SUCCESS;
                 this.resultCodeExtended = 0;
                 binaryConverter.BinaryConversion = (OPOS_BinaryConversion)Number;
                 break;

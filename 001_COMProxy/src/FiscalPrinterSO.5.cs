@@ -81,8 +81,8 @@ namespace COMProxy
 
                             // On failure the catch block logs, stores the error codes so the
                             // caller can tell a failed read from a genuine zero, and returns 0.
-                            resultCode = (int)pose.ErrorCode;
-                            resultCodeExtended = (int)pose.ErrorCodeExtended;
+                            resultCode = pose.ErrorCode;
+                            resultCodeExtended = pose.ErrorCodeExtended;
                             return 0;
                         }
                     }

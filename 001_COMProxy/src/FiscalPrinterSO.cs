@@ -929,7 +929,7 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "OpenService", "Exception Type: " + e.GetType().ToString() + " calling remotableService.open(), msg  = " + e.Message);
-                rc = (int)OPOS_Constants.OPOS_E_FAILURE;
+                rc = OPOS_Constants.OPOS_E_FAILURE;
             }
 
             if (rc == 0)

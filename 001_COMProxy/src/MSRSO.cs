@@ -468,9 +468,9 @@ namespace COMProxy
                 }
                 catch (PointOfServiceException ex)
                 {
-                    coReturnValue = (int)ex.ErrorCode;
+                    coReturnValue = ex.ErrorCode;
                     this.resultCode = coReturnValue;
-                    this.resultCodeExtended = (int)ex.ErrorCodeExtended;
+                    this.resultCodeExtended = ex.ErrorCodeExtended;
 
                     if (traceLogger.isActive())
                     {
@@ -506,9 +506,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -550,9 +550,9 @@ namespace COMProxy
                     }
                     catch (PointOfServiceException e)
                     {
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 						
 						if (traceLogger.isActive())
 						{
@@ -604,9 +604,9 @@ namespace COMProxy
                 }	
                 catch (PointOfServiceException e)
                 {
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 						if (traceLogger.isActive())
 						{
 							traceLogger.Write(TraceLevel.Error, "CloseService", "POSException calling remotableService.close(), resultCode = " + resultCode + " extended = " + resultCodeExtended);
@@ -677,9 +677,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -724,9 +724,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -772,9 +772,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 				
 				if (traceLogger.isActive())
 				{
@@ -809,9 +809,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -853,9 +853,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -897,9 +897,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -941,9 +941,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -991,9 +991,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 				
 				if (traceLogger.isActive())
 				{
@@ -1082,9 +1082,9 @@ namespace COMProxy
                 }
                 catch (PointOfServiceException e)
                 {
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 						
 						if (traceLogger.isActive())
 						{
@@ -1118,9 +1118,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -1162,9 +1162,9 @@ namespace COMProxy
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -1212,9 +1212,9 @@ namespace COMProxy
     }
     catch (PointOfServiceException e)
     {
-        coReturnValue = (int)e.ErrorCode;
+        coReturnValue = e.ErrorCode;
         resultCode = coReturnValue;
-        resultCodeExtended = (int)e.ErrorCodeExtended;
+        resultCodeExtended = e.ErrorCodeExtended;
 
         if (traceLogger.isActive())
         {
@@ -1282,9 +1282,9 @@ public int CheckHealth(int arg1)
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -1329,9 +1329,9 @@ public int CheckHealth(int arg1)
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -1365,9 +1365,9 @@ public int CheckHealth(int arg1)
 			}
 			catch (PointOfServiceException e)
 			{
-                coReturnValue = (int)e.ErrorCode;
+                coReturnValue = e.ErrorCode;
                 resultCode = coReturnValue;
-                resultCodeExtended = (int)e.ErrorCodeExtended;
+                resultCodeExtended = e.ErrorCodeExtended;
 
 				if (traceLogger.isActive())
 				{
@@ -2130,7 +2130,7 @@ public int CheckHealth(int arg1)
                     catch (BinaryConverterException ex)
                     {
                         resultCode = ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2163,8 +2163,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2186,8 +2186,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2202,8 +2202,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2225,8 +2225,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2241,8 +2241,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2257,8 +2257,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2280,8 +2280,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2303,8 +2303,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2319,8 +2319,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2342,8 +2342,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -2358,8 +2358,8 @@ public int CheckHealth(int arg1)
                     }
                     catch (PointOfServiceException ex)
                     {
-                        resultCode = (int)ex.ErrorCode;
-                        resultCodeExtended = (int)ex.ErrorCodeExtended;
+                        resultCode = ex.ErrorCode;
+                        resultCodeExtended = ex.ErrorCodeExtended;
 
                         if (traceLogger.isActive())
                         {
@@ -3021,8 +3021,8 @@ public int CheckHealth(int arg1)
           }
           catch (PointOfServiceException ex)
           {
-            resultCode = (int)ex.ErrorCode;
-            resultCodeExtended = (int)ex.ErrorCodeExtended;
+            resultCode = ex.ErrorCode;
+            resultCodeExtended = ex.ErrorCodeExtended;
 
             if (traceLogger.isActive())
             {

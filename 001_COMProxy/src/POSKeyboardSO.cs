@@ -394,17 +394,17 @@ namespace COMProxy
 	        }   catch (Exception e) {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "OpenService", "Exception Type: " + e.GetType().ToString() + " calling remotableService.open(), msg  = " + e.Message);
-                tmpRC = (int)OposResultCode.E_FAILURE;
+                tmpRC = OposResultCode.E_FAILURE;
         }
 
         switch (tmpRC)
         {
-            case (int)OposResultCode.ORS_0:
-                openResult = (int)OposResultCode.ORS_0;
+            case OposResultCode.ORS_0:
+                openResult = OposResultCode.ORS_0;
                 opened = true;
                 break;
             default:
-                openResult = (int)OposResultCode.ORS_450;
+                openResult = OposResultCode.ORS_450;
                 break;
         }
             if (traceLogger.isActive())
@@ -442,7 +442,7 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "clearInput()", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-                tmpRC = (int)OposResultCode.E_FAILURE;
+                tmpRC = OposResultCode.E_FAILURE;
                 resultCode = tmpRC;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ClearInput", "() - Returning " + tmpRC.ToString());
@@ -540,7 +540,7 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-                tmpRC = (int)OposResultCode.E_FAILURE;
+                tmpRC = OposResultCode.E_FAILURE;
                 resultCode = tmpRC;
             }
             arg2 = (int)arg2Array[0];
@@ -603,7 +603,7 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-                tmpRC = (int)OposResultCode.E_FAILURE;
+                tmpRC = OposResultCode.E_FAILURE;
                 resultCode = tmpRC;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "UpdateStatistics", "(" + arg1.ToString() + ") - Returning " + tmpRC.ToString());
@@ -639,7 +639,7 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-                tmpRC = (int)OposResultCode.E_FAILURE;
+                tmpRC = OposResultCode.E_FAILURE;
                 resultCode = tmpRC;
             }
             if (decodedString == null)
@@ -688,7 +688,7 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-                tmpRC = (int)OposResultCode.E_FAILURE;
+                tmpRC = OposResultCode.E_FAILURE;
                 resultCode = tmpRC;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "CheckHealth", "(" + arg1.ToString() + ") - Returning " + tmpRC.ToString());
@@ -749,7 +749,7 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-                tmpRC = (int)OposResultCode.E_FAILURE;
+                tmpRC = OposResultCode.E_FAILURE;
                 resultCode = tmpRC;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "ResetStatistics", "(" + arg1.ToString() + ") - Returning " + tmpRC.ToString());
@@ -782,7 +782,7 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
-                tmpRC = (int)OposResultCode.E_FAILURE;
+                tmpRC = OposResultCode.E_FAILURE;
                 resultCode = tmpRC;
             }
             traceLogger.Write(System.Diagnostics.TraceLevel.Verbose, "UpdateFirmware", "(" + arg1.ToString() + ") - Returning " + tmpRC.ToString());
@@ -1144,7 +1144,7 @@ namespace COMProxy
                         }
                     }
                 default:
-                    resultCode = (int)OposResultCode.E_NOEXIST;
+                    resultCode = OposResultCode.E_NOEXIST;
                     return (0);
             }
         }
@@ -1161,12 +1161,12 @@ namespace COMProxy
                     try
                     {
                         healthResult = this.CheckHealth((int)OPOS_CHECK_HEALTH.OPOS_CH_INTERNAL);
-                        if (healthResult == (int)OposResultCode.ORS_0 ||
-                                healthResult == (int)OposResultCode.ORS_103 ||
-                                healthResult == (int)OposResultCode.ORS_105)
+                        if (healthResult == OposResultCode.ORS_0 ||
+                                healthResult == OposResultCode.ORS_103 ||
+                                healthResult == OposResultCode.ORS_105)
                         {
-                            resultCode = (int)OposResultCode.ORS_0;
-                            resultCodeExtended = (int)OposResultCode.ORS_0;
+                            resultCode = OposResultCode.ORS_0;
+                            resultCodeExtended = OposResultCode.ORS_0;
                             binaryConverter.BinaryConversion = (OPOS_BinaryConversion)Number;
                         }
                         else
@@ -1268,7 +1268,7 @@ namespace COMProxy
                     }
                     break;
                 default:
-                    resultCode = (int)OposResultCode.E_NOEXIST;
+                    resultCode = OposResultCode.E_NOEXIST;
                     break;
             }
             if (traceLogger.isActive())
@@ -1357,7 +1357,7 @@ namespace COMProxy
                     }
                     break;
                 default:
-                    resultCode = (int)OposResultCode.E_NOEXIST;
+                    resultCode = OposResultCode.E_NOEXIST;
                     return ("[Error]");
             }
             return returnString;
@@ -1366,7 +1366,7 @@ namespace COMProxy
         public void SetPropertyString(int PropIndex, string String)
         {
             clearErrorCodes();
-            resultCode = (int)OposResultCode.E_NOEXIST;
+            resultCode = OposResultCode.E_NOEXIST;
         }
     }
 }

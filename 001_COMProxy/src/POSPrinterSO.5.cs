@@ -468,8 +468,8 @@ namespace COMProxy
                 // The failure is copied into resultCode and resultCodeExtended, so a caller that
                 // checks index 6 or 7 after a failed read sees the service's error codes rather
                 // than taking this 0 return as a valid value.
-                this.resultCode = (int) exception.ErrorCode;
-                this.resultCodeExtended = (int) exception.ErrorCodeExtended;
+                this.resultCode = exception.ErrorCode;
+                this.resultCodeExtended = exception.ErrorCodeExtended;
                 return 0;
             }
         }

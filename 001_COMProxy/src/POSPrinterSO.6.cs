@@ -628,7 +628,7 @@ namespace COMProxy
                     // Only resultCode is set for an unknown index. resultCodeExtended keeps
                     // whatever clearErrorCodes left there. Number is ignored and nothing is sent
                     // to the remote service.
-                    resultCode = (int)OPOS_Constants.OPOS_E_NOEXIST;
+                    resultCode = OPOS_Constants.OPOS_E_NOEXIST;
                     break;
             }
             if (traceLogger.isActive())
