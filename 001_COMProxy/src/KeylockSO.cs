@@ -491,7 +491,7 @@ namespace COMProxy
             if (traceLogger.isActive())
                traceLogger.Write(TraceLevel.Error, "OpenService", String.Format( "Exception Type: {0} calling remotableService.open(), msg  = {1}", e.GetType().ToString(), e.Message));
             #endregion
-            w = 111;
+            w = OPOS_Constants.OPOS_E_FAILURE;
          }
 
 

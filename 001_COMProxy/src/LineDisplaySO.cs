@@ -856,7 +856,7 @@ namespace COMProxy
             {
                 if (traceLogger.isActive())
                     traceLogger.Write(TraceLevel.Error, "OpenService", "Exception Type: " + e.GetType().ToString() + " calling remotableService.open(), msg  = " + e.Message);
-                rc = 111;
+                rc = OPOS_Constants.OPOS_E_FAILURE;
             }
 
             if (rc == POSConst.OPOS_SUCCESS)

@@ -346,7 +346,7 @@ namespace COMProxy
                     traceLogger.Write(System.Diagnostics.TraceLevel.Error, "OpenService", String.Format(
                         "Exception Type: {0} calling remotableService.open(), msg  = {1}",
                         e.GetType(), e.Message));
-                methodResultCode = 111;
+                methodResultCode = OPOS_Constants.OPOS_E_FAILURE;
             }
 
             switch (methodResultCode)

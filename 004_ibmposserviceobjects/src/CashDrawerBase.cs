@@ -772,7 +772,7 @@ namespace ibm.pos.serviceobjects
                         this.traceLogger.Write(TraceLevel.Error, "close", " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + dummyString.ToString());
                     }
                     //delete reference 
-                    PointOfServiceException nPOSException = new PointOfServiceException(111, 0);
+                    PointOfServiceException nPOSException = new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
                     // Every other Java exception becomes the error pair (111, 0), the same pair
                     // handleException uses.
                     DeleteLocalReference(pThrowablePropertyClassName);
@@ -1316,7 +1316,7 @@ namespace ibm.pos.serviceobjects
                     this.traceLogger.Write(TraceLevel.Error, methodName, " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + dummyString.ToString());
                 }
                 //delete reference 
-                PointOfServiceException nPOSException = new PointOfServiceException(111, 0);
+                PointOfServiceException nPOSException = new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
                 DeleteLocalReference(pThrowablePropertyClassName);
                 throw nPOSException;
             }

@@ -1840,7 +1840,7 @@ namespace ibm.pos.serviceobjects
 					{
 						traceLogger.Write(TraceLevel.Error, "close", " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + szStackTrace.ToString());
 					}
-					ibm.pos.serviceobjects.exceptions.PointOfServiceException exc1 = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(111, 0);
+					ibm.pos.serviceobjects.exceptions.PointOfServiceException exc1 = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 					DeleteLocalReference(exceptionClass);
 					deviceIsClosed = true;
 					exitThreadEvent.Set();
@@ -2757,7 +2757,7 @@ namespace ibm.pos.serviceobjects
 				{
 					traceLogger.Write(TraceLevel.Error, methodName, " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + szStackTrace.ToString());
 				}
-				ibm.pos.serviceobjects.exceptions.PointOfServiceException exc1 = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(111, 0);
+				ibm.pos.serviceobjects.exceptions.PointOfServiceException exc1 = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 				DeleteLocalReference(pCls);
 				throw exc1;
 			}

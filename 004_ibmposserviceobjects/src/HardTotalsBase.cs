@@ -755,7 +755,7 @@ namespace ibm.pos.serviceobjects
 				}
 				// Any other Java exception becomes result code 111, which the trace above names
 				// OPOS_E_FAILURE, with an extended code of 0.
-				ThreadMethodLocalnPosException = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(111,0);
+				ThreadMethodLocalnPosException = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 				DeleteLocalReference(ThreadMethodLocalClass);
 
 				deviceIsClosed = true;
@@ -2561,7 +2561,7 @@ namespace ibm.pos.serviceobjects
 				}
 				// An unrecognised Java exception maps to code 111 with extended code 0, the value
 				// the trace line calls OPOS_E_FAILURE.
-				ibm.pos.serviceobjects.exceptions.PointOfServiceException POSException = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(111,0);
+				ibm.pos.serviceobjects.exceptions.PointOfServiceException POSException = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 				DeleteLocalReference( javaException );
 
 				throw POSException;

@@ -1034,7 +1034,7 @@ namespace ibm.pos.serviceobjects
 
 					//if we cant get a valid error code
 					// create and throw a generic POSException using OPOS_E_FAILURE
-					PointOfServiceException POSException = new PointOfServiceException( 111, 0);
+					PointOfServiceException POSException = new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 
 					// release local reference for exception object
 					DeleteLocalReference( cls );
@@ -1404,7 +1404,7 @@ namespace ibm.pos.serviceobjects
 				
 				//if we cant get a valid error code
 				// create and throw a generic POSException using OPOS_E_FAILURE
-				PointOfServiceException POSException = new PointOfServiceException( 111, 0);
+				PointOfServiceException POSException = new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 
 				// release local reference for exception object
 				DeleteLocalReference( cls );

@@ -825,7 +825,7 @@ namespace ibm.pos.serviceobjects
 						this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, "close", " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + stackTrace.ToString());
 					
 					// 111 is the code the trace message above names OPOS_E_FAILURE.
-					PointOfServiceException e = new PointOfServiceException(111, 0);					
+					PointOfServiceException e = new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);					
 					DeleteLocalReference(exceptionClass);
 					this.exitThreadEvent.Set();
 					this.deviceIsClosed = true;
@@ -1300,7 +1300,7 @@ namespace ibm.pos.serviceobjects
 				if (this.traceLogger.isActive())
 					this.traceLogger.Write(System.Diagnostics.TraceLevel.Error, methodName, " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + stackTrace.ToString());
 					
-				PointOfServiceException e = new PointOfServiceException(111, 0);					
+				PointOfServiceException e = new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);					
 				DeleteLocalReference(exceptionClass);
 				throw e;
 			}

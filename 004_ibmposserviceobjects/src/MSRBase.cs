@@ -910,7 +910,7 @@ namespace ibm.pos.serviceobjects
 						traceLogger.Write(System.Diagnostics.TraceLevel.Error, "close", " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + stackTrace.ToString());
 					}
 
-					exceptions.PointOfServiceException JPOSException = new exceptions.PointOfServiceException(111, 0);
+					exceptions.PointOfServiceException JPOSException = new exceptions.PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 					DeleteLocalReference(exceptionClass);
 					deviceIsClosed = true;
 					exitThreadEvent.Set();
@@ -1642,7 +1642,7 @@ namespace ibm.pos.serviceobjects
 				}
 				// Code 111 is the value the trace text calls OPOS_E_FAILURE. It is used for every
 				// non-JPOS Java exception.
-				ibm.pos.serviceobjects.exceptions.PointOfServiceException JPOSException = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(111, 0);
+				ibm.pos.serviceobjects.exceptions.PointOfServiceException JPOSException = new ibm.pos.serviceobjects.exceptions.PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 				DeleteLocalReference(throwableClass);
 				throw JPOSException;  
 			}

@@ -716,7 +716,7 @@ namespace ibm.pos.serviceobjects
                 {
                     if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error, "close", " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + javaStackTrace.ToString());
                     //Fire POSException and the class should set the underlying app in Error State
-                    PointOfServiceException posEx = new PointOfServiceException(111, 0);
+                    PointOfServiceException posEx = new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
                     DeleteLocalReference(throwableClass);
 
                     deviceIsClosed = true;
@@ -1022,7 +1022,7 @@ namespace ibm.pos.serviceobjects
 			{
 				if (traceLogger.isActive()) traceLogger.Write(TraceLevel.Error, methodName, " - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + javaStackTrace.ToString());
 				//Fire POSException and the class should set the underlying app in Error State
-				PointOfServiceException posEx = new PointOfServiceException(111, 0);
+				PointOfServiceException posEx = new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 				
 				DeleteLocalReference(throwableClass);
 					

@@ -394,7 +394,7 @@ namespace ibm.pos.serviceobjects
 				
 					// Any other Java exception becomes a PointOfServiceException with code 111 and
 					// extended code 0.
-					PointOfServiceException newEx =  new PointOfServiceException(111, 0);  
+					PointOfServiceException newEx =  new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);  
 				
 				// clean up references.
 				DeleteLocalReference(jExClass);

@@ -816,7 +816,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 				traceLogger.Write(TraceLevel.Error,"close"," - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + szValue.ToString());
 			
 			// Some other type of UPOS error object that isn't mapped
-			PointOfServiceException allException = new PointOfServiceException(111,0);
+			PointOfServiceException allException = new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 			DeleteLocalReference(pObjectClass);
 
 			// Free anything that may be waiting for this close command to complete. This
@@ -1263,7 +1263,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 			traceLogger.Write(TraceLevel.Error,methodName," - Unknown Exception Occurred - Firing OPOS_E_FAILURE POSException\nStack Trace:\n" + szValue.ToString());
 		
 		// Some other type of UPOS error object that isn't mapped
-		PointOfServiceException allException = new PointOfServiceException(111,0);
+		PointOfServiceException allException = new PointOfServiceException(constants.OPOS_Constants.OPOS_E_FAILURE, 0);
 		DeleteLocalReference(pObjectClass);
 		
 		throw allException;
