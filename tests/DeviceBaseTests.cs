@@ -8,7 +8,7 @@ using Xunit;
 
 namespace tests
 {
-    // The rules every 004 device rests on, through CashDrawer and the JNIBridge stand-in.
+    // The rules every ibmposserviceobjects device rests on, through CashDrawer and the JNIBridge stand-in.
     // In the collection whose fixture sets the stand-in's log and input folder for the process.
     [Collection("DeviceService")]
     public class DeviceBaseTests

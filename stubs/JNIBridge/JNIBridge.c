@@ -2,7 +2,7 @@
  * Stand-in for JNIBridge.dll and everything behind it: the Java VM, the JavaPOS controls
  * (jpos/<Device>), their device services and the devices. Built as libJNIBridge.so, which Mono
  * loads for [DllImport("JNIBridge.dll")]. It exports only the functions the C# in
- * 004_ibmposserviceobjects calls, with the signatures given there.
+ * ibmposserviceobjects calls, with the signatures given there.
  *
  * Objects: every Java object is a small positive handle (0 = null). Strings, int/byte arrays
  * and object arrays hold real data and copy both ways as JNI does. Other objects are "beans":
