@@ -408,7 +408,7 @@ namespace COMProxy
          }
          #endregion
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
          try
          {
@@ -421,13 +421,13 @@ namespace COMProxy
 
             if (!remoteableService.retrieveStatistics(ref arg1, ref resultCode, ref  resultCodeExtended))
             {
-                w = resultCode;
+                result = resultCode;
             }
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive())
@@ -440,10 +440,10 @@ namespace COMProxy
          #region Log
          if (traceLogger.isActive())
          {
-             traceLogger.Write(TraceLevel.Verbose, "RetrieveStatistics", "(" + arg1 + ") - returning " + w);
+             traceLogger.Write(TraceLevel.Verbose, "RetrieveStatistics", "(" + arg1 + ") - returning " + result);
          }
          #endregion
-         return w;
+         return result;
       }
 
       public int OpenService(String DeviceClass, String DeviceName, [MarshalAs(UnmanagedType.IDispatch)] Object COInterface)
@@ -462,7 +462,7 @@ namespace COMProxy
          // Save the CO interface so we can call the events
          coInterface = COInterface;
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
 
          try
@@ -477,8 +477,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if(traceLogger.isActive())
@@ -491,11 +491,11 @@ namespace COMProxy
             if (traceLogger.isActive())
                traceLogger.Write(TraceLevel.Error, "OpenService", String.Format( "Exception Type: {0} calling remotableService.open(), msg  = {1}", e.GetType().ToString(), e.Message));
             #endregion
-            w = OPOS_Constants.OPOS_E_FAILURE;
+            result = OPOS_Constants.OPOS_E_FAILURE;
          }
 
 
-         if (w == OPOS_SUCCESS)
+         if (result == OPOS_SUCCESS)
          {
             openResult = 0;
             opened = true;
@@ -518,11 +518,11 @@ namespace COMProxy
          #region Log
          if (traceLogger.isActive())
          {
-            traceLogger.Write(TraceLevel.Verbose, "OpenService", "(" + DeviceClass + ", " + DeviceName + ", " + COInterface.ToString() + ") - returning " + w);
+            traceLogger.Write(TraceLevel.Verbose, "OpenService", "(" + DeviceClass + ", " + DeviceName + ", " + COInterface.ToString() + ") - returning " + result);
          }
          #endregion
 
-         return w;
+         return result;
       }
 
 
@@ -535,7 +535,7 @@ namespace COMProxy
          }
          #endregion
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
 
          try
@@ -560,8 +560,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive())
@@ -617,10 +617,10 @@ namespace COMProxy
          #region Log
          if (traceLogger.isActive())
          {
-             traceLogger.Write(TraceLevel.Verbose, "CloseService", "() - returning " + w);
+             traceLogger.Write(TraceLevel.Verbose, "CloseService", "() - returning " + result);
          }
          #endregion
-         return w;
+         return result;
       }
 
       public int CompareFirmwareVersion(String arg1, ref int arg2)
@@ -631,7 +631,7 @@ namespace COMProxy
          traceLogger.Write(TraceLevel.Verbose, "CompareFirmwareVersion", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Entry");
          #endregion
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
          try
          {
@@ -646,8 +646,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive())
@@ -664,17 +664,17 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "compareFirmwareVersion(binaryConverter.DecodeToString(arg1), ref arg2Array)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
-            w = OPOS_Constants.OPOS_E_FAILURE;
-            resultCode = w;
+            result = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = result;
          }
 
 
          arg2 = arg2Array[0];
 
          #region Log
-         traceLogger.Write(TraceLevel.Verbose, "CompareFirmwareVersion", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + w);
+         traceLogger.Write(TraceLevel.Verbose, "CompareFirmwareVersion", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + result);
          #endregion
-         return w;
+         return result;
       }
 
       public int ReleaseDevice()
@@ -686,7 +686,7 @@ namespace COMProxy
          }
          #endregion
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
 
          try
@@ -702,8 +702,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive())
@@ -716,17 +716,17 @@ namespace COMProxy
          #region Log
          if (traceLogger.isActive())
          {
-             traceLogger.Write(TraceLevel.Verbose, "ReleaseDevice", "() - returning " + w);
+             traceLogger.Write(TraceLevel.Verbose, "ReleaseDevice", "() - returning " + result);
          }
          #endregion
-         return w;
+         return result;
       }
 
       public int UpdateStatistics(String arg1)
       {
          traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1.ToString() + ") - Entry");
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
          try
          {
@@ -741,8 +741,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive())
@@ -759,15 +759,15 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "updateStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
-            w = OPOS_Constants.OPOS_E_FAILURE;
-            resultCode = w;
+            result = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = result;
          }
 
 
          #region Log
-         traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1.ToString() + ") - Returning " + w);
+         traceLogger.Write(TraceLevel.Verbose, "UpdateStatistics", "(" + arg1.ToString() + ") - Returning " + result);
          #endregion
-         return w;
+         return result;
       }
 
       public int DirectIO(int Command, ref int Data, ref String directIOString)
@@ -783,7 +783,7 @@ namespace COMProxy
          Object decodedString = null;
 
          decodedString = binaryConverter.DecodeToString(directIOString);
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
          try
          {
@@ -796,8 +796,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive()){
@@ -812,8 +812,8 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "directIO(Command, ref dataArray, ref decodedString)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
-            w = OPOS_Constants.OPOS_E_FAILURE;
-            resultCode = w;
+            result = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = result;
          }
 
 
@@ -847,14 +847,14 @@ namespace COMProxy
               traceLogger.Write(TraceLevel.Verbose, "DirectIO(Command, Data, decodedString)", "Data=" + Data);
        }
        #endregion
-       return w;
+       return result;
       }
 
       public int CheckHealth(int arg1)
       {
          traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1.ToString() + ") - Entry");
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
          try
          {
@@ -869,8 +869,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive())
@@ -887,15 +887,15 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "checkHealth(arg1)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
-            w = OPOS_Constants.OPOS_E_FAILURE;
-            resultCode = w;
+            result = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = result;
          }
 
 
          #region Log
-         traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1.ToString() + ") - Returning " + w);
+         traceLogger.Write(TraceLevel.Verbose, "CheckHealth", "(" + arg1.ToString() + ") - Returning " + result);
          #endregion
-         return w;
+         return result;
       }
 
       public int ClaimDevice(int timeout)
@@ -907,7 +907,7 @@ namespace COMProxy
          }
          #endregion
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
 
          try
@@ -923,8 +923,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive())
@@ -937,17 +937,17 @@ namespace COMProxy
          #region Log
          if (traceLogger.isActive())
          {
-             traceLogger.Write(TraceLevel.Verbose, "ClaimDevice", "(" + timeout.ToString() + ") - returning " + w);
+             traceLogger.Write(TraceLevel.Verbose, "ClaimDevice", "(" + timeout.ToString() + ") - returning " + result);
          }
          #endregion
-         return w;
+         return result;
       }
 
       public int ResetStatistics(String arg1)
       {
          traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1.ToString() + ") - Entry");
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
          try
          {
@@ -962,8 +962,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive())
@@ -980,22 +980,22 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "resetStatistics(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
-            w = OPOS_Constants.OPOS_E_FAILURE;
-            resultCode = w;
+            result = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = result;
          }
 
 
          #region Log
-         traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1.ToString() + ") - Returning " + w);
+         traceLogger.Write(TraceLevel.Verbose, "ResetStatistics", "(" + arg1.ToString() + ") - Returning " + result);
          #endregion
-         return w;
+         return result;
       }
 
       public int WaitForKeylockChange(int arg1, int arg2)
       {
           traceLogger.Write(TraceLevel.Verbose, "WaitForKeylockChange", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Entry");
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
          try
          {
@@ -1010,8 +1010,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive())
@@ -1028,22 +1028,22 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "waitForKeylockChange(arg1, arg2)", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
-            w = OPOS_Constants.OPOS_E_FAILURE;
-            resultCode = w;
+            result = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = result;
          }
 
 
          #region Log
-         traceLogger.Write(TraceLevel.Verbose, "WaitForKeylockChange", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + w);
+         traceLogger.Write(TraceLevel.Verbose, "WaitForKeylockChange", "(" + arg1.ToString() + ", " + arg2.ToString() + ") - Returning " + result);
          #endregion
-         return w;
+         return result;
       }
 
       public int UpdateFirmware(String arg1)
       {
          traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1.ToString() + ") - Entry");
 
-         Int32 w = OPOS_SUCCESS;
+         Int32 result = OPOS_SUCCESS;
          clearErrorCodes();
          try
          {
@@ -1058,8 +1058,8 @@ namespace COMProxy
          }
          catch(ibm.pos.serviceobjects.exceptions.PointOfServiceException pose)
          {
-            w = pose.ErrorCode;
-            resultCode = w;
+            result = pose.ErrorCode;
+            resultCode = result;
             resultCodeExtended = pose.ErrorCodeExtended;
             #region Log
             if (traceLogger.isActive())
@@ -1076,15 +1076,15 @@ namespace COMProxy
                traceLogger.Write(TraceLevel.Error, "updateFirmware(binaryConverter.DecodeToString(arg1))", "COM Exception e.Message " + e.Message + " e.StackTrace " + e.StackTrace);
             }
             #endregion
-            w = OPOS_Constants.OPOS_E_FAILURE;
-            resultCode = w;
+            result = OPOS_Constants.OPOS_E_FAILURE;
+            resultCode = result;
          }
 
 
          #region Log
-         traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1.ToString() + ") - Returning " + w);
+         traceLogger.Write(TraceLevel.Verbose, "UpdateFirmware", "(" + arg1.ToString() + ") - Returning " + result);
          #endregion
-         return w;
+         return result;
       }
 
       public int COFreezeEvents(bool Freeze)

@@ -142,8 +142,8 @@ namespace COMProxy
             if (!IPCFound)
             {
                 props["port"] = 0;
-                string tmpusername = System.Guid.NewGuid().ToString();
-                props["name"] = tmpusername;
+                string channelName = System.Guid.NewGuid().ToString();
+                props["name"] = channelName;
                 props["typeFilterLevel"] = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
                 props["rejectRemoteRequests"] = true;
                 theChannel = new TcpChannel(props, clientSinkProv, serverSinkProv);
