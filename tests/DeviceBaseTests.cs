@@ -46,6 +46,14 @@ namespace tests
             drawer.close();
             Assert.Equal(1, drawer.State);
             Assert.Contains(service.Log("Base1"), l => l.StartsWith("jpos.CashDrawer\tBase1\topenDrawer") && !l.Contains("!"));
+
+            // The same object opens again once its holder thread has freed the Java references
+            // (two seconds after a close), and a second close says closed.
+            Thread.Sleep(2500);
+            drawer.open("Base1", pid);
+            Assert.Equal(2, drawer.State);
+            drawer.close();
+            Assert.Equal(101, Fails(drawer.close));
         }
 
         [Fact]

@@ -181,7 +181,7 @@ namespace ibm.pos.serviceobjects
         protected int _proxyprocessid;
         
         /// <summary>
-        /// Runs on jniHolderThread for the whole life of the object. It creates the Java device
+        /// Runs on jniHolderThread from construction or open until a close. It creates the Java device
         /// object and the listener object, registers the listeners, signals the constructor, then
         /// blocks until exitThreadEvent. Because the thread stays alive, the listeners are removed
         /// and both references deleted on the same thread that created them.
@@ -323,7 +323,7 @@ namespace ibm.pos.serviceobjects
         //----------------------------------------------------------
         protected System.Threading.ManualResetEvent threadReadyEvent = new System.Threading.ManualResetEvent(false);
         /// <summary>
-        /// Set once and never reset. close(), the finalizer and both error branches of close() all
+        /// Reset only when open or close starts a new holder thread. close(), the finalizer and both error branches of close() all
         /// set it, and setting it again has no further effect.
         /// </summary>
         protected System.Threading.ManualResetEvent exitThreadEvent = new System.Threading.ManualResetEvent(false);
@@ -709,8 +709,27 @@ namespace ibm.pos.serviceobjects
         //javax.pos.posxml.POSPeripheralProxyBase
         //----------------------------------------------------------
         //	<helpId>member209</helpId>
+        /// <summary>
+        /// After a close the holder thread has deleted the Java references. open and close then
+        /// start a new holder thread, which creates them again.
+        /// </summary>
+        private void restartHolderThread()
+        {
+            if (exitThreadEvent.WaitOne(0, false))
+            {
+                jniHolderThread.Join();
+                exitThreadEvent.Reset();
+                threadReadyEvent.Reset();
+                jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
+                jniHolderThread.IsBackground = true;
+                jniHolderThread.Start();
+                threadReadyEvent.WaitOne();
+            }
+        }
+
         public virtual void close()
         {
+            restartHolderThread();
             ibm.pos.serviceobjects.JNI.jvalue[] jValues = new ibm.pos.serviceobjects.JNI.jvalue[0];
             // This call will be traced even without entering a lock
             // so that user knows that Java has been terminated
@@ -942,6 +961,7 @@ namespace ibm.pos.serviceobjects
         //	<helpId>member209</helpId>
         public virtual void open(string arg1, int OPOSAppProcessId)
         {
+            restartHolderThread();
             //trace log
             this.traceLogger.InitializeTrace("CashDrawer", arg1);
 

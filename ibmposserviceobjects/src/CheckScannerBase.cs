@@ -203,7 +203,7 @@ namespace ibm.pos.serviceobjects
 		#region ThreadMethod
 
 		/// <summary>
-		/// Runs on jniHolderThread for the life of the instance. It creates the Java objects,
+		/// Runs on jniHolderThread from construction or open until a close. It creates the Java objects,
 		/// registers the four listeners, signals readiness, then parks until close. Teardown runs
 		/// in reverse after exitThreadEvent is set. Listener registration failures are only traced;
 		/// the constructor is released either way.
@@ -926,12 +926,31 @@ namespace ibm.pos.serviceobjects
 		}
 
 		/// <summary>
+		/// After a close the holder thread has deleted the Java references. open and close then
+		/// start a new holder thread, which creates them again.
+		/// </summary>
+		private void restartHolderThread()
+		{
+			if (exitThreadEvent.WaitOne(0, false))
+			{
+				jniHolderThread.Join();
+				exitThreadEvent.Reset();
+				threadReadyEvent.Reset();
+				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
+				jniHolderThread.IsBackground = true;
+				jniHolderThread.Start();
+				threadReadyEvent.WaitOne();
+			}
+		}
+
+		/// <summary>
 		/// Closes the Java device and always signals exitThreadEvent, whether or not Java threw.
 		/// After this returns or throws, ThreadMethod begins teardown, so no further proxy calls
 		/// are valid.
 		/// </summary>
 		public virtual void close()
 		{
+			restartHolderThread();
 			JNI.jvalue[] args1 = new JNI.jvalue[0];
 
 			if (traceLogger.isActive())
@@ -1249,6 +1268,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void open(string arg1, int OPOSAppProcessId)
 		{
+			restartHolderThread();
 			// re initialize the tracelogger adding this instance id in the trace filename
 			traceLogger.InitializeTrace("CheckScanner", arg1);
 

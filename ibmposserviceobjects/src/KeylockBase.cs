@@ -665,7 +665,7 @@ namespace ibm.pos.serviceobjects
 			
 		}
 		/// <summary>
-		/// Runs on its own thread for the whole life of the object. It creates the Java Keylock and
+		/// Runs on its own thread from construction or open until a close. It creates the Java Keylock and
 		/// the event bridge, registers both listeners, and then signals the constructor. After that
 		/// it blocks until exitThreadEvent is set, removes the listeners and frees both references.
 		/// The Java object and the listener are created and freed on this one thread.
@@ -877,6 +877,24 @@ namespace ibm.pos.serviceobjects
 			return true;
 		}
 		/// <summary>
+		/// After a close the holder thread has deleted the Java references. open and close then
+		/// start a new holder thread, which creates them again.
+		/// </summary>
+		private void restartHolderThread()
+		{
+			if (exitThreadEvent.WaitOne(0, false))
+			{
+				jniHolderThread.Join();
+				exitThreadEvent.Reset();
+				threadReadyEvent.Reset();
+				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
+				jniHolderThread.IsBackground = true;
+				jniHolderThread.Start();
+				threadReadyEvent.WaitOne();
+			}
+		}
+
+		/// <summary>
 		/// Opens the Java device. arg1 may be a port name or a device name, and OPOSAppProcessId is
 		/// the calling process that is watched for an automatic close. On success the device is
 		/// marked open and a background watcher thread starts; on failure handleException throws,
@@ -884,6 +902,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void open(string arg1 ,int OPOSAppProcessId)
 		{
+			restartHolderThread();
 			//initialize the trace logger.
 			this.traceLogger.InitializeTrace("Keylock", arg1);
 			
@@ -968,6 +987,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void close()
 		{
+			restartHolderThread();
 			// The array is empty because Java close takes no arguments.
 			JNI.jvalue[] jargs = new JNI.jvalue[0];
 			

@@ -148,7 +148,7 @@ namespace ibm.pos.serviceobjects
 
 
         /// <summary>
-        /// Runs on a dedicated thread for the whole life of the object. The JNI objects are created
+        /// Runs on a dedicated thread from construction or open until a close. The JNI objects are created
         /// here, and both listeners are added here. This thread then blocks until exitThreadEvent
         /// is set, and only after that removes the listeners and deletes the two references. Every
         /// exit path that ends the device has to set exitThreadEvent, or this thread never finishes
@@ -640,6 +640,24 @@ namespace ibm.pos.serviceobjects
         }
 
         /// <summary>
+        /// After a close the holder thread has deleted the Java references. open and close then
+        /// start a new holder thread, which creates them again.
+        /// </summary>
+        private void restartHolderThread()
+        {
+            if (exitThreadEvent.WaitOne(0, false))
+            {
+                jniHolderThread.Join();
+                exitThreadEvent.Reset();
+                threadReadyEvent.Reset();
+                jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
+                jniHolderThread.IsBackground = true;
+                jniHolderThread.Start();
+                threadReadyEvent.WaitOne();
+            }
+        }
+
+        /// <summary>
         /// Unlike the other calls, close() does not clear a pending Java exception before calling.
         /// On a Java exception it frees the class reference, sets deviceIsClosed, signals the
         /// holder thread and then throws. On success the holder thread is signalled, and
@@ -647,6 +665,7 @@ namespace ibm.pos.serviceobjects
         /// </summary>
         public virtual void close()
         {
+            restartHolderThread();
             jvalue[] argArray = new jvalue[0];
             UIntPtr pMethodID;
             UIntPtr exception;
@@ -1145,6 +1164,7 @@ namespace ibm.pos.serviceobjects
         /// </summary>
         public virtual void open(string arg1, Int32 OPOSAppProcessId)
         {
+            restartHolderThread();
             traceLogger.InitializeTrace("MotionSensor", arg1);
             string deviceName = string.Empty;
             RegistryKey Reg;

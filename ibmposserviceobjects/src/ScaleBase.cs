@@ -48,7 +48,7 @@ namespace ibm.pos.serviceobjects
 		protected System.Threading.ManualResetEvent threadReadyEvent = new System.Threading.ManualResetEvent( false ) ; 
 		/// <summary>
 		/// Once set, this makes the holder thread remove its listeners and free its references. It
-		/// is never reset.
+		/// is reset only when open or close starts a new holder thread.
 		/// </summary>
 		protected System.Threading.ManualResetEvent exitThreadEvent = new System.Threading.ManualResetEvent( false ) ; 
 		/// <summary>
@@ -870,10 +870,29 @@ namespace ibm.pos.serviceobjects
 		} 
 
 		/// <summary>
+		/// After a close the holder thread has deleted the Java references. open and close then
+		/// start a new holder thread, which creates them again.
+		/// </summary>
+		private void restartHolderThread()
+		{
+			if (exitThreadEvent.WaitOne(0, false))
+			{
+				jniHolderThread.Join();
+				exitThreadEvent.Reset();
+				threadReadyEvent.Reset();
+				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
+				jniHolderThread.IsBackground = true;
+				jniHolderThread.Start();
+				threadReadyEvent.WaitOne();
+			}
+		}
+
+		/// <summary>
 		/// Ends the process of using the service. 
 		/// </summary>
 		virtual public  void close () 
 		{
+			restartHolderThread();
 			jvalue[] jValues = new jvalue[0]; 
 			if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "close", "() - Entry" ) ; 
 			UIntPtr pMethodID = GetMethodID ( JNIObjectInstance, "close", "()V" );
@@ -1100,6 +1119,7 @@ namespace ibm.pos.serviceobjects
 		/// <param name="OPOSAppProcessId">The Process ID of the Application creating and using the service .</param>
 		virtual public  void open ( string arg1, int OPOSAppProcessId  )
 		{
+			restartHolderThread();
 			traceLogger.InitializeTrace ( "Scale", arg1 ) ; 
 			string ServiceComponentName = String.Empty; 
 			Microsoft.Win32.RegistryKey _RegistryPath; 
