@@ -757,6 +757,7 @@ namespace ibm.pos.serviceobjects
 			// The exception is captured before reading the array back, but handled only after the
 			// local references are deleted. This way the cleanup happens on both paths.
 			UIntPtr exceptionObject = ExceptionOccurred();
+			ClearException();
 
 			IntPtr raw = new System.IntPtr();
 			string builder = "";

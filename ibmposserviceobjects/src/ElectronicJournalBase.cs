@@ -1723,6 +1723,7 @@ namespace ibm.pos.serviceobjects
 			// The exception is captured here but handled only after the array has been read and
 			// the local references deleted. This way cleanup runs whether Java threw or not.
 			UIntPtr JNIExceptionPtr = ExceptionOccurred();
+			ClearException();
 
 			IntPtr chars = new IntPtr();
 			String str1 = "";

@@ -204,6 +204,7 @@ namespace ibm.pos.serviceobjects
 			// The pending exception is captured before the array is read. The out value and the
 			// local references are still handled when the call failed.
 			UIntPtr _exception = ExceptionOccurred();
+			ClearException();
 			
 			IntPtr _Outptr;
 		    _Outptr = new IntPtr(0);

@@ -513,6 +513,7 @@ namespace ibm.pos.serviceobjects
 
 			// Check for exceptions that may have been thrown
 			System.UIntPtr ThreadMethodLocalCheckForExceptions = ExceptionOccurred ();
+			ClearException ();
 
 			// The result is read back before the exception check, so arg1 is overwritten even when
 			// the call failed.

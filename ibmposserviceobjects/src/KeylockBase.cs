@@ -840,6 +840,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr mid = GetMethodID( this.JNIObjectInstance, "retrieveStatistics", "([Ljava/lang/String;)V" );
 			CallVoidMethod( this.JNIObjectInstance, mid, jargs);
 			UIntPtr throwable = ExceptionOccurred();
+			ClearException();
 			
 			IntPtr cArr = new IntPtr();
 			string strVal = "";

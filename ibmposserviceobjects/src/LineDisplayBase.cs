@@ -561,6 +561,7 @@ namespace ibm.pos.serviceobjects
             // The exception is captured before the output is read. The output is still read back
             // into arg1 whether or not Java threw.
             UIntPtr szException = ExceptionOccurred();
+            ClearException();
 
             IntPtr utfPtr = new IntPtr();
             string dummy = "";

@@ -653,6 +653,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod (JNIObjectInstance, mid_1, jValues);
 
 			UIntPtr exception = ExceptionOccurred ();
+			ClearException ();
 
 			IntPtr retValue_1;
 			retValue_1 = new IntPtr ();

@@ -717,6 +717,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, mid, args); 
 
 			check = ExceptionOccurred();
+			ClearException();
 
 			IntPtr utfString ;
 			utfString = default(IntPtr);

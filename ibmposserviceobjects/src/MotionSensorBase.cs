@@ -542,6 +542,7 @@ namespace ibm.pos.serviceobjects
             CallVoidMethod(JNIObjectInstance, pMethodID, argArray);
 
             exception = ExceptionOccurred();
+            ClearException();
 
             string tempptrStr = "";
             System.IntPtr tempretSARG = IntPtr.Zero;

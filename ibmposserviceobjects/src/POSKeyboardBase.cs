@@ -550,6 +550,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod(JNIObjectInstance, methodID, args);
 
 			UIntPtr exception = ExceptionOccurred();
+			ClearException();
 
 			IntPtr pChar;
 			pChar = IntPtr.Zero;

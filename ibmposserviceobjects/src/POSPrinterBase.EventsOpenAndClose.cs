@@ -187,6 +187,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr targetMethodID = GetMethodID(JNIObjectInstance, "retrieveStatistics", "([Ljava/lang/String;)V");
 			CallVoidMethod(JNIObjectInstance, targetMethodID, jArgsList);
 			UIntPtr exceptionPtr = ExceptionOccurred();
+			ClearException();
 			#region CstrOutParam String Array
             IntPtr cstr_jni_0;
             cstr_jni_0 = new IntPtr();

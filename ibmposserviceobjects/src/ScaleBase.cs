@@ -701,6 +701,7 @@ namespace ibm.pos.serviceobjects
 			UIntPtr pMethodID					= GetMethodID ( JNIObjectInstance, "retrieveStatistics", "([Ljava/lang/String;)V" ); 
             CallVoidMethod( JNIObjectInstance, pMethodID, jValues );
 			UIntPtr exceptionFlag				= ExceptionOccurred(); 
+			ClearException();
 			IntPtr pOutHolder					= default(IntPtr); 
 			string strOutHolder					= "";
 			// The result is read back before the exception check, so arg1 receives element 0 even

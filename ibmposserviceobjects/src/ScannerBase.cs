@@ -696,6 +696,7 @@ namespace ibm.pos.serviceobjects
 			CallVoidMethod( JNIObjectInstance, methodId, args);
 
 			UIntPtr ex = ExceptionOccurred();
+			ClearException();
 
 			IntPtr utf = IntPtr.Zero;
 			string utfString = "";

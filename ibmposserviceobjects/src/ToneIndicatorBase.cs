@@ -642,6 +642,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 		
 		CallVoidMethod(JNIObjectInstance, jmID, jValues);        
 		System.UIntPtr exception = ExceptionOccurred();
+		ClearException();
 		
 		nint temp;
 		temp = default(nint);
