@@ -487,7 +487,7 @@ namespace COMProxy
 		}
 		
 		
-		public int RetrieveDeviceAuthenticationData(String arg1)
+		public int RetrieveDeviceAuthenticationData(ref String arg1)
 		{
 			traceLogger.Write(TraceLevel.Verbose, "RetrieveDeviceAuthenticationData", "(" + arg1 + ") - Entry");
 
@@ -501,7 +501,9 @@ namespace COMProxy
 				{
 					traceLogger.Write(TraceLevel.Verbose, "retrieveDeviceAuthenticationData(binaryConverter.DecodeToBinary(arg1))", "Calling remotableService.retrieveDeviceAuthenticationData(binaryConverter.DecodeToBinary(arg1))");
 				}
-				remoteableService.retrieveDeviceAuthenticationData(this.binaryConverter.DecodeToBinary(arg1));
+				byte[] challenge = this.binaryConverter.DecodeToBinary(arg1);
+				remoteableService.retrieveDeviceAuthenticationData(ref challenge);
+				arg1 = this.binaryConverter.Encode(challenge);
 
 			}
 			catch (PointOfServiceException e)

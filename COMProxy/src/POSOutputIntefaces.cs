@@ -262,7 +262,7 @@ namespace COMProxy
     [DispId(100671492)]
     int RetrieveStatistics(ref string arg1);
     [DispId(100671493)]
-    int RetrieveDeviceAuthenticationData(String arg1);
+    int RetrieveDeviceAuthenticationData(ref String arg1);
     [DispId(100671494)]
     int ClearInput();
     [DispId(100671495)]

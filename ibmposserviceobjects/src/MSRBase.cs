@@ -773,7 +773,7 @@ namespace ibm.pos.serviceobjects
 		/// <summary>
 		/// Sends the caller's buffer to Java and copies back whatever Java leaves in that array.
 		/// </summary>
-		public virtual void retrieveDeviceAuthenticationData( byte[] arg1 ) 
+		public virtual void retrieveDeviceAuthenticationData( ref byte[] arg1 ) 
 		{
 			jvalue[] args  = new jvalue[1];
 			// A Java byte array of the same length receives a copy of the caller's buffer. After
