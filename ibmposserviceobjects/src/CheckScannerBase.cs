@@ -927,31 +927,13 @@ namespace ibm.pos.serviceobjects
 		}
 
 		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
-		/// <summary>
 		/// Closes the Java device and always signals exitThreadEvent, whether or not Java threw.
 		/// After this returns or throws, ThreadMethod begins teardown, so no further proxy calls
 		/// are valid.
 		/// </summary>
 		public virtual void close()
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			JNI.jvalue[] args1 = new JNI.jvalue[0];
 
 			if (traceLogger.isActive())
@@ -1269,7 +1251,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void open(string arg1, int OPOSAppProcessId)
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			// re initialize the tracelogger adding this instance id in the trace filename
 			traceLogger.InitializeTrace("CheckScanner", arg1);
 

@@ -1789,31 +1789,13 @@ namespace ibm.pos.serviceobjects
 		}
 
 		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
-		/// <summary>
 		/// Unlike the other methods, close does not call handleException. It converts the Java
 		/// exception itself so it can set exitThreadEvent before throwing, which means the holder
 		/// thread ends even when the Java close fails.
 		/// </summary>
 		public virtual void close()
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			jvalue[] jargs = new jvalue[0];
 			if (traceLogger.isActive())
 			{
@@ -2001,7 +1983,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void open(string arg1, int OPOSAppProcessId)
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			// Initialize SO's Trace file
             ((Logger)traceLogger).InitializeTrace("ElectronicJournal", arg1);
 			// Verify the device name in the registry

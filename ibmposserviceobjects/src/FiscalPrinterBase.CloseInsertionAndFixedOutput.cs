@@ -19,7 +19,7 @@ namespace ibm.pos.serviceobjects
         /// </summary>
         public virtual void close()
         {
-            restartHolderThread();
+            jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
             // close takes no arguments, so an empty argument array is passed to match the "()V"
             // descriptor.
             jvalue[] jParms = new jvalue[0];

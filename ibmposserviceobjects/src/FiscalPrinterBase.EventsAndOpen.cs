@@ -505,24 +505,6 @@ namespace ibm.pos.serviceobjects
 		} 
 
 		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
-		/// <summary>
 		/// OPOSAppProcessId is kept so that the automatic-close thread can watch the calling
 		/// application process.
 		/// </summary>
@@ -530,7 +512,7 @@ namespace ibm.pos.serviceobjects
             string		arg1, 
             int			OPOSAppProcessId)
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			((ibm.pos.serviceobjects.SOTraceLogger)traceLogger).InitializeTrace("FiscalPrinter", arg1);
 
 

@@ -680,27 +680,9 @@ namespace ibm.pos.serviceobjects
 		/// E_BUSY 
 		/// </exception>
 
-		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
 		public virtual void close ( )
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			// This is a zero-length argument array for the "()V" descriptor.
 			ibm.pos.serviceobjects.JNI.jvalue[] ThreadMethodLocalArgs = new ibm.pos.serviceobjects.JNI.jvalue[0];
 			
@@ -1275,7 +1257,7 @@ namespace ibm.pos.serviceobjects
 		/// </param>
 		public virtual void open ( System.String arg1, System.Int32 OPOSAppProcessId )
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 
 			// Get the device proxy base and generate unique id token for tracelogger.
 			((Logger)traceLogger).InitializeTrace("HardTotals", arg1);

@@ -878,24 +878,6 @@ namespace ibm.pos.serviceobjects
 			return true;
 		}
 		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
-		/// <summary>
 		/// Opens the Java device. arg1 may be a port name or a device name, and OPOSAppProcessId is
 		/// the calling process that is watched for an automatic close. On success the device is
 		/// marked open and a background watcher thread starts; on failure handleException throws,
@@ -903,7 +885,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void open(string arg1 ,int OPOSAppProcessId)
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			//initialize the trace logger.
 			this.traceLogger.InitializeTrace("Keylock", arg1);
 			
@@ -988,7 +970,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void close()
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			// The array is empty because Java close takes no arguments.
 			JNI.jvalue[] jargs = new JNI.jvalue[0];
 			

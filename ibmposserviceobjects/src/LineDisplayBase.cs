@@ -669,27 +669,9 @@ namespace ibm.pos.serviceobjects
         //javax.pos.posxml.POSPeripheralProxyBase
         //----------------------------------------------------------
         //	<helpId>member209</helpId>
-        /// <summary>
-        /// After a close the holder thread has deleted the Java references. open and close then
-        /// start a new holder thread, which creates them again.
-        /// </summary>
-        private void restartHolderThread()
-        {
-            if (exitThreadEvent.WaitOne(0, false))
-            {
-                jniHolderThread.Join();
-                exitThreadEvent.Reset();
-                threadReadyEvent.Reset();
-                jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-                jniHolderThread.IsBackground = true;
-                jniHolderThread.Start();
-                threadReadyEvent.WaitOne();
-            }
-        }
-
         public virtual void close()
         {
-            restartHolderThread();
+            jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
             ibm.pos.serviceobjects.JNI.jvalue[] jValues = new ibm.pos.serviceobjects.JNI.jvalue[0];
             // This call will be traced even without entering a lock
             // so that user knows that Java has been terminated
@@ -921,7 +903,7 @@ namespace ibm.pos.serviceobjects
         //	<helpId>member209</helpId>
         public virtual void open(string arg1, int OPOSAppProcessId)
         {
-            restartHolderThread();
+            jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
             //trace log
             this.traceLogger.InitializeTrace("LineDisplay", arg1);
 

@@ -769,24 +769,6 @@ namespace ibm.pos.serviceobjects
 		}
     
 		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
-		/// <summary>
 		/// Signals exitThreadEvent on both success and failure, so the holder thread tears down
 		/// listeners either way. deviceIsClosed becomes true in both cases, because the Java
 		/// reference is released either way, and a closed device is not closed again by the
@@ -794,7 +776,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void close ()
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			jvalue[] jValues = new jvalue[0];
 
 			if (this.traceLogger.isActive())
@@ -1025,7 +1007,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void open ( String arg1, int OPOSAppProcessId)
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			this.traceLogger.InitializeTrace("MICR", arg1);
 
 			// Get the actual device name connected in the preferences UI

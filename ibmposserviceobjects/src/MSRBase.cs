@@ -849,31 +849,13 @@ namespace ibm.pos.serviceobjects
 		}// clearInput() 
 
 		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
-		/// <summary>
 		/// Unlike the other methods, close does not call ClearException before the Java call. On
 		/// any Java exception it repeats the logic of handleException inline, because it must also
 		/// release the holder thread before throwing.
 		/// </summary>
 		public virtual void close() 
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			jvalue[] args  = new jvalue[0];
 			if ( traceLogger.isActive() )
 			{	
@@ -1277,7 +1259,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void open( System.String arg1 , int OPOSAppProcessId )
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			// Tracing is set up again with the device name, so the log lines from open onward are
 			// tied to this logical device.
 			traceLogger.InitializeTrace("MSR",arg1);

@@ -641,24 +641,6 @@ namespace ibm.pos.serviceobjects
         }
 
         /// <summary>
-        /// After a close the holder thread has deleted the Java references. open and close then
-        /// start a new holder thread, which creates them again.
-        /// </summary>
-        private void restartHolderThread()
-        {
-            if (exitThreadEvent.WaitOne(0, false))
-            {
-                jniHolderThread.Join();
-                exitThreadEvent.Reset();
-                threadReadyEvent.Reset();
-                jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-                jniHolderThread.IsBackground = true;
-                jniHolderThread.Start();
-                threadReadyEvent.WaitOne();
-            }
-        }
-
-        /// <summary>
         /// Unlike the other calls, close() does not clear a pending Java exception before calling.
         /// On a Java exception it frees the class reference, sets deviceIsClosed, signals the
         /// holder thread and then throws. On success the holder thread is signalled, and
@@ -666,7 +648,7 @@ namespace ibm.pos.serviceobjects
         /// </summary>
         public virtual void close()
         {
-            restartHolderThread();
+            jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
             jvalue[] argArray = new jvalue[0];
             UIntPtr pMethodID;
             UIntPtr exception;
@@ -1165,7 +1147,7 @@ namespace ibm.pos.serviceobjects
         /// </summary>
         public virtual void open(string arg1, Int32 OPOSAppProcessId)
         {
-            restartHolderThread();
+            jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
             traceLogger.InitializeTrace("MotionSensor", arg1);
             string deviceName = string.Empty;
             RegistryKey Reg;

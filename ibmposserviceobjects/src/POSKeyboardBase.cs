@@ -589,28 +589,10 @@ namespace ibm.pos.serviceobjects
 			return true; 
 		}
 
-		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
 		/// <summary>Method open</summary>
 		public virtual void open( String arg1, int OPOSAppProcessId )
 		{
-            restartHolderThread();
+            jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
             traceLogger.InitializeTrace("POSKeyboard", arg1);
 
 			string deviceName = string.Empty;
@@ -694,7 +676,7 @@ namespace ibm.pos.serviceobjects
 		/// <summary>Method close</summary>
 		public virtual void close()
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			jvalue[] noargs = new jvalue[0];
 
 			if (traceLogger.isActive())	traceLogger.Write(TraceLevel.Verbose, "close", "() - Entry");

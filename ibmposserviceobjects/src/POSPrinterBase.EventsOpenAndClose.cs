@@ -329,31 +329,13 @@ namespace ibm.pos.serviceobjects
 			#endregion
 		}
 		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
-		/// <summary>
 		/// close handles its own exceptions instead of calling handleException. This lets it signal
 		/// exitThreadEvent on every path, so the automatic-close thread ends whether or not the
 		/// driver's close succeeded.
 		/// </summary>
 		public virtual void close()
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			jvalue[] jArgsList = new jvalue[0];		
 			#region Logging
 			if(traceLogger.isActive())
@@ -775,7 +757,7 @@ namespace ibm.pos.serviceobjects
 			Int32 OPOSAppProcessId
 			)
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			// Tracing is set up before anything else, so the registry steps below can already log.
 			traceLogger.InitializeTrace("POSPrinter",arg1);
 			string logicalDeviceName = String.Empty;

@@ -871,29 +871,11 @@ namespace ibm.pos.serviceobjects
 		} 
 
 		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
-		/// <summary>
 		/// Ends the process of using the service. 
 		/// </summary>
 		virtual public  void close () 
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			jvalue[] jValues = new jvalue[0]; 
 			if ( traceLogger.isActive() ) traceLogger.Write ( System.Diagnostics.TraceLevel.Verbose, "close", "() - Entry" ) ; 
 			UIntPtr pMethodID = GetMethodID ( JNIObjectInstance, "close", "()V" );
@@ -1120,7 +1102,7 @@ namespace ibm.pos.serviceobjects
 		/// <param name="OPOSAppProcessId">The Process ID of the Application creating and using the service .</param>
 		virtual public  void open ( string arg1, int OPOSAppProcessId  )
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			traceLogger.InitializeTrace ( "Scale", arg1 ) ; 
 			string ServiceComponentName = String.Empty; 
 			Microsoft.Win32.RegistryKey _RegistryPath; 

@@ -823,31 +823,13 @@ namespace ibm.pos.serviceobjects
 		}
 
 		/// <summary>
-		/// After a close the holder thread has deleted the Java references. open and close then
-		/// start a new holder thread, which creates them again.
-		/// </summary>
-		private void restartHolderThread()
-		{
-			if (exitThreadEvent.WaitOne(0, false))
-			{
-				jniHolderThread.Join();
-				exitThreadEvent.Reset();
-				threadReadyEvent.Reset();
-				jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-				jniHolderThread.IsBackground = true;
-				jniHolderThread.Start();
-				threadReadyEvent.WaitOne();
-			}
-		}
-
-		/// <summary>
 		/// Does not clear a pending exception before the call, unlike the other methods. On a Java
 		/// failure, the holder thread is still told to exit before the exception is rethrown, and
 		/// deviceIsClosed is set, since the Java references are released either way.
 		/// </summary>
 		public virtual void close()
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			jvalue[] args = new jvalue[0];
 
 			if (traceLogger.isActive())
@@ -1036,7 +1018,7 @@ namespace ibm.pos.serviceobjects
 		/// </summary>
 		public virtual void open(string arg1, int OPOSAppProcessId)
 		{
-			restartHolderThread();
+			jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 			// Re-initialise tracing with the logical name; the holder thread used an empty one.
 			traceLogger.InitializeTrace("Scanner", arg1);
 

@@ -760,30 +760,12 @@ public class ToneIndicatorBase : MarshalByRefObject
 	}
 
 	/// <summary>
-	/// After a close the holder thread has deleted the Java references. open and close then
-	/// start a new holder thread, which creates them again.
-	/// </summary>
-	private void restartHolderThread()
-	{
-		if (exitThreadEvent.WaitOne(0, false))
-		{
-			jniHolderThread.Join();
-			exitThreadEvent.Reset();
-			threadReadyEvent.Reset();
-			jniHolderThread = new System.Threading.Thread(new System.Threading.ThreadStart(ThreadMethod));
-			jniHolderThread.IsBackground = true;
-			jniHolderThread.Start();
-			threadReadyEvent.WaitOne();
-		}
-	}
-
-	/// <summary>
 	/// Unlike the other methods, close does not clear a pending Java exception first. It maps a
 	/// failure itself and always sets exitThreadEvent, on both the failure and the success path.
 	/// </summary>
 	public virtual void close()
 	{
-		restartHolderThread();
+		jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 		jvalue[] args = new jvalue[0];
 		if (traceLogger.isActive())
 			traceLogger.Write(TraceLevel.Verbose,"close","() - Entry");
@@ -984,7 +966,7 @@ public class ToneIndicatorBase : MarshalByRefObject
 	/// </summary>
 	public virtual void open(string arg1, int OPOSAppProcessId)
 	{
-		restartHolderThread();
+		jniHolderThread = HolderThread.Restart(jniHolderThread, exitThreadEvent, threadReadyEvent, ThreadMethod);
 		traceLogger.InitializeTrace("ToneIndicator", arg1);
 
 		string logicalName = string.Empty;
